@@ -1,0 +1,93 @@
+using System;
+using System.Xml;
+using LandetroLogging;
+
+namespace renrorel
+{
+	public class FxMenu
+	{
+		protected XmlNode curNode;
+		protected XmlNodeList nodes;
+		protected int index;
+		
+		internal FxMenu(XmlNode node)
+		{
+			try
+			{
+				curNode = node;
+			}
+			catch(Exception ex)
+			{
+				LANDETROLog.LogEntry(LANDETROLogType.Error,"Exception caught: " + ex.Message);		
+			}
+			LANDETROLog.LogEntry(LANDETROLogType.Debug,"Exiting...");
+		}
+
+
+		public string GetProperty(string name)
+		{
+			try
+			{
+				XmlNode nd = curNode.Attributes[name];
+				if(nd == null)
+					return "";
+				return nd.InnerText;
+			}
+			catch(Exception ex)
+			{
+				LANDETROLog.LogEntry(LANDETROLogType.Error,"Name=" + name + "; Exception caught: " + ex.Message);
+			}
+			return "";
+		}
+
+		public long ChildMenusCount
+		{
+			get
+			{
+				try
+				{
+					nodes = curNode.SelectNodes("menu");
+					return nodes.Count;
+				}
+				catch(Exception ex)
+				{
+					LANDETROLog.LogEntry(LANDETROLogType.Error,"Exception caught: " + ex.Message);
+				}
+				return 0;
+			}
+		} //ChildMenusCount
+
+		public FxMenu GetFirstChildMenu()
+		{
+			try
+			{
+				if(ChildMenusCount<1)
+					return null;
+				index = 0;
+				FxMenu fxm = new FxMenu(nodes[0]);
+				return fxm;
+			}
+			catch(Exception ex)
+			{
+				LANDETROLog.LogEntry(LANDETROLogType.Error,"Exception caught: " + ex.Message);
+			}
+			return null;
+		}  //GetFirstChildMenu
+
+		public FxMenu GetNextChildMenu()
+		{
+			try
+			{
+				if( (++index) >= ChildMenusCount)
+					return null;
+				FxMenu fxm = new FxMenu(nodes[index]);
+				return fxm;
+			}
+			catch(Exception ex)
+			{
+				LANDETROLog.LogEntry(LANDETROLogType.Error,"Exception caught: " + ex.Message);
+			}			
+			return null;
+		}//GetNextChildMenu
+	}
+}

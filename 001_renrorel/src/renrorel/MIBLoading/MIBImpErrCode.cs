@@ -1,0 +1,12 @@
+namespace renrorel.MIBLoading
+{
+    enum MIBImpErrCode
+    {
+        errUnknown,
+        errNoMibFiles,
+        errCannotOpenFile,
+        errErrorParsingFile,
+        errDependencyMissing,
+        errImportAborted
+    };
+}

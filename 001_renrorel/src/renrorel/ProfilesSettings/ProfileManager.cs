@@ -1,0 +1,16 @@
+using System.Xml.Serialization;
+using System.Windows.Forms;
+
+using LandetroLogging;
+
+namespace renrorel.ProfilesSettings
+{
+    public enum ActionType
+    {
+        Yes,
+        YesToAll,
+        No,
+        NoToAll
+    }
+    public delegate ActionType ConfirmationCallback(ConfirmType type, string name);
+}

@@ -1,0 +1,8 @@
+namespace CommonUtils.Reporter
+{
+    public enum ShowMessageState
+    {
+        Warning,
+        Never
+    }
+}

@@ -1,0 +1,8 @@
+namespace Report
+{
+    public class ChartObject
+    {
+        public string Id;
+        public int Value;
+    }
+}

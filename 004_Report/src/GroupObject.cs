@@ -1,0 +1,8 @@
+namespace Report
+{
+    public class GroupObject
+    {
+        public string Id;
+        public int Value;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace landetro.NSM.Attributes
+{
+    [Serializable,AttributeUsage(AttributeTargets.Property)]
+    public class SkipSimpleSerializeAttribute : Attribute { }
+
+    [Serializable, AttributeUsage(AttributeTargets.Property)]
+    public class EnsureNotNullAttribute : Attribute { }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Windows.Forms;
+using landetro.NSM.Attributes;
+using landetro.NSM.Checks;
+using landetro.NSM.Helpers;
+using landetro.NSM.Properties;
+using landetro.NSM.UI;
+using landetro.NSM.Utils;
+using Microsoft.CSharp;
+using landetro.NSM.Engine;
+
+namespace landetro.NSM.CustomProperties
+{
+    [Serializable]
+    public class GenericSSHScript_Check : Check<GenericSSHScript_AllProperties>
+    {
+        public GenericSSHScript_Check(Guid propertiesId, Guid computerId) : base(propertiesId, computerId)
+        {
+        }
+
+        protected override void CustomRun(ICheckRunArguments args, CheckResult result)
+        {
+            SSH.Instance.GenericSSHScript(args, result);
+        }
+    }
+}
