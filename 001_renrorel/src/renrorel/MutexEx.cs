@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Security.AccessControl;
 using System.Security.Principal;
 
-using LandetroLogging;
 
 namespace renrorel
 {
