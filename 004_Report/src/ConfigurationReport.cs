@@ -11,10 +11,10 @@ using renrorel.RulesConfig;
 using renrorel;
 using Microsoft.Win32;
 using System.Data;
+using Rule = renrorel.RulesConfig.Rule;
 using renrorel.FilteringConfig;
 using renrorel.UsersSettings;
 using renrorel.ProfilesSettings;
-using Logger;
 using CommonUtils;
 
 

@@ -3,7 +3,7 @@ using CmdLineCommon;
 using CommonUtils.Reporter;
 using General;
 using monitorop;
-using monitorop.MonitorData;
+using static monitorop.MonitorData;
 using renrorel;
 using renrorel.ComputersSettings;
 using renrorel.FilteringConfig;

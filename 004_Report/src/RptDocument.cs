@@ -4,10 +4,7 @@ using System.IO.Compression;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using Database;
-using Common;
 
-using DevExpress.XtraCharts;
 
 namespace Report
 {

@@ -9,7 +9,7 @@ using renrorel.ComputersSettings;
 using renrorel.Reporting;
 using renrorel.SQLServerAudit;
 using monitorop;
-using monitorop.MonitorData;
+using static monitorop.MonitorData;
 
 namespace Report
 {
