@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -203,7 +202,7 @@ namespace DLib.v2
             }
             catch (Exception ex)
             {
-                Trace.TraceError("DLib: can't read the schema {0}: {1}", file, ex.Message);
+                StubLog.Error("DLib: can't read the schema {0}: {1}", file, ex.Message);
             }
             return columns;
         }

@@ -4,7 +4,6 @@
 // black and white lists come from renrorel's ComputersManager.GetBlackWhiteListForSyslog, reached by reflection.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using DLibCommon.Row;
@@ -24,7 +23,7 @@ namespace Logic
             }
             catch (Exception ex)
             {
-                Trace.TraceError("LogicProcessor: the events could not be stored: {0}", ex);
+                StubLog.Error("LogicProcessor: the events could not be stored: {0}", ex);
                 return false;
             }
         }
@@ -46,7 +45,7 @@ namespace Logic
             }
             catch (TargetInvocationException ex)
             {
-                Trace.TraceError("LogicProcessor: the syslog lists could not be read: {0}", ex.InnerException);
+                StubLog.Error("LogicProcessor: the syslog lists could not be read: {0}", ex.InnerException);
                 return true;
             }
             Func<string, bool> isSender = c => string.Equals(c, computer, StringComparison.OrdinalIgnoreCase);
