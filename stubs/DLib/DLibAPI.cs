@@ -17,6 +17,7 @@ namespace DLib.v2
     {
         const string MAIN_DBASE = "esmstg";
         static readonly Dictionary<string, DBase> s_open = new Dictionary<string, DBase>();
+        static DBase s_main;
 
         /// <summary>The server's side of the library: here the databases are local files.</summary>
         public static class Server
@@ -30,7 +31,10 @@ namespace DLib.v2
 
         public static DBase GetMainDBase()
         {
-            return OpenDBase(Server.DBaseGetDefaultPath(), MAIN_DBASE);
+            DBase main = s_main;
+            if (main == null || !File.Exists(MetaFile(main.Path, main.Name)))
+                s_main = main = OpenDBase(Server.DBaseGetDefaultPath(), MAIN_DBASE);
+            return main;
         }
 
         /// <summary>A new, empty row of a table of the main database.</summary>
