@@ -13,6 +13,7 @@ using renrorel.ImportExportSettings;
 using renrorel.Authentication;
 using renrorel.ProfilesSettings;
 using renrorel.SQLServerAudit;
+using MiscUtils.Sync;
 
 namespace renrorel
 {

@@ -2,23 +2,13 @@ using System;
 using System.Collections.Generic;
 using renrorel.ESMSettings.Data;
 using System.Xml;
-using renrorel.RegAgent;
-using renrorel.SyslogForwarder;
 using System.IO;
 using System.Collections;
-using renrorel.Mail;
-using renrorel.Asn1Info;
 using renrorel.SnmpInfo;
-using SQLReportingEngine;
-using renrorel.DB;
 using System.Xml.Serialization;
 using System.IO.Compression;
 using renrorel.ComputersSettings;
-using renrorel.Deployment;
-using renrorel.EventLogReader;
-using renrorel.FileMonitor;
 using EncryptionModule;
-using renrorel.RegistryMonitor;
 using renrorel.SQLServerAudit;
 
 namespace renrorel.ESMSettings

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 
 using NSESMSettings;
 using renrorel.ESMSettings.Data;
-using LANDETROLog;
 
 namespace renrorel.ESMSettings
 {
@@ -28,7 +27,7 @@ namespace renrorel.ESMSettings
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException(ex);
+				LANDETROLog.LogException(ex);
 			
 			}
 		}
@@ -51,7 +50,7 @@ namespace renrorel.ESMSettings
 		{
 			try
 			{
-				LANDETROLog.LANDETROLog.LogInfo("Initializing object infos.");
+				LANDETROLog.LogInfo("Initializing object infos.");
 
 				string file = m_folder + "\\" + File_SettingsIni;
 
@@ -71,8 +70,8 @@ namespace renrorel.ESMSettings
 						info = new DObjFolderInfo(m_folder + "\\" + node.SelectSingleNode("name").InnerText);
 					}
 
-                    LANDETROLog.LANDETROLog.LogInfo("Details for object '{0}'.", info.ObjectName);
-                    LANDETROLog.LANDETROLog.LogInfo("Full access modules list is: '{0}'", node.SelectSingleNode("full_access").InnerText);
+                    LANDETROLog.LogInfo("Details for object '{0}'.", info.ObjectName);
+                    LANDETROLog.LogInfo("Full access modules list is: '{0}'", node.SelectSingleNode("full_access").InnerText);
                     info.FullAccessProcesses = Utils.StringToStringArray(node.SelectSingleNode("full_access").InnerText);
 					m_objectInfos[info.ObjectName] = info;
 				}
@@ -80,7 +79,7 @@ namespace renrorel.ESMSettings
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException(ex);
+				LANDETROLog.LogException(ex);
 
 			}
 
@@ -102,7 +101,7 @@ namespace renrorel.ESMSettings
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException(ex);
+				LANDETROLog.LogException(ex);
 			}
 
 
@@ -122,7 +121,7 @@ namespace renrorel.ESMSettings
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException(ex);
+				LANDETROLog.LogException(ex);
 			}
 
 
@@ -149,11 +148,11 @@ namespace renrorel.ESMSettings
 				{
 					if (!info.IsLoaded)
 					{
-						LANDETROLog.LANDETROLog.LogWarning("Object {0} not loaded, loading.", info.ObjectName);
+						LANDETROLog.LogWarning("Object {0} not loaded, loading.", info.ObjectName);
 						info.LoadObject();
 					}
 
-					LANDETROLog.LANDETROLog.LogInfo("Looking up object in {0}.", info.ObjectName);
+					LANDETROLog.LogInfo("Looking up object in {0}.", info.ObjectName);
 					retVal = info.Object.LookupObjectById(objectId);
 					if (retVal != null)
 					{
@@ -166,7 +165,7 @@ namespace renrorel.ESMSettings
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException(ex);
+				LANDETROLog.LogException(ex);
 			}
 
 			return retVal;
@@ -191,7 +190,7 @@ namespace renrorel.ESMSettings
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException( ex);
+				LANDETROLog.LogException( ex);
 			}
 			return retVal;
 		}
@@ -214,8 +213,8 @@ namespace renrorel.ESMSettings
 			}
 			catch (Exception ex)
 			{
-                LANDETROLog.LANDETROLog.LogException(ex);
-                LANDETROLog.LANDETROLog.LogError("Object name was: {0}", objectName);
+                LANDETROLog.LogException(ex);
+                LANDETROLog.LogError("Object name was: {0}", objectName);
 			}
 			return retVal;
 		}
@@ -239,7 +238,7 @@ namespace renrorel.ESMSettings
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException(ex);
+				LANDETROLog.LogException(ex);
 			}
 			return retVal;
 		}
@@ -295,7 +294,7 @@ namespace renrorel.ESMSettings
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException(ex);
+				LANDETROLog.LogException(ex);
 			}
 
 			return retVal;
@@ -319,7 +318,7 @@ namespace renrorel.ESMSettings
 				}
 				catch (Exception ex)
 				{
-					LANDETROLog.LANDETROLog.LogException(ex);
+					LANDETROLog.LogException(ex);
 				}
 
 
