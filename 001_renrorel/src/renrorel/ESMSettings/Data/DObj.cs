@@ -5,18 +5,17 @@ using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
-using System.Xml.Schema;
 using System.Xml.Serialization;
 
 namespace renrorel.ESMSettings.Data
 {
     /// <summary>
-    /// A node of the settings tree: named values (DVal) and named sub-objects. It writes itself as XML:
+    /// A node of the settings tree: named values (DVal) and named sub-objects. XmlSerializer writes it as
     /// &lt;DObj Name=".." Id=".." LastModTime=".."&gt; with one &lt;Val Name=".." Type=".." Value=".."/&gt; per value
-    /// (lists hold one &lt;Item Value=".."/&gt; per element) and one nested &lt;DObj&gt; per sub-object.
+    /// (a list holds one &lt;Item Value=".."/&gt; per element) and one nested &lt;DObj&gt; per sub-object.
     /// </summary>
     [XmlRoot("DObj")]
-    public partial class DObj : IXmlSerializable
+    public partial class DObj
     {
         private const string LIST_PREFIX = "List:";
 
@@ -39,29 +38,34 @@ namespace renrorel.ESMSettings.Data
 
         #region Properties
 
+        [XmlAttribute("Name")]
         public string Name
         {
             get { return m_name; }
             set { m_name = value; }
         }
 
+        [XmlAttribute("Id")]
         public Guid Id
         {
             get { return m_id; }
             set { m_id = value; }
         }
 
+        [XmlIgnore]
         public DObj Parent
         {
             get { return m_parent; }
             set { m_parent = value; }
         }
 
+        [XmlIgnore]
         public Dictionary<string, DObj> Objs
         {
             get { return m_objs; }
         }
 
+        [XmlIgnore]
         public Dictionary<string, DVal> Vals
         {
             get { return m_vals; }
@@ -78,6 +82,7 @@ namespace renrorel.ESMSettings.Data
         }
 
         /// <summary>True when this object or one of its sub-objects changed since the flag was cleared.</summary>
+        [XmlIgnore]
         public bool IsModified
         {
             get
@@ -293,108 +298,94 @@ namespace renrorel.ESMSettings.Data
 
         #region XML
 
-        public XmlSchema GetSchema()
+        /// <summary>One value in the XML form; a list's elements are Items holding only Value.</summary>
+        public class XmlVal
         {
-            return null;
+            [XmlAttribute("Name")]
+            public string Name;
+            [XmlAttribute("Type")]
+            public string Type;
+            [XmlAttribute("Value")]
+            public string Value;
+            [XmlElement("Item")]
+            public XmlVal[] Items;
         }
 
-        public void ReadXml(XmlReader reader)
+        [XmlAttribute("LastModTime")]
+        public DateTime XmlLastModTime
         {
-            reader.MoveToContent();
-            m_name = reader.GetAttribute("Name") ?? "";
-            string id = reader.GetAttribute("Id");
-            if (id != null)
-                m_id = new Guid(id);
-            string time = reader.GetAttribute("LastModTime");
-            if (time != null)
-                m_lastModTime = XmlConvert.ToDateTime(time, XmlDateTimeSerializationMode.RoundtripKind);
+            get { return m_lastModTime; }
+            set { m_lastModTime = value; }
+        }
 
-            bool empty = reader.IsEmptyElement;
-            reader.ReadStartElement();
-            if (!empty)
+        [XmlElement("Val")]
+        public XmlVal[] XmlVals
+        {
+            get
             {
-                while (reader.MoveToContent() == XmlNodeType.Element)
+                List<XmlVal> result = new List<XmlVal>();
+                foreach (KeyValuePair<string, DVal> val in m_vals)
                 {
-                    if (reader.LocalName == "DObj")
+                    object value = val.Value == null ? null : val.Value.Value;
+                    XmlVal xmlVal = new XmlVal();
+                    xmlVal.Name = val.Key;
+                    xmlVal.Type = TypeName(value);
+                    IList list = value as IList;
+                    if (list != null)
                     {
-                        DObj obj = new DObj();
-                        obj.ReadXml(reader);
-                        obj.Parent = this;
-                        m_objs[obj.Name] = obj;
+                        List<XmlVal> items = new List<XmlVal>();
+                        foreach (object item in list)
+                        {
+                            XmlVal xmlItem = new XmlVal();
+                            xmlItem.Value = ValueToString(item);
+                            items.Add(xmlItem);
+                        }
+                        xmlVal.Items = items.ToArray();
                     }
-                    else if (reader.LocalName == "Val")
-                        ReadVal(reader);
+                    else if (value != null)
+                        xmlVal.Value = ValueToString(value);
+                    result.Add(xmlVal);
+                }
+                return result.ToArray();
+            }
+            set
+            {
+                if (value == null)
+                    return;
+                foreach (XmlVal xmlVal in value)
+                {
+                    object result;
+                    if (xmlVal.Type.StartsWith(LIST_PREFIX))
+                    {
+                        string itemType = xmlVal.Type.Substring(LIST_PREFIX.Length);
+                        IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(ScalarType(itemType)));
+                        if (xmlVal.Items != null)
+                        {
+                            foreach (XmlVal item in xmlVal.Items)
+                                list.Add(StringToValue(itemType, item.Value));
+                        }
+                        result = list;
+                    }
                     else
-                        reader.Skip();
+                        result = StringToValue(xmlVal.Type, xmlVal.Value);
+                    m_vals[xmlVal.Name] = new DVal(result);
                 }
-                reader.ReadEndElement();
             }
-            m_isModified = false;
         }
 
-        private void ReadVal(XmlReader reader)
+        [XmlElement("DObj")]
+        public DObj[] XmlObjs
         {
-            string name = reader.GetAttribute("Name");
-            string type = reader.GetAttribute("Type");
-            object value;
-
-            if (type.StartsWith(LIST_PREFIX))
+            get { return new List<DObj>(m_objs.Values).ToArray(); }
+            set
             {
-                string itemType = type.Substring(LIST_PREFIX.Length);
-                IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(ScalarType(itemType)));
-                bool empty = reader.IsEmptyElement;
-                reader.ReadStartElement();
-                if (!empty)
+                if (value == null)
+                    return;
+                foreach (DObj obj in value)
                 {
-                    while (reader.MoveToContent() == XmlNodeType.Element)
-                    {
-                        list.Add(StringToValue(itemType, reader.GetAttribute("Value")));
-                        reader.Skip();
-                    }
-                    reader.ReadEndElement();
+                    obj.Parent = this;
+                    m_objs[obj.Name] = obj;
                 }
-                value = list;
-            }
-            else
-            {
-                value = StringToValue(type, reader.GetAttribute("Value"));
-                reader.Skip();
-            }
-            m_vals[name] = new DVal(value);
-        }
-
-        public void WriteXml(XmlWriter writer)
-        {
-            writer.WriteAttributeString("Name", m_name);
-            writer.WriteAttributeString("Id", m_id.ToString());
-            writer.WriteAttributeString("LastModTime", XmlConvert.ToString(m_lastModTime, XmlDateTimeSerializationMode.RoundtripKind));
-
-            foreach (KeyValuePair<string, DVal> val in m_vals)
-            {
-                object value = val.Value == null ? null : val.Value.Value;
-                writer.WriteStartElement("Val");
-                writer.WriteAttributeString("Name", val.Key);
-                writer.WriteAttributeString("Type", TypeName(value));
-                IList list = value as IList;
-                if (list != null)
-                {
-                    foreach (object item in list)
-                    {
-                        writer.WriteStartElement("Item");
-                        writer.WriteAttributeString("Value", ValueToString(item));
-                        writer.WriteEndElement();
-                    }
-                }
-                else if (value != null)
-                    writer.WriteAttributeString("Value", ValueToString(value));
-                writer.WriteEndElement();
-            }
-
-            foreach (DObj obj in m_objs.Values)
-            {
-                writer.WriteStartElement("DObj");
-                obj.WriteXml(writer);
-                writer.WriteEndElement();
             }
         }
 
