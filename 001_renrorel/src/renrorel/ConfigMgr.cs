@@ -26,6 +26,7 @@ namespace renrorel
             m_cfgMutex = new SafeMutex(SafeMutex.CONFIG_MGR);
             InitSettingsStorage();
             SetupRefreshTimer();
+            AppDomain.CurrentDomain.ProcessExit += delegate { FlushSettings(); };
         }
 
         public static DObj LocObj(string name)

@@ -125,6 +125,7 @@ namespace renrorel.ESMSettings.Data
                 LANDETROLog.LogInfo("Moving object file!");
                 File.Move(FileName + ".temp", FileName);
                 m_lastModTime = File.GetLastWriteTimeUtc(FileName);
+                m_object.ClearModifiedFlag();
 
                 TimeSpan timeSpent = DateTime.UtcNow - start;
                 LANDETROLog.LogInfo("Saving object took {0} miliseconds.", timeSpent.TotalMilliseconds);
