@@ -13,6 +13,7 @@ using renrorel.ImportExportSettings;
 using renrorel.Authentication;
 using renrorel.ProfilesSettings;
 using renrorel.SQLServerAudit;
+using MiscUtils.Sync;
 
 namespace renrorel
 {
@@ -25,6 +26,7 @@ namespace renrorel
             m_cfgMutex = new SafeMutex(SafeMutex.CONFIG_MGR);
             InitSettingsStorage();
             SetupRefreshTimer();
+            AppDomain.CurrentDomain.ProcessExit += delegate { FlushSettings(); };
         }
 
         public static DObj LocObj(string name)
