@@ -1,7 +1,7 @@
 using AlerterDataProtocols;
 using CmdLineCommon;
 using CommonUtils.Reporter;
-using General;
+using renrorel.LicenseValidator;
 using monitorop;
 using monitorop.MonitorData;
 using renrorel;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LandetroLogging;
 using renrorel.DatabaseCaching;
 using System.Data;
 using System.Data.Odbc;

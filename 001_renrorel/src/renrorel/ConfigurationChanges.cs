@@ -1,7 +1,6 @@
 using System;
 
 using Microsoft.Win32;
-using LandetroLogging;
 
 namespace renrorel
 {

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Security.Cryptography;
 
 using Microsoft.Win32;
-using LandetroLogging;
 
 namespace renrorel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml;
-using LANDETRO.SysMon.ETracking;
 using System.Resources;
 
 namespace renrorel

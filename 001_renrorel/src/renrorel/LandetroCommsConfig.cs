@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using LANDETRO.SysMon.ETracking;
 
 namespace renrorel
 {

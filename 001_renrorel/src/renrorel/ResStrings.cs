@@ -1,6 +1,5 @@
 using System;
 
-using LANDETROLog;
 
 using System.Xml;
 
@@ -20,9 +19,9 @@ namespace renrorel
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogError("Exception caught: " +ex.Message);
+				LANDETROLog.LogError("Exception caught: " +ex.Message);
 			}
-			LANDETROLog.LANDETROLog.LogInfo("Exiting...");
+			LANDETROLog.LogInfo("Exiting...");
 		}
 	
 
@@ -37,7 +36,7 @@ namespace renrorel
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogError("module=" + module + "; Exception caught: " +ex.Message);
+				LANDETROLog.LogError("module=" + module + "; Exception caught: " +ex.Message);
 
 			}
 		}
@@ -51,7 +50,7 @@ namespace renrorel
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogError("id=" + id + "; Exception caught: " +ex.Message);
+				LANDETROLog.LogError("id=" + id + "; Exception caught: " +ex.Message);
 			}
 			return "";
 

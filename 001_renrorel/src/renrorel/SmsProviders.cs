@@ -1,5 +1,4 @@
 using System;
-using Logger;
 
 using System.Xml;
 

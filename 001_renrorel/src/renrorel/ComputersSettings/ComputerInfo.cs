@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EncryptionModule;
-using NSESMSettings.NSAgentManager;
 using NS = NSESMSettings;
 using renrorel.ESMSettings.Data;
 using renrorel.ServiceState;

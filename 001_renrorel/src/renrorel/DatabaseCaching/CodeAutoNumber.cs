@@ -1,6 +1,5 @@
 using System;
 using System.Data.Odbc;
-using LandetroLogging;
 
 namespace renrorel.DatabaseCaching
 {

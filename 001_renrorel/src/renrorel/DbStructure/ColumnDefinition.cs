@@ -5,37 +5,37 @@ namespace renrorel.DbStructure
 {
 	public class ColumnDefinition
 	{
-		public renrorel.FiltersSettings.FieldType SchemaTypeToFieldType( string fieldType )
+		public renrorel.FilteringConfig.FieldType SchemaTypeToFieldType( string fieldType )
 		{
 			fieldType = fieldType.ToLower( CultureInfo.InvariantCulture );
 			if( fieldType == "id" || fieldType == "int" || fieldType == "long" )
 			{
-				return renrorel.FiltersSettings.FieldType.Numeric;
+				return renrorel.FilteringConfig.FieldType.Numeric;
 			}
 			else if( fieldType == "datetime" )
 			{
-				return renrorel.FiltersSettings.FieldType.TimeStamp;
+				return renrorel.FilteringConfig.FieldType.TimeStamp;
 			}
 			else if( fieldType == "date" )
 			{
-				return renrorel.FiltersSettings.FieldType.Date;
+				return renrorel.FilteringConfig.FieldType.Date;
 			}
 			else if( fieldType == "time" )
 			{
-				return renrorel.FiltersSettings.FieldType.Time;
+				return renrorel.FilteringConfig.FieldType.Time;
 			}
 			else if( String.Compare( fieldType, "shortstring" ) == 0 ||
 					 String.Compare( fieldType, "longstring" ) == 0 )
 			{
-				return renrorel.FiltersSettings.FieldType.String;
+				return renrorel.FilteringConfig.FieldType.String;
 			}
 			else
 			{
-				return renrorel.FiltersSettings.FieldType.None;
+				return renrorel.FilteringConfig.FieldType.None;
 			}
 		}
 
-		public renrorel.FiltersSettings.FieldType FieldType
+		public renrorel.FilteringConfig.FieldType FieldType
 		{
 			get
 			{

@@ -8,7 +8,6 @@ using renrorel.ESMSettings.Data;
 
 using NSESMSettings;
 using NSESMSettings.NSEventLogs;
-using LANDETROLog;
 
 namespace renrorel.DbStructure
 {
@@ -101,7 +100,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
 
             
@@ -122,7 +121,7 @@ namespace renrorel.DbStructure
 			catch (Exception ex)
 			{
 				retVal = null;
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
 			}
 
 			return retVal;
@@ -169,7 +168,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
 
             return retVal;
@@ -206,7 +205,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
         }
 
@@ -219,7 +218,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
         }
 
@@ -235,7 +234,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
         }
 
@@ -247,7 +246,7 @@ namespace renrorel.DbStructure
             {
                 if (GlobalConfig.VerboseLogging)
                 {
-                    LANDETROLog.LANDETROLog.LogInfo("Getting log table info for id: '{0}'", id.ToString());
+                    LANDETROLog.LogInfo("Getting log table info for id: '{0}'", id.ToString());
                 }
 
                 if (O_EventLogs._DObj.Objs.ContainsKey(id.ToString()))
@@ -273,14 +272,14 @@ namespace renrorel.DbStructure
 
                     if (GlobalConfig.VerboseLogging)
                     {
-                        LANDETROLog.LANDETROLog.LogInfo("Log table info for {0} retreived.", retVal.LogName);
+                        LANDETROLog.LogInfo("Log table info for {0} retreived.", retVal.LogName);
                     }
                 }
 
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
             return retVal;
         }
@@ -291,7 +290,7 @@ namespace renrorel.DbStructure
             LogTableInfo retVal = null;
             try
             {
-                LANDETROLog.LANDETROLog.LogInfo("Getting log table info for name: '{0}'", tableName);
+                LANDETROLog.LogInfo("Getting log table info for name: '{0}'", tableName);
 
                 Guid foundObjId;
                 bool found = false;
@@ -313,7 +312,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
                 retVal = null;
             }
             return retVal;
@@ -335,7 +334,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
             return retVal;
         }
@@ -357,7 +356,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
             return retVal;
         }
@@ -367,7 +366,7 @@ namespace renrorel.DbStructure
             string retVal = "";
             try
             {
-                LANDETROLog.LANDETROLog.LogInfo("Getting log name from id: '{0}'", id.ToString());
+                LANDETROLog.LogInfo("Getting log name from id: '{0}'", id.ToString());
                 DObj foundObj = O_EventLogs._DObj.LookupObjectById(id);
                 if (foundObj != null)
                 {
@@ -375,11 +374,11 @@ namespace renrorel.DbStructure
                 }
 
                 retVal.Replace("IDS_LOG_", "");
-                LANDETROLog.LANDETROLog.LogInfo("Log name retreived is: '{0}'", retVal);
+                LANDETROLog.LogInfo("Log name retreived is: '{0}'", retVal);
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
             return retVal;
         }
@@ -398,7 +397,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
                 retVal = "";
             }
             return retVal;
@@ -430,7 +429,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
                 retVal = LogType.None;
             }
             return retVal;
@@ -442,7 +441,7 @@ namespace renrorel.DbStructure
             
             try
             {
-                LANDETROLog.LANDETROLog.LogInfo("Getting log tables info for logtype {0}", type.ToString());
+                LANDETROLog.LogInfo("Getting log tables info for logtype {0}", type.ToString());
                 LogTableInfo temp;
                 
 
@@ -450,7 +449,7 @@ namespace renrorel.DbStructure
                 {
                     if (GlobalConfig.VerboseLogging)
                     {
-                        LANDETROLog.LANDETROLog.LogInfo("Checking object '{0}', type {1}", obj.Name, (int)type);
+                        LANDETROLog.LogInfo("Checking object '{0}', type {1}", obj.Name, (int)type);
                     }
                     
                     if ((int)obj["Type"] == (int)type)
@@ -461,7 +460,7 @@ namespace renrorel.DbStructure
                         {
                             if (GlobalConfig.VerboseLogging)
                             {
-                                LANDETROLog.LANDETROLog.LogInfo("Found log table info '{0}', of type {1}.", temp.Id.ToString(), (int)temp.Type);
+                                LANDETROLog.LogInfo("Found log table info '{0}', of type {1}.", temp.Id.ToString(), (int)temp.Type);
                             }
 
                             retVal.Add(temp);
@@ -472,7 +471,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
                 retVal.Clear();
             }
 
@@ -496,7 +495,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
                 retVal = 0;
             }
             return retVal;
@@ -520,7 +519,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
             return retVal;
         }
@@ -544,7 +543,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
             return retVal;
         }
@@ -568,7 +567,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException( ex);
+                LANDETROLog.LogException( ex);
             }
             return mytemp;
         }
@@ -612,7 +611,7 @@ namespace renrorel.DbStructure
             }
             catch (Exception ex)
             {
-                LANDETROLog.LANDETROLog.LogException(ex);
+                LANDETROLog.LogException(ex);
             }
             return retVal;
         }

@@ -4,6 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Schema;
 using renrorel.FiltersSettings;
+using FieldType = renrorel.FilteringConfig.FieldType;
 using System.Globalization;
 
 namespace renrorel.DbStructure {

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using UMI;
 
 namespace renrorel.FilteringConfig
 {
-    public class FilteringConfigHelper
+    public static class FilteringConfigHelper
     {
         #region Operator Names
         static List<string> LineLinkOperatorNames;
@@ -37,7 +36,7 @@ namespace renrorel.FilteringConfig
         /// Get the LineLinkOperator value from the display string
         /// </summary>
         /// <param name="name">Display name of Operator</param>
-        public static LineLinkOperator GetLineLinkOperatorFromName(string name)
+        public static LineLinkOperator GetLineLinkOperatorFromName(this string name)
         {
             string[] names = Enum.GetNames(typeof(LineLinkOperator));
 

@@ -1,5 +1,4 @@
 using System;
-using NSESMSettings.NSAdvancedSettings.NSFilters;
 
 namespace renrorel.FiltersSettings
 {

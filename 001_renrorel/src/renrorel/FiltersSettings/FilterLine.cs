@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using renrorel.FilteringConfig;
 
 namespace renrorel.FiltersSettings
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace renrorel.FiltersSettings
+namespace renrorel.FilteringConfig
 {
     [Serializable]
     public enum FieldOperator
@@ -12,7 +12,13 @@ namespace renrorel.FiltersSettings
         LessThan,
         GreaterThan,
         Occured,
-        ValueInSet
+        ValueInSet,
+        GreaterOrEqual,
+        LessOrEqual,
+        // the spellings the report editors and the report program use
+        Less = LessThan,
+        Greater = GreaterThan,
+        ValueInList = ValueInSet
     }
 
     [Serializable]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using NSESMSettings.NSProcessing.NSRuleSets;
 using renrorel.FiltersSettings;
+using renrorel.FilteringConfig;
 using renrorel.DbStructure;
 using NSESMSettings;
 using renrorel.ESMSettings;

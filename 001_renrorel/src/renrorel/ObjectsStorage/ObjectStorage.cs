@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.IO;
-using LandetroLogging;
 
 namespace renrorel.ObjectsStorage
 {

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-using LandetroLogging;
 
 namespace renrorel.ProfilesSettings
 {

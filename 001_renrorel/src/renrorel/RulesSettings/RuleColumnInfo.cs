@@ -1,4 +1,5 @@
 using renrorel.FiltersSettings;
+using FieldType = renrorel.FilteringConfig.FieldType;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 

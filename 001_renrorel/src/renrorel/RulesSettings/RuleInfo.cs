@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using renrorel.FiltersSettings;
 using System.Linq;
 using renrorel.ProfilesSettings;
-using renrorel.EventLogsDefinitions;
 
 namespace renrorel.RulesSettings
 {

@@ -3,6 +3,7 @@ using System.Xml;
 
 using renrorel.ESMSettings.Data;
 using renrorel.FiltersSettings;
+using FieldType = renrorel.FilteringConfig.FieldType;
 
 namespace renrorel.RulesSettings
 {

@@ -1,6 +1,5 @@
 using renrorel;
 using System;
-using renrorel.EventLogsDefinitions;
 using renrorel.ProfilesSettings;
 using renrorel.FiltersSettings;
 using System.Xml.Serialization;

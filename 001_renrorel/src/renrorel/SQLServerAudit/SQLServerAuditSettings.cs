@@ -6,6 +6,14 @@ namespace renrorel.SQLServerAudit
     [Serializable]
     public class SQLServerAuditSettings
     {
+        /// <summary>
+        /// The kinds of audited database servers, as SQLGroupInfo.SqlServerType holds them.
+        /// </summary>
+        public static class DbAuditSource
+        {
+            public const int SQLSERVER = SQLServerType.SQLServer;
+        }
+
         public SQLServerAuditSettings()
         {
             m_groups = new List<SQLGroupInfo>();

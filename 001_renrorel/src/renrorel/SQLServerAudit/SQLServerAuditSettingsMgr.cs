@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 using EncryptionModule;
-using NSESMManager.NSEventSources;
 using NSESMSettings.NSEventSources;
 using NSESMSettings.NSEventSources.NSSQLServerGroups;
 

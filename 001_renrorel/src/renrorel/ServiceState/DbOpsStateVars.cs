@@ -1,5 +1,4 @@
 using System;
-using UMI;
 using renrorel.ESMSettings.Data;
 using renrorel.ImportExportSettings;
 

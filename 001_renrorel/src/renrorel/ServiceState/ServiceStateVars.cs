@@ -1,6 +1,5 @@
 using System;
 
-using LANDETROLog;
 
 using renrorel.ESMSettings;
 using renrorel.ESMSettings.Data;
@@ -32,7 +31,7 @@ namespace renrorel.ServiceState
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException( ex);
+				LANDETROLog.LogException( ex);
 			}
 
 			return retVal;
@@ -52,7 +51,7 @@ namespace renrorel.ServiceState
 			}
 			catch (Exception ex)
 			{
-				LANDETROLog.LANDETROLog.LogException(ex);
+				LANDETROLog.LogException(ex);
 			}
 
 		}
@@ -75,7 +74,7 @@ namespace renrorel.ServiceState
 				}
 				catch (Exception ex)
 				{
-					LANDETROLog.LANDETROLog.LogException(ex);
+					LANDETROLog.LogException(ex);
 				}
 				return DateTime.MinValue;
 			}
@@ -91,7 +90,7 @@ namespace renrorel.ServiceState
 				}
 				catch (Exception ex)
 				{
-					LANDETROLog.LANDETROLog.LogException(ex);
+					LANDETROLog.LogException(ex);
 				}
 
 

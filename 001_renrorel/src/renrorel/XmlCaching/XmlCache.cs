@@ -25,7 +25,7 @@ namespace renrorel.XmlCaching
             }
             catch (Exception exc)
             {
-                LandetroLogging.LANDETROLog.LogError("Unexpected exception: {0}", exc.Message);
+                LANDETROLog.LogError("Unexpected exception: {0}", exc.Message);
             }
             return tmp;
         }

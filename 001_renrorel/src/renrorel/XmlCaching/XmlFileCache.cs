@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml;
-using LandetroLogging;
 using renrorel.ChangeTracking;
 
 namespace renrorel.XmlCaching
