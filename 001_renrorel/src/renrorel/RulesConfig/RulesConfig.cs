@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using renrorel.DbStructure;
+using renrorel.ESMSettings.Data;
+using renrorel.FilteringConfig;
+using renrorel.ProfilesSettings;
+using NSESMSettings.NSProcessing.NSRuleSets;
+
+namespace renrorel.RulesConfig
+{
+    /// <summary>
+    /// Rule folders and their rules as read from the rule sets in the settings tree
+    /// ("ESM Settings.Processing.Rule Sets": folders, their rule sets, then the rules of each rule set).
+    /// Folders and rule sets are both RuleFolders; a rule set's parent is its folder.
+    /// </summary>
+    public static class RulesConfig
+    {
+        // the default action profiles, in the order of Rule.Classifications
+        private static string[] m_defaultProfiles = new string[] { "<!Unclassified!>", "<!Low!>", "<!Medium!>", "<!High!>", "<!Critical!>", "<!Noise!>" };
+
+        // the log formats of the rule types (RulesSettings.RuleType)
+        private static string[] m_logFormats = new string[] { "windows", "syslog", "text", "sql", "text", "snmp", "oracle" };
+
+        public static ProfilesSettings.ActionProfile GetDefaultActionProfile(int classification)
+        {
+            if (classification < 0 || classification >= m_defaultProfiles.Length)
+            {
+                return null;
+            }
+            return ProfilesManager.GetActionProfileByName(m_defaultProfiles[classification]);
+        }
+
+        public static ProfilesSettings.ActionProfile GetActionProfile(Guid id)
+        {
+            return ProfilesManager.GetActionProfileById(id);
+        }
+
+        /// <summary>
+        /// The names from the top folder down to this one, joined by '\'; empty for an unknown id.
+        /// </summary>
+        public static string GetFullFolderName(Guid id)
+        {
+            DObj obj = GetFolderObj(id);
+            string name = "";
+            while (obj != null && obj != O_RuleSets._DObj)
+            {
+                name = name.Length == 0 ? FolderName(obj) : FolderName(obj) + "\\" + name;
+                obj = obj.Parent;
+            }
+            return name;
+        }
+
+        /// <summary>
+        /// The given folders with every rule set below them, each id once.
+        /// </summary>
+        public static List<Guid> CompleteFolderIdsList(List<Guid> ids)
+        {
+            List<Guid> result = new List<Guid>();
+            foreach (Guid id in ids)
+            {
+                DObj obj = GetFolderObj(id);
+                if (obj == null)
+                {
+                    continue;
+                }
+                if (!result.Contains(id))
+                {
+                    result.Add(id);
+                }
+                if (obj.Parent == O_RuleSets._DObj)
+                {
+                    foreach (DObj ruleSet in obj.Objs.Values)
+                    {
+                        if (!result.Contains(ruleSet.Id))
+                        {
+                            result.Add(ruleSet.Id);
+                        }
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Fills the folder of folder.Id: its name, description, priority, parent and, for a rule set, its rules by priority.
+        /// </summary>
+        public static void LoadSingleFolder(ref RuleFolder folder)
+        {
+            DObj obj = GetFolderObj(folder.Id);
+            if (obj == null)
+            {
+                LANDETROLog.LogWarning("Rule folder {0} not found.", folder.Id);
+                return;
+            }
+            FillFolder(folder, obj);
+            folder.Rules = new List<Rule>();
+            if (obj.Parent != O_RuleSets._DObj)
+            {
+                foreach (DObj ruleObj in obj.Objs.Values)
+                {
+                    folder.Rules.Add(RuleFromObj(ruleObj));
+                }
+                folder.Rules.Sort(delegate(Rule r1, Rule r2) { return r1.Priority.CompareTo(r2.Priority); });
+            }
+        }
+
+        /// <summary>
+        /// Every folder and rule set, without rules.
+        /// </summary>
+        public static List<RuleFolder> GetFolderList()
+        {
+            List<RuleFolder> folders = new List<RuleFolder>();
+            foreach (DObj folderObj in O_RuleSets._DObj.Objs.Values)
+            {
+                RuleFolder folder = new RuleFolder();
+                FillFolder(folder, folderObj);
+                folders.Add(folder);
+                foreach (DObj ruleSetObj in folderObj.Objs.Values)
+                {
+                    RuleFolder ruleSet = new RuleFolder();
+                    FillFolder(ruleSet, ruleSetObj);
+                    folder.SubFolders.Add(ruleSet);
+                    folders.Add(ruleSet);
+                }
+            }
+            return folders;
+        }
+
+        // a folder (child of the rule sets object) or a rule set (child of a folder)
+        private static DObj GetFolderObj(Guid id)
+        {
+            DObj obj = O_RuleSets._DObj.LookupObjectById(id);
+            if (obj == null || obj.Parent == null || (obj.Parent != O_RuleSets._DObj && obj.Parent.Parent != O_RuleSets._DObj))
+            {
+                return null;
+            }
+            return obj;
+        }
+
+        private static string FolderName(DObj obj)
+        {
+            return ProfilesManager.Val(obj, "Name", obj.Name);
+        }
+
+        private static void FillFolder(RuleFolder folder, DObj obj)
+        {
+            folder.Id = obj.Id;
+            folder.Name = FolderName(obj);
+            folder.Description = ProfilesManager.Val(obj, "Description", "");
+            folder.Priority = ProfilesManager.Val(obj, "Priority", 0);
+            folder.ParentId = obj.Parent == O_RuleSets._DObj ? Guid.Empty : obj.Parent.Id;
+        }
+
+        // a rule as RulesSettings.RulesManager stores it (C_Rule)
+        private static Rule RuleFromObj(DObj obj)
+        {
+            Rule rule = new Rule();
+            rule.Id = obj.Id;
+            rule.FolderId = obj.Parent.Id;
+            rule.Name = ProfilesManager.Val(obj, "Name", obj.Name);
+            rule.Description = ProfilesManager.Val(obj, "Description", "");
+            rule.Enabled = ProfilesManager.Val(obj, "Enabled", false);
+            rule.Priority = ProfilesManager.Val(obj, "Priority", 0);
+            rule.Classification = (Rule.Classifications)ProfilesManager.Val(obj, "Importance", 0);
+            rule.ActionType = (Rule.ActionTypes)ProfilesManager.Val(obj, "ActionType", 0);
+            rule.ActionProfileId = ProfilesManager.Val(obj, "ActionProfileId", Guid.Empty);
+            rule.ThresholdEnabled = ProfilesManager.Val(obj, "EnableThreshold", false);
+            rule.ThresholdMode = ProfilesManager.Val(obj, "ThresholdMode", 0);
+            rule.ThresholdOccurences = ProfilesManager.Val(obj, "ThresholdOccurrences", 0);
+            rule.ThresholdInterval = ProfilesManager.Val(obj, "ThresholdInterval", 0);
+            rule.NOTTypeMatch = (Rule.NOTTypes)ProfilesManager.Val(obj, "NormalOperationalTime", 0);
+            rule.Tag = ProfilesManager.Val(obj, "Tag", "");
+
+            int type = ProfilesManager.Val(obj, "Type", 0);
+            if (type >= 0 && type < m_logFormats.Length)
+            {
+                rule.LogFormats.Add(m_logFormats[type]);
+            }
+            foreach (Guid logId in ProfilesManager.Val(obj, "EventLogsIds", new List<Guid>()))
+            {
+                string logName = DbStructureInfo.GetLogNameFromId(logId);
+                if (!string.IsNullOrEmpty(logName))
+                {
+                    rule.LogNames.Add(logName);
+                }
+            }
+
+            rule.Filter = new Filter();
+            rule.Filter.Id = obj.Id;
+            FiltersSettings.Filter storedFilter = obj.Objs.ContainsKey("Filter") ? FiltersSettings.FiltersSettings.GetFilterForRule(obj.Id) : null;
+            if (storedFilter != null)
+            {
+                rule.Filter.Name = storedFilter.Name;
+                rule.Filter.Description = storedFilter.Description;
+                foreach (FiltersSettings.FilterLine storedLine in storedFilter.Lines.Lines)
+                {
+                    FilterLine line = new FilterLine(storedLine.LineLinkOperator);
+                    line.OpenedBracketsCount = storedLine.OpenBracketsCount;
+                    line.ClosedBracketsCount = storedLine.ClosedBracketsCount;
+                    line.NegateResult = storedLine.NotOperator;
+                    line.FieldName = storedLine.FieldName;
+                    line.FieldOperator = storedLine.FieldOperator;
+                    line.FieldType = storedLine.FieldType;
+                    line.StringValue = storedLine.Value;
+                    line.DisplayValue = storedLine.DisplayValue;
+                    rule.Filter.Lines.Add(line);
+                }
+            }
+            return rule;
+        }
+    }
+}
