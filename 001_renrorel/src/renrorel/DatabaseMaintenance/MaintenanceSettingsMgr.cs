@@ -1,4 +1,5 @@
 using System;
+using MiscUtils.Sync;
 using System.Xml.Serialization;
 using System.IO;
 

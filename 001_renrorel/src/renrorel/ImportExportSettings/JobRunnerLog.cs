@@ -1,4 +1,5 @@
 using System;
+using MiscUtils.Sync;
 using System.Collections.Generic;
 using System.IO;
 
