@@ -11,6 +11,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using renrorel;
+using SnmpInfo = renrorel.SnmpInfo;
 using LandetroAppFramework.UI.ToolStrips;
 
 namespace CommonUtils

@@ -11,7 +11,6 @@ using renrorel.Reporting;
 using renrorel.FilteringConfig;
 using renrorel;
 using CommonUtils.Properties;
-using LANDETROPageEvents;
 using System.Drawing;
 
 namespace CommonUtils.Reporter

@@ -11,7 +11,6 @@ using renrorel.FilteringConfig;
 using renrorel;
 using renrorel.DataStructure;
 using renrorel.DbStructure;
-using Common;
 
 namespace CommonUtils.Reporter
 {

@@ -14,7 +14,6 @@ using System.Data.SqlClient;
 using renrorel;
 using System.Globalization;
 using System.Resources;
-using Common;
 
 namespace CommonUtils.Reporter
 {

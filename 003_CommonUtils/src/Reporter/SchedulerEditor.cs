@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
 using renrorel;
-using gfiappframework;
 using CommonUtils.Properties;
 using renrorel.Reporting;
 using renrorel.FilteringConfig;

@@ -16,7 +16,6 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using renrorel;
 using System.Resources;
-using Common;
 using DLib.v2;
 using System.Data;
 
