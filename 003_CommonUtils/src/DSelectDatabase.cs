@@ -4,6 +4,7 @@ using CfgConnector;
 using CommonUtils.PropertyPage;
 using DLibCommon;
 using DLibConnector;
+using DLib.v2;
 using EventsManagerAudit;
 using MiscUtils;
 using MiscUtils.Dialogs;

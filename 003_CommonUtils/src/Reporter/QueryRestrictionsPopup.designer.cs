@@ -47,7 +47,7 @@ namespace CommonUtils.Reporter
             this.toolStripFieldName = new System.Windows.Forms.ToolStripTextBox();
             this.pnlValue = new System.Windows.Forms.Panel();
             this.lblAddOID = new System.Windows.Forms.LinkLabel();
-            this.multipleControl = new CommonUtils.Reporter.MultipleControl();
+            this.multipleControl = new CommonUtils.MultipleControl();
             this.toolStripFind = new System.Windows.Forms.ToolStrip();
             this.toolStripLabelPlaceHolder = new System.Windows.Forms.ToolStripLabel();
             this.toolStripLabelLookFor = new System.Windows.Forms.ToolStripLabel();
@@ -221,7 +221,7 @@ namespace CommonUtils.Reporter
             // 
             resources.ApplyResources(this.multipleControl, "multipleControl");
             this.multipleControl.Name = "multipleControl";
-            this.multipleControl.SelectedControl = CommonUtils.Reporter.ControlType.ComboBox;
+            this.multipleControl.SelectedControl = CommonUtils.ControlType.ComboBox;
             this.multipleControl.SelectedIndex = -1;
             this.multipleControl.Value = null;
             // 
