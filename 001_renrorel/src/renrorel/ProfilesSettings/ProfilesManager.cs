@@ -7,8 +7,9 @@ using NSESMSettings.NSProcessing.NSActionProfiles;
 namespace renrorel.ProfilesSettings
 {
     /// <summary>
-    /// The rule sets (profiles) and their folders under "ESM Settings.Processing.Rule Sets" (folder, then rule set,
-    /// then its rules), and the action profiles under "ESM Settings.Processing.Action Profiles".
+    /// The rule sets (profiles) and their folders under "ESM Settings.Processing.Rule Sets" (an object per kind of log:
+    /// Windows, Syslog, ...; in it the folders, in each folder its rule sets, in each rule set its rules), and the action
+    /// profiles under "ESM Settings.Processing.Action Profiles".
     /// </summary>
     public class ProfilesManager
     {
@@ -17,9 +18,12 @@ namespace renrorel.ProfilesSettings
             List<ProfileFolder> folders = new List<ProfileFolder>();
             try
             {
-                foreach (DObj folderObj in O_RuleSets._DObj.Objs.Values)
+                foreach (DObj typeObj in O_RuleSets._DObj.Objs.Values)
                 {
-                    folders.Add(FolderFromObj(folderObj));
+                    foreach (DObj folderObj in typeObj.Objs.Values)
+                    {
+                        folders.Add(FolderFromObj(folderObj));
+                    }
                 }
                 folders.Sort(delegate(ProfileFolder f1, ProfileFolder f2) { return f1.Priority.CompareTo(f2.Priority); });
             }
@@ -36,7 +40,7 @@ namespace renrorel.ProfilesSettings
             try
             {
                 DObj folderObj = O_RuleSets._DObj.LookupObjectById(folderId);
-                if (folderObj != null)
+                if (RuleSetsDepth(folderObj) == DEPTH_FOLDER)
                 {
                     foreach (DObj profileObj in folderObj.Objs.Values)
                     {
@@ -55,7 +59,7 @@ namespace renrorel.ProfilesSettings
         public Profile GetProfileById(Guid id)
         {
             DObj profileObj = O_RuleSets._DObj.LookupObjectById(id);
-            if (profileObj == null || profileObj.Parent == null || profileObj.Parent.Parent != O_RuleSets._DObj)
+            if (RuleSetsDepth(profileObj) != DEPTH_RULE_SET)
             {
                 return null;
             }
@@ -80,7 +84,7 @@ namespace renrorel.ProfilesSettings
         public ProfileFolder GetFolderById(Guid id)
         {
             DObj folderObj = O_RuleSets._DObj.LookupObjectById(id);
-            if (folderObj == null || folderObj.Parent != O_RuleSets._DObj)
+            if (RuleSetsDepth(folderObj) != DEPTH_FOLDER)
             {
                 return null;
             }
@@ -105,10 +109,10 @@ namespace renrorel.ProfilesSettings
         public void UpdateProfileFolder(ProfileFolder folder)
         {
             DObj folderObj = O_RuleSets._DObj.LookupObjectById(folder.Id);
-            if (folderObj == null)
+            if (RuleSetsDepth(folderObj) != DEPTH_FOLDER)
             {
-                folderObj = O_RuleSets._DObj.LookupOrCreateTLObjectByName(folder.Id.ToString());
-                folderObj.Id = folder.Id;
+                LANDETROLog.LogWarning("Profile folder {0} not found.", folder.Id);
+                return;
             }
             folderObj["Name"] = folder.Name ?? "";
             folderObj["Priority"] = folder.Priority;
@@ -173,6 +177,27 @@ namespace renrorel.ProfilesSettings
             profile.RunFilePath = Val(obj, "RunFilePath", "");
             profile.SendSNMPTrapsAlert = Val(obj, "SendSNMPTrapsAlert", false);
             return profile;
+        }
+
+        internal const int DEPTH_FOLDER = 2;
+        internal const int DEPTH_RULE_SET = 3;
+
+        /// <summary>
+        /// How deep obj lies under the rule sets object: 1 the object of a kind of log, 2 a folder, 3 a rule set,
+        /// 4 a rule; -1 when it is not below it.
+        /// </summary>
+        internal static int RuleSetsDepth(DObj obj)
+        {
+            DObj root = O_RuleSets._DObj;
+            int depth = 0;
+            for (DObj o = obj; o != null; o = o.Parent, depth++)
+            {
+                if (o == root)
+                {
+                    return depth;
+                }
+            }
+            return -1;
         }
 
         internal static T Val<T>(DObj obj, string name, T defaultValue)

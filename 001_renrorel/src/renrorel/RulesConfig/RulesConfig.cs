@@ -9,8 +9,8 @@ using NSESMSettings.NSProcessing.NSRuleSets;
 namespace renrorel.RulesConfig
 {
     /// <summary>
-    /// Rule folders and their rules as read from the rule sets in the settings tree
-    /// ("ESM Settings.Processing.Rule Sets": folders, their rule sets, then the rules of each rule set).
+    /// Rule folders and their rules as read from the rule sets in the settings tree (see ProfilesManager:
+    /// "ESM Settings.Processing.Rule Sets", an object per kind of log, its folders, their rule sets, their rules).
     /// Folders and rule sets are both RuleFolders; a rule set's parent is its folder.
     /// </summary>
     public static class RulesConfig
@@ -42,7 +42,7 @@ namespace renrorel.RulesConfig
         {
             DObj obj = GetFolderObj(id);
             string name = "";
-            while (obj != null && obj != O_RuleSets._DObj)
+            while (obj != null && ProfilesManager.RuleSetsDepth(obj) >= ProfilesManager.DEPTH_FOLDER)
             {
                 name = name.Length == 0 ? FolderName(obj) : FolderName(obj) + "\\" + name;
                 obj = obj.Parent;
@@ -67,7 +67,7 @@ namespace renrorel.RulesConfig
                 {
                     result.Add(id);
                 }
-                if (obj.Parent == O_RuleSets._DObj)
+                if (ProfilesManager.RuleSetsDepth(obj) == ProfilesManager.DEPTH_FOLDER)
                 {
                     foreach (DObj ruleSet in obj.Objs.Values)
                     {
@@ -94,7 +94,7 @@ namespace renrorel.RulesConfig
             }
             FillFolder(folder, obj);
             folder.Rules = new List<Rule>();
-            if (obj.Parent != O_RuleSets._DObj)
+            if (ProfilesManager.RuleSetsDepth(obj) == ProfilesManager.DEPTH_RULE_SET)
             {
                 foreach (DObj ruleObj in obj.Objs.Values)
                 {
@@ -110,31 +110,31 @@ namespace renrorel.RulesConfig
         public static List<RuleFolder> GetFolderList()
         {
             List<RuleFolder> folders = new List<RuleFolder>();
-            foreach (DObj folderObj in O_RuleSets._DObj.Objs.Values)
+            foreach (DObj typeObj in O_RuleSets._DObj.Objs.Values)
             {
-                RuleFolder folder = new RuleFolder();
-                FillFolder(folder, folderObj);
-                folders.Add(folder);
-                foreach (DObj ruleSetObj in folderObj.Objs.Values)
+                foreach (DObj folderObj in typeObj.Objs.Values)
                 {
-                    RuleFolder ruleSet = new RuleFolder();
-                    FillFolder(ruleSet, ruleSetObj);
-                    folder.SubFolders.Add(ruleSet);
-                    folders.Add(ruleSet);
+                    RuleFolder folder = new RuleFolder();
+                    FillFolder(folder, folderObj);
+                    folders.Add(folder);
+                    foreach (DObj ruleSetObj in folderObj.Objs.Values)
+                    {
+                        RuleFolder ruleSet = new RuleFolder();
+                        FillFolder(ruleSet, ruleSetObj);
+                        folder.SubFolders.Add(ruleSet);
+                        folders.Add(ruleSet);
+                    }
                 }
             }
             return folders;
         }
 
-        // a folder (child of the rule sets object) or a rule set (child of a folder)
+        // a folder or a rule set
         private static DObj GetFolderObj(Guid id)
         {
             DObj obj = O_RuleSets._DObj.LookupObjectById(id);
-            if (obj == null || obj.Parent == null || (obj.Parent != O_RuleSets._DObj && obj.Parent.Parent != O_RuleSets._DObj))
-            {
-                return null;
-            }
-            return obj;
+            int depth = ProfilesManager.RuleSetsDepth(obj);
+            return depth == ProfilesManager.DEPTH_FOLDER || depth == ProfilesManager.DEPTH_RULE_SET ? obj : null;
         }
 
         private static string FolderName(DObj obj)
@@ -148,7 +148,7 @@ namespace renrorel.RulesConfig
             folder.Name = FolderName(obj);
             folder.Description = ProfilesManager.Val(obj, "Description", "");
             folder.Priority = ProfilesManager.Val(obj, "Priority", 0);
-            folder.ParentId = obj.Parent == O_RuleSets._DObj ? Guid.Empty : obj.Parent.Id;
+            folder.ParentId = ProfilesManager.RuleSetsDepth(obj) == ProfilesManager.DEPTH_FOLDER ? Guid.Empty : obj.Parent.Id;
         }
 
         // a rule as RulesSettings.RulesManager stores it (C_Rule)
