@@ -343,7 +343,7 @@ namespace Report
 
             else
             {
-                if (!computerGroup.SyslogArchiveAll)
+                if (!computer.SyslogArchiveAll)
                  foldersIds = computer.Profiles;
             }
             folders.AddRange(GetFoldersForLogFormat(foldersIds, "syslog"));
@@ -356,7 +356,7 @@ namespace Report
             }
             else
             {
-                if (!computerGroup.W3cArchiveAll)
+                if (!computer.W3cArchiveAll)
                     foldersIds = computer.Profiles;
             }
             folders.AddRange(GetFoldersForLogFormat(foldersIds, "text"));

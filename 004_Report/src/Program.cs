@@ -681,7 +681,7 @@ namespace Report
                             return;
                         }
                     }
-                    StatusReport.m_statsOptions = m_statsOptions;
+                    StatusReport.m_statsOptions = m_statsOptions.ToLowerInvariant();
                     List<MachineStats> stats;
                     if (periodValue.ToLowerInvariant() == "all time")
                     {
@@ -890,7 +890,7 @@ namespace Report
                             ConfigurationReport.GenerateComputersReport(selectedComputers, configFileName);
 
                             Utils.DisplayProgressInfo(8, 8, 100, "Open report: computerGroup_" + m_groupName + ".html", "");
-                            Process.Start("IExplore.exe", m_exportFolder + "\\computerGroup_" + m_groupName + ".html");
+                            Process.Start("IExplore.exe", m_exportFolder + "\\ComputerGroup_" + m_groupName + ".html");
                         }
                         if (m_csvFormat)
                         {

@@ -70,7 +70,7 @@ namespace Report
                     }
                 }
 
-                if (computer.SNMPTrapsInheritSettings)
+                if (computer.SyslogInheritSettings)
                 {
                     if (m_groupInfo.SyslogProcessEvents)
                     {
@@ -95,7 +95,7 @@ namespace Report
                 }
                 else
                 {
-                    if (m_groupInfo.SNMPTrapsProcessEvents)
+                    if (computer.SNMPTrapsProcessEvents)
                     {
                         computerEnabledLogs.Add("snmp");
                     }
