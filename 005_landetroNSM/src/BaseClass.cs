@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using landetro.NSM.Attributes;
 using landetro.NSM.Interfaces;
-using landetro.NSM.Misc.Logging;
 
 
 namespace landetro.NSM
@@ -64,7 +63,7 @@ namespace landetro.NSM
         [NonSerialized]
         PropertyChangedEventHandler _propertyChangedHandler = null;
 
-        protected void SetProperty<T>(Expression<Func<object>> propertyExpression, object value)
+        protected void SetProperty<T>(Expression<Func<T>> propertyExpression, object value)
         {
             string propertyName = propertyExpression.N();
             object oldvalue = default(T);
@@ -99,7 +98,7 @@ namespace landetro.NSM
             }
         }
 
-        protected T GetProperty<T>(Expression<Func<object>> propertyExpression)
+        protected T GetProperty<T>(Expression<Func<T>> propertyExpression)
         {
             T value = default(T);
             string propertyName = propertyExpression.N();
@@ -351,6 +350,20 @@ namespace landetro.NSM
             set { SetProperty<Guid>(() => Id, value); }
         }
 
+
+        /// <summary>
+        /// The object that holds this one.
+        /// </summary>
+        [SkipDump]
+        public object Parent
+        {
+            get { return _parent; }
+        }
+
+        protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
+        {
+            this.As<IExNotifyPropertyChanged>().RaisePropertyChanged(propertyExpression.N());
+        }
 
         object IChild.Parent
         {

@@ -2,7 +2,6 @@ using System;
 using System.Resources;
 using System.Runtime.Serialization;
 using landetro.NSM.Attributes;
-using landetro.NSM.General.TextResources;
 using landetro.NSM.Interfaces;
 
 namespace landetro.NSM

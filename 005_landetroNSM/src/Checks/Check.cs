@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using landetro.NSM.Interfaces;
 using landetro.NSM.Properties;
-using landetro.NSM.Utils;
+using static landetro.NSM.Utils;
 
 namespace landetro.NSM.Checks
 {

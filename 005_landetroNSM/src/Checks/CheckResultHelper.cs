@@ -7,6 +7,8 @@ using DLibCommon;
 using DLibCommon.Row;
 
 using DLibConnector;
+using DLib.v2;
+using Monitorop = monitorop;
 
 using landetro.NSM.Attributes;
 

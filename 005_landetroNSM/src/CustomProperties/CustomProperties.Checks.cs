@@ -15,7 +15,6 @@ using landetro.NSM.Checks;
 using System.Runtime.Serialization;
 using landetro.NSM.Engine;
 using landetro.NSM.Properties;
-using landetro.NSM.Logger;
 using landetro.NSM.Interfaces;
 using EncryptionModule;
 

@@ -1,6 +1,7 @@
 namespace landetro.NSM.CustomProperties
 {
     using landetro.NSM.Attributes;
+    using landetro.NSM.Properties;
     using System;
     using System.ComponentModel;
     using System.Linq.Expressions;

@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 using landetro.NSM.Attributes;
 using landetro.NSM.Checks;
 using landetro.NSM.Properties;
-using landetro.NSM.Utils;
+using static landetro.NSM.Utils;
 
 namespace landetro.NSM.CustomProperties
 {

@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using landetro.NSM.Attributes;
 using landetro.NSM.Checks;
-using landetro.NSM.Helpers;
 using landetro.NSM.Properties;
-using landetro.NSM.UI;
-using landetro.NSM.Utils;
+using static landetro.NSM.Utils;
 using Microsoft.CSharp;
 using landetro.NSM.Engine;
 

@@ -6,10 +6,8 @@ using System.Windows.Forms;
 using landetro.NSM.Attributes;
 using landetro.NSM.Checks;
 using landetro.NSM.Engine;
-using landetro.NSM.Helpers;
 using landetro.NSM.Properties;
-using landetro.NSM.UI;
-using landetro.NSM.Utils;
+using static landetro.NSM.Utils;
 
 namespace landetro.NSM.CustomProperties
 {

@@ -4,7 +4,6 @@ using landetro.NSM.Attributes;
 using landetro.NSM.Properties;
 using System.ComponentModel;
 using landetro.NSM.Checks;
-using MiscUtils.DataTypeExtensions;
 
 namespace landetro.NSM.CustomProperties
 {

@@ -5,10 +5,8 @@ using System.Runtime.Serialization;
 using System.Windows.Forms;
 using landetro.NSM.Attributes;
 using landetro.NSM.Checks;
-using landetro.NSM.Helpers;
 using landetro.NSM.Properties;
-using landetro.NSM.UI;
-using landetro.NSM.Utils;
+using static landetro.NSM.Utils;
 using landetro.NSM.Engine;
 
 namespace landetro.NSM.CustomProperties

@@ -3,10 +3,8 @@ using System.ComponentModel;
 using System.Runtime.Serialization;
 using landetro.NSM.Attributes;
 using landetro.NSM.Checks;
-using landetro.NSM.Helpers;
 using landetro.NSM.Properties;
-using landetro.NSM.UI;
-using landetro.NSM.Utils;
+using static landetro.NSM.Utils;
 using landetro.NSM.Engine;
 
 namespace landetro.NSM.CustomProperties

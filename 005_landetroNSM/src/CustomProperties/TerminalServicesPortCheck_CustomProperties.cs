@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.ComponentModel;
 using landetro.NSM.Attributes;
 using landetro.NSM.Checks;
-using MiscUtils.DataTypeExtensions;
 namespace landetro.NSM.CustomProperties
 {
 	[TPC("Custom properties")]

@@ -334,7 +334,7 @@ End Function
 				{
 					bool cont = true;
 					
-					callback(mow, out cont);
+					callback(mow, ref cont);
 
 					if (!cont)
 						break;
@@ -693,7 +693,7 @@ End Function
 			}
 			
 		}
-		public class Win32_EncryptableVolume_MOW : IWMI_MOW
+		public partial class Win32_EncryptableVolume_MOW : IWMI_MOW
 		{
 			public const string PersistentVolumeID_COL = "PersistentVolumeID";
 			public const string DriveLetter_COL						 = "DriveLetter";

@@ -4,7 +4,6 @@ namespace landetro.NSM.Engine
     using System.Collections.Generic;
     using System.Data.Odbc;
     #region using logger
-    using DLibCommon.Common.ErrorMgr;
     #endregion
     using System.IO;
     using System.Linq;

@@ -18,7 +18,6 @@ using System.Security.Permissions;
 
 using landetro.NSM;
 using landetro.NSM.Interfaces;
-using landetro.NSM.Logic;
 
 using DLibCommon;
 using DLibConnector;

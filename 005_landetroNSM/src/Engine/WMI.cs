@@ -5,14 +5,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using landetro.NSM.Checks;
-using landetro.NSM.Types;
 using System.Management;
 using System.Security.Permissions;
 using System.IO;
-using DReporter;
 using System.Diagnostics;
-using DNSLib;
-using DReporter.Enum;
 using landetro.NSM;
 using System.Management.Automation;
 
@@ -74,7 +70,7 @@ namespace landetro.NSM.Engine
                     }
                 };
 
-                EnumerateWMIHandler<Win32_Service_MOW> handler = new EnumerateWMIHandler<Win32_Service_MOW>(onRead);
+                EnumerateWMIHandler<Win32_Service_MOW> handler = new EnumerateWMIHandler<Win32_Service_MOW>((Win32_Service_MOW mow, ref bool @continue) => onRead(mow));
 
                 Instance.EnumerateWMI<Win32_Service_MOW>(scope, options,
                     Win32_Service_MOW.FIELDS_ALL, WMI.ONE_MIN, Win32_Service_MOW.NO_WHERE, handler);
@@ -157,7 +153,7 @@ namespace landetro.NSM.Engine
                     }
                 };
 
-                EnumerateWMIHandler<Win32_EncryptableVolume_MOW> handler = new EnumerateWMIHandler<Win32_EncryptableVolume_MOW>(onRead);
+                EnumerateWMIHandler<Win32_EncryptableVolume_MOW> handler = new EnumerateWMIHandler<Win32_EncryptableVolume_MOW>((Win32_EncryptableVolume_MOW mow, ref bool @continue) => onRead(mow));
                 string where = Win32_EncryptableVolume_MOW.NO_WHERE;
 
                 Instance.EnumerateWMI<Win32_EncryptableVolume_MOW>(scope, options,
@@ -216,7 +212,7 @@ namespace landetro.NSM.Engine
                 }
             };
 
-            EnumerateWMIHandler<Win32_LogicalDisk_MOW> handlerFirst = new EnumerateWMIHandler<Win32_LogicalDisk_MOW>(onReadFirst);
+            EnumerateWMIHandler<Win32_LogicalDisk_MOW> handlerFirst = new EnumerateWMIHandler<Win32_LogicalDisk_MOW>((Win32_LogicalDisk_MOW mow, ref bool @continue) => onReadFirst(mow));
             Instance.EnumerateWMI<Win32_LogicalDisk_MOW>(scope, options, Win32_LogicalDisk_MOW.FIELDS_ONE_DAY,
                 WMI.ONE_MIN, Win32_LogicalDisk_MOW.NO_WHERE, handlerFirst);
 
@@ -229,7 +225,7 @@ namespace landetro.NSM.Engine
                 }
             };
 
-            EnumerateWMIHandler<Win32_LogicalDisk_MOW> handler = new EnumerateWMIHandler<Win32_LogicalDisk_MOW>(onRead);
+            EnumerateWMIHandler<Win32_LogicalDisk_MOW> handler = new EnumerateWMIHandler<Win32_LogicalDisk_MOW>((Win32_LogicalDisk_MOW mow, ref bool @continue) => onRead(mow));
             Instance.EnumerateWMI<Win32_LogicalDisk_MOW>(scope, options, Win32_LogicalDisk_MOW.FIELDS_ONE_MINUTE,
                 WMI.ONE_MIN, Win32_LogicalDisk_MOW.NO_WHERE, handler);
 
@@ -305,7 +301,7 @@ namespace landetro.NSM.Engine
                 }
             };
 
-            EnumerateWMIHandler<Win32_LogicalDisk_MOW> handlerFirst = new EnumerateWMIHandler<Win32_LogicalDisk_MOW>(onReadFirst);
+            EnumerateWMIHandler<Win32_LogicalDisk_MOW> handlerFirst = new EnumerateWMIHandler<Win32_LogicalDisk_MOW>((Win32_LogicalDisk_MOW mow, ref bool @continue) => onReadFirst(mow));
             Instance.EnumerateWMI<Win32_LogicalDisk_MOW>(scope, options, Win32_LogicalDisk_MOW.FIELDS_ONE_DAY,
                 WMI.ONE_MIN, Win32_LogicalDisk_MOW.NO_WHERE, handlerFirst);
 
@@ -324,7 +320,7 @@ namespace landetro.NSM.Engine
                 }
             };
 
-            EnumerateWMIHandler<Win32_LogicalDisk_MOW> handler = new EnumerateWMIHandler<Win32_LogicalDisk_MOW>(onRead);
+            EnumerateWMIHandler<Win32_LogicalDisk_MOW> handler = new EnumerateWMIHandler<Win32_LogicalDisk_MOW>((Win32_LogicalDisk_MOW mow, ref bool @continue) => onRead(mow));
             Instance.EnumerateWMI<Win32_LogicalDisk_MOW>(scope, options, Win32_LogicalDisk_MOW.FIELDS_ONE_MINUTE,
                 WMI.ONE_MIN, Win32_LogicalDisk_MOW.NO_WHERE, handler);
 
@@ -406,7 +402,7 @@ namespace landetro.NSM.Engine
                 fileFound = true;
             };
 
-            EnumerateWMIHandler<CIM_DataFile_MOW> handler = new EnumerateWMIHandler<CIM_DataFile_MOW>(onRead);
+            EnumerateWMIHandler<CIM_DataFile_MOW> handler = new EnumerateWMIHandler<CIM_DataFile_MOW>((CIM_DataFile_MOW mow, ref bool @continue) => onRead(mow));
 
             FileInfo file = new FileInfo(fileName);
             var fileNameGrouped = file.DirectoryName.Split(Path.VolumeSeparatorChar);
@@ -479,7 +475,7 @@ namespace landetro.NSM.Engine
                     found = true;
                 };
 
-                EnumerateWMIHandler<CIM_DataFile_MOW> handleData = new EnumerateWMIHandler<CIM_DataFile_MOW>(onReadData);
+                EnumerateWMIHandler<CIM_DataFile_MOW> handleData = new EnumerateWMIHandler<CIM_DataFile_MOW>((CIM_DataFile_MOW mow, ref bool @continue) => onReadData(mow));
 
                 // in wmi must scape \ just in the where clause
                 string where = string.Format("Name = '{0}'", (fileName ?? string.Empty).Replace("\\", "\\\\").Replace("'", "\\'"));
@@ -677,7 +673,7 @@ namespace landetro.NSM.Engine
                 }
             };
 
-            EnumerateWMIHandler<Win32_Process_MOW> handler = new EnumerateWMIHandler<Win32_Process_MOW>(onRead);
+            EnumerateWMIHandler<Win32_Process_MOW> handler = new EnumerateWMIHandler<Win32_Process_MOW>((Win32_Process_MOW mow, ref bool @continue) => onRead(mow));
             string where = string.Empty;
             Instance.EnumerateWMI<Win32_Process_MOW>(scope, options, Win32_Process_MOW.FIELDS_ONE_MIN, WMI.ONE_MIN, where, handler);
 
@@ -721,7 +717,7 @@ namespace landetro.NSM.Engine
                 }
             };
 
-            EnumerateWMIHandler<Win32_DiskDrive_MOW> handler = new EnumerateWMIHandler<Win32_DiskDrive_MOW>(onRead);
+            EnumerateWMIHandler<Win32_DiskDrive_MOW> handler = new EnumerateWMIHandler<Win32_DiskDrive_MOW>((Win32_DiskDrive_MOW mow, ref bool @continue) => onRead(mow));
             Instance.EnumerateWMI<Win32_DiskDrive_MOW>(scope, options, Win32_DiskDrive_MOW.FIELDS_ONE_MIN, WMI.ONE_MIN, Win32_DiskDrive_MOW.NO_WHERE, handler);
 
             result.SetEndMessage(successfully, endMessge);
@@ -747,14 +743,14 @@ namespace landetro.NSM.Engine
             string serviceState = Ex.Translate("service state: {0}");
 
             ServiceStatus serviceStatus = cp.ServiceStatus;
-            NameRule nameRule = cp.NameRule;
+            ServiceNameRules nameRule = cp.NameRule;
             string serviceName = cp.ServiceName;
             bool found = false;
             bool running = false;
 
             Action<Win32_Service_MOW> onRead = delegate(Win32_Service_MOW s)
             {
-                if ((NameRule.EqualTo == nameRule && String.Compare(serviceName, s.Name, StringComparison.InvariantCultureIgnoreCase) == 0) || NameRule.Contains == nameRule && s.Name.ToLowerInvariant().Contains(serviceName.ToLowerInvariant()))
+                if ((ServiceNameRules.InternalName == nameRule && String.Compare(serviceName, s.Name, StringComparison.InvariantCultureIgnoreCase) == 0) || ServiceNameRules.DisplayName == nameRule && String.Compare(serviceName, s.DisplayName, StringComparison.InvariantCultureIgnoreCase) == 0)
                 {
                     found = true;
                     endMessge = string.Format(serviceState, s.State.ToLowerInvariant());
@@ -770,7 +766,7 @@ namespace landetro.NSM.Engine
                 }
             };
 
-            EnumerateWMIHandler<Win32_Service_MOW> handler = new EnumerateWMIHandler<Win32_Service_MOW>(onRead);
+            EnumerateWMIHandler<Win32_Service_MOW> handler = new EnumerateWMIHandler<Win32_Service_MOW>((Win32_Service_MOW mow, ref bool @continue) => onRead(mow));
             Instance.EnumerateWMI<Win32_Service_MOW>(scope, options, Win32_Service_MOW.FIELDS_ONE_MIN, WMI.ONE_MIN, Win32_DiskDrive_MOW.NO_WHERE, handler);
 
 
@@ -837,7 +833,7 @@ namespace landetro.NSM.Engine
                 }
             };
 
-            EnumerateWMIHandler<Win32_Processor_MOW> handler = new EnumerateWMIHandler<Win32_Processor_MOW>(onRead);
+            EnumerateWMIHandler<Win32_Processor_MOW> handler = new EnumerateWMIHandler<Win32_Processor_MOW>((Win32_Processor_MOW mow, ref bool @continue) => onRead(mow));
 
             Instance.EnumerateWMI<Win32_Processor_MOW>(scope, options, Win32_Processor_MOW.FIELDS_ONE_MIN, WMI.ONE_MIN, Win32_DiskDrive_MOW.NO_WHERE, handler);
 

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Management;
-using landetro.NSM.Classes;
-using Logger;
-using landetro.NSM2012.TextResources;
 using System.Security.Permissions;
 using landetro.NSM.Interfaces;
 

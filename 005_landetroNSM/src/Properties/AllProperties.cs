@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using landetro.NSM.Attributes;
 using landetro.NSM.Interfaces;
-using landetro.NSM.Misc;
-using landetro.NSM.MonitorFunction;
-using landetro.NSM.MonitorFunction.Services;
-using landetro.NSM.Properties.TreePath;
 using renrorel;
-using landetro.NSM.BL;
 
 namespace landetro.NSM.Properties
 

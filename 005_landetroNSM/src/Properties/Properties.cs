@@ -3,7 +3,6 @@ namespace landetro.NSM.Properties
     using landetro.NSM.Attributes;
     using landetro.NSM.Checks;
     using landetro.NSM.Interfaces;
-    using landetro.NSM.Misc;
     using Logic;
     using MiscUtils;
     using renrorel;

@@ -8,7 +8,7 @@ using EncryptionModule;
 
 namespace renrorel.ComputersSettings
 {
-    public class ComputerGroupInfo
+    public partial class ComputerGroupInfo
     {
 
 		private bool m_w3cProcessSubdirs;

@@ -11,7 +11,7 @@ namespace renrorel.ComputersSettings
     /// <summary>
     /// Encapsulates computer related data.
     /// </summary>
-    public class ComputerInfo
+    public partial class ComputerInfo
     {
         private bool m_w3cProcessSubdirs;
 
