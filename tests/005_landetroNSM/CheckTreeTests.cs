@@ -13,6 +13,7 @@ namespace Tests.LandetroNSM
         [Fact]
         public void FolderWithTwoChecksIsSavedAndReadBackWithItsKindsAndValues()
         {
+            // the file lies in Data beside the library, which the test runner may have copied elsewhere
             Directory.CreateDirectory(PropertiesRoot.DATA_PATH);
             string name = "Mail " + Guid.NewGuid();
             var folder = new FolderAllProperties();
