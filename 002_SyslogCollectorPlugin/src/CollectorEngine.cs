@@ -13,10 +13,13 @@ using renrorel.ComputersSettings;
 using renrorel.Performance;
 
 using DLib.v2;
+using DLibCommon.Row;
+using MiscUtils.Sync;
 
 using Logic;
+using SyslogCollectorPlugin;
 
-namespace SyslogCollectorPlugin
+namespace CollectorEngine
 {
     public class CollectorEngine
     {

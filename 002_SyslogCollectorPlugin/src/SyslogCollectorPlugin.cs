@@ -1,7 +1,7 @@
 using System;
 
-using Logger;
 using NSESMSettings;
+using NSAdvancedSettings = NSESMSettings.NSAdvancedSettings;
 using SelmInterface;
 using SyslogDataProtocols;
 using CollectorEngine;
