@@ -245,6 +245,8 @@ namespace CollectorEngine
 
             PreParsedMessage ppMessage = PreParseMessage(msg.Message);
             int schema = ComputersManager.GetSyslogParseSchema(msg.Machine);
+            if (schema < 0) // no schema set for the computer: the first one, unparsed
+                schema = 0;
 
             if (!ppMessage.IsOK)
             {
@@ -570,6 +572,7 @@ namespace CollectorEngine
                     m_keepUDPServerRunning = true;
                     m_UDPThread = new Thread(new ThreadStart(UDPListener));
                     m_UDPThread.Name = m_UDPThreadName;
+                    m_isUDPServerRunning = true; // before the parsing and processing threads test it
                     m_UDPThread.Start();
                 }
                 else
@@ -772,6 +775,7 @@ namespace CollectorEngine
                     m_keepTCPServerRunning = true;
                     m_TCPThread = new Thread(new ThreadStart(TCPListener));
                     m_TCPThread.Name = m_TCPThreadName;
+                    m_isTCPServerRunning = true; // before the parsing and processing threads test it
                     m_TCPThread.Start();
                 }
                 else
