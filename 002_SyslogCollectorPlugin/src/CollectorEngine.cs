@@ -677,7 +677,7 @@ namespace CollectorEngine
                             ++len;
                         }
 
-                        if (1024 == len || i == 1023)
+                        if (1024 == len)
                         {
                             LANDETROLog.LogWarning("Oversized message detected!");
                             String ip1 = ip.Address.ToString();

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using NSESMSettings.NSAdvancedSettings.NSSyslogSettings;
+using renrorel.ComputersSettings;
 using SelmInterface;
 
 namespace SyslogHost
@@ -11,7 +12,8 @@ namespace SyslogHost
     /// <summary>
     /// A plug-in host in short: loads the syslog collector plug-in from its file, initializes it, starts the syslog
     /// server, waits the given seconds and stops it. Usage: SyslogHost.exe [seconds] [udpPort tcpPort]; the ports, when
-    /// given, are first stored in the syslog settings.
+    /// given, are first stored in the syslog settings, and this machine (127.0.0.1) becomes a syslog source parsed with
+    /// the "syslog" schema (number 1 in Data\toolcfg_syslogSchemas.xml).
     /// </summary>
     class Program
     {
@@ -24,6 +26,14 @@ namespace SyslogHost
                 O_SyslogSettings.Enabled = "1";
                 O_SyslogSettings.TCPPort = int.Parse(args[2]);
                 O_SyslogSettings.TCPEnabled = true;
+
+                ComputersManager computers = new ComputersManager();
+                if (computers.GetComputerByName("127.0.0.1") == null)
+                {
+                    ComputerGroupInfo group = new ComputerGroupInfo { Name = "Syslog sources", Enabled = true, SyslogProcessEvents = true, SyslogParseSchema = 1 };
+                    computers.AddGroup(group);
+                    computers.AddComputer(new ComputerInfo { Name = "127.0.0.1", GroupId = group.Id, Enabled = true, SyslogInheritSettings = true });
+                }
             }
 
             Assembly assembly = Assembly.LoadFrom(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SyslogCollectorPlugin.dll"));
