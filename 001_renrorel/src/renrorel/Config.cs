@@ -9,7 +9,7 @@ namespace renrorel
     /// </summary>
     public static class Config
     {
-        public static readonly string DataFolder = AppDomain.CurrentDomain.BaseDirectory + "Data";
+        public static readonly string DataFolder = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
 
         public static readonly string DataFolder_Settings = DataFolder + "\\Settings";
         public static readonly string DataFolder_Checks = DataFolder + "\\Checks";
