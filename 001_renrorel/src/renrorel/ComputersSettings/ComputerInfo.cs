@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EncryptionModule;
-using NSESMSettings.NSAgentManager;
 using NS = NSESMSettings;
 using renrorel.ESMSettings.Data;
 using renrorel.ServiceState;
@@ -11,7 +10,7 @@ namespace renrorel.ComputersSettings
     /// <summary>
     /// Encapsulates computer related data.
     /// </summary>
-    public class ComputerInfo
+    public partial class ComputerInfo
     {
         private bool m_w3cProcessSubdirs;
 
