@@ -474,7 +474,7 @@ namespace Report
                         {
                             restrictions[0].OpenedBracketsCount = restrictions[0].OpenedBracketsCount + 1;
                             restrictions[restrictions.Count - 1].ClosedBracketsCount = restrictions[restrictions.Count - 1].ClosedBracketsCount + 1;
-                            restrictions[restrictions.Count - 1].LineLinkOperator = LineLinkOperator.Or;
+                            restrictions[restrictions.Count - 1].LineLinkOperator = LineLinkOperator.And;
                         }
                     }
 
@@ -578,7 +578,7 @@ namespace Report
             filterList.Add(line);
             line = new FilterLine();
             line.FieldName = colName;
-            line.FieldOperator = FieldOperator.GreaterOrEqual;
+            line.FieldOperator = FieldOperator.LessOrEqual;
             line.FieldType = FieldType.DateTime;
             line.StringValue = dateTo;
             line.LineLinkOperator = LineLinkOperator.Or;

@@ -18,7 +18,13 @@ namespace CommonUtils.Reporter
         public static void SimpleConvert( string sourceFile, string outputFile )
         {
             string app = Config.WkhtmltopdfApplication;
-            string args = String.Format( "--print-media-type \"{0}\" \"{1}\"", sourceFile, outputFile );
+            if( System.IO.Path.DirectorySeparatorChar == '/' )
+            {
+                // the converter is no Mono program: it reads the paths as they are, so the program's backslashes become slashes
+                sourceFile = sourceFile.Replace( '\\', '/' );
+                outputFile = outputFile.Replace( '\\', '/' );
+            }
+            string args = String.Format( "--print-media-type --enable-local-file-access \"{0}\" \"{1}\"", sourceFile, outputFile );
 
             ProcessStartInfo si = new ProcessStartInfo( app, args );
             si.WorkingDirectory = Config.WkhtmltopdfFolder;

@@ -13,6 +13,7 @@ namespace renrorel.Reporting
         {
             ID = Guid.NewGuid();
             Restrictions = new List<FilterLine>();
+            Columns = new List<ReportColumn>();
             ScheduleInfo = new ReportSchedule();
             GenerateInfo = new ReportGenerate();
         }
@@ -29,6 +30,21 @@ namespace renrorel.Reporting
         /// The conditions the events of the report must meet.
         /// </summary>
         public List<FilterLine> Restrictions { get; set; }
+
+        /// <summary>
+        /// The columns of the report's table, in their order.
+        /// </summary>
+        public List<ReportColumn> Columns { get; set; }
+
+        /// <summary>
+        /// The column whose values group the rows, each group in its own table; null when the rows are not grouped.
+        /// </summary>
+        public ReportColumn GroupColumn { get; set; }
+
+        /// <summary>
+        /// The chart drawn beside the table (of each group); null when the report has none.
+        /// </summary>
+        public ReportChart Chart { get; set; }
 
         public ReportSchedule ScheduleInfo { get; set; }
 
