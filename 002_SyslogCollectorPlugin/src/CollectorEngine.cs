@@ -13,10 +13,13 @@ using renrorel.ComputersSettings;
 using renrorel.Performance;
 
 using DLib.v2;
+using DLibCommon.Row;
+using MiscUtils.Sync;
 
 using Logic;
+using SyslogCollectorPlugin;
 
-namespace SyslogCollectorPlugin
+namespace CollectorEngine
 {
     public class CollectorEngine
     {
@@ -242,6 +245,8 @@ namespace SyslogCollectorPlugin
 
             PreParsedMessage ppMessage = PreParseMessage(msg.Message);
             int schema = ComputersManager.GetSyslogParseSchema(msg.Machine);
+            if (schema < 0) // no schema set for the computer: the first one, unparsed
+                schema = 0;
 
             if (!ppMessage.IsOK)
             {
@@ -567,6 +572,7 @@ namespace SyslogCollectorPlugin
                     m_keepUDPServerRunning = true;
                     m_UDPThread = new Thread(new ThreadStart(UDPListener));
                     m_UDPThread.Name = m_UDPThreadName;
+                    m_isUDPServerRunning = true; // before the parsing and processing threads test it
                     m_UDPThread.Start();
                 }
                 else
@@ -671,7 +677,7 @@ namespace SyslogCollectorPlugin
                             ++len;
                         }
 
-                        if (1024 == len || i == 1023)
+                        if (1024 == len)
                         {
                             LANDETROLog.LogWarning("Oversized message detected!");
                             String ip1 = ip.Address.ToString();
@@ -769,6 +775,7 @@ namespace SyslogCollectorPlugin
                     m_keepTCPServerRunning = true;
                     m_TCPThread = new Thread(new ThreadStart(TCPListener));
                     m_TCPThread.Name = m_TCPThreadName;
+                    m_isTCPServerRunning = true; // before the parsing and processing threads test it
                     m_TCPThread.Start();
                 }
                 else
