@@ -111,6 +111,30 @@ namespace Tests.Report
         }
 
         [Fact]
+        public void RestrictionsKeepTheirBracketsLinksNegationsAndValueSets()
+        {
+            string[] messages = StoreEvents();
+            // machine AND ( message contains "event 1 " OR severity in (5, 6) ) AND NOT severity = 6: events 1 and 2
+            ReportHeader report = StoreReport(r =>
+            {
+                r.Restrictions[1] = new FilterLine(LineLinkOperator.Or) { OpenedBracketsCount = 1, FieldName = "message", FieldOperator = FieldOperator.Contains, StringValue = "event 1 " };
+                FilterLine set = new FilterLine(LineLinkOperator.AndNot) { ClosedBracketsCount = 1, FieldName = "severity", FieldOperator = FieldOperator.ValueInSet };
+                set.ListValue.AddRange(new[] { "5", "6" });
+                r.Restrictions.Add(set);
+                r.Restrictions.Add(new FilterLine { FieldName = "severity", FieldOperator = FieldOperator.Equal, StringValue = "6" });
+            });
+            string html = Path.Combine(ReportRun.NewTarget(), "restricted.html");
+
+            ReportRun.RunToReport("/type:events", "/repname:" + report.Name, "/format:HTML", "/target:" + html);
+
+            string text = File.ReadAllText(html);
+            foreach (int shown in new[] { 1, 2 })
+                Assert.Contains(messages[shown], text);
+            foreach (int other in new[] { 0, 3, 4 })
+                Assert.DoesNotContain(messages[other], text);
+        }
+
+        [Fact]
         public void ScheduledReportMailsItsPdfThroughTheMailServerOfTheSettings()
         {
             string[] messages = StoreEvents();
