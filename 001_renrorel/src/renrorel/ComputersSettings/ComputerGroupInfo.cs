@@ -387,7 +387,7 @@ namespace renrorel.ComputersSettings
 		{
 			if (String.IsNullOrEmpty(m_syncFileName))
 			{
-				m_syncFileName=Config.DataFolder_OperationalSync + "\\" + Name + ".sync";
+				m_syncFileName=(Config.DataFolder_OperationalSync + "\\" + Name + ".sync").Replace('\\', System.IO.Path.DirectorySeparatorChar);
 				LANDETROLog.LogInfo("Sync file name is {0}",m_syncFileName);
 
 			}

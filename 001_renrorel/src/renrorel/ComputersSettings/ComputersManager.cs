@@ -1319,9 +1319,9 @@ namespace renrorel.ComputersSettings
                 {
                     LANDETROLog.LogInfo("eventSources.LastModTime: {0}", det.LastModTime.ToString());
                     LANDETROLog.LogInfo("m_eventSourcesLastChange: {0}", m_eventSourcesLastChange.ToString());
-                    if (det.LastModTime > m_eventSourcesLastChange)
+                    if (det.GetLastTreeModTime() > m_eventSourcesLastChange)
                     {
-                        m_eventSourcesLastChange = det.LastModTime;
+                        m_eventSourcesLastChange = det.GetLastTreeModTime();
                         m_ipToComputerMap.Clear();
                         m_computerToIpMap.Clear();
 

@@ -165,7 +165,7 @@ namespace renrorel.RulesConfig
             rule.ActionType = (Rule.ActionTypes)ProfilesManager.Val(obj, "ActionType", 0);
             rule.ActionProfileId = ProfilesManager.Val(obj, "ActionProfileId", Guid.Empty);
             rule.ThresholdEnabled = ProfilesManager.Val(obj, "EnableThreshold", false);
-            rule.ThresholdMode = ProfilesManager.Val(obj, "ThresholdMode", 0);
+            rule.ThresholdMode = ProfilesManager.Val(obj, "ThresholdMode", RuleThresholdMode.ThresholdPerOccurence);
             rule.ThresholdOccurences = ProfilesManager.Val(obj, "ThresholdOccurrences", 0);
             rule.ThresholdInterval = ProfilesManager.Val(obj, "ThresholdInterval", 0);
             rule.NOTTypeMatch = (Rule.NOTTypes)ProfilesManager.Val(obj, "NormalOperationalTime", 0);

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NSESMSettings.NSProcessing.NSActionProfiles;
+using renrorel;
+using renrorel.ComputersSettings;
+using renrorel.ESMSettings.Data;
+using renrorel.ProfilesSettings;
+using renrorel.RulesConfig;
+using renrorel.RulesSettings;
+using Xunit;
+
+namespace Tests.Renrorel
+{
+    public class RulesTests
+    {
+        private static Profile AddRuleSet(ProfilesManager profiles, DObj folder, string name, int priority, ProfileType type)
+        {
+            Profile ruleSet = new Profile { Id = Guid.NewGuid(), Name = name, Priority = priority, Type = type };
+            profiles.UpdateProfile(ruleSet, folder.Id);
+            return ruleSet;
+        }
+
+        [Fact]
+        public void RulesOfAComputersRuleSetsComeInFolderRuleSetAndRulePriorityOrder()
+        {
+            DObj windows = ConfigMgr.LocObj("ESM Settings.Processing.Rule Sets.Windows");
+            string firstKey = Guid.NewGuid().ToString(), secondKey = Guid.NewGuid().ToString();
+            DObj first = windows.LookupOrCreateTLObjectByName(firstKey), second = windows.LookupOrCreateTLObjectByName(secondKey);
+            ProfilesManager profiles = new ProfilesManager();
+            profiles.UpdateProfileFolder(new ProfileFolder { Id = first.Id, Name = "First", Priority = -20 });
+            profiles.UpdateProfileFolder(new ProfileFolder { Id = second.Id, Name = "Second", Priority = -10 });
+            Profile late = AddRuleSet(profiles, second, "Late", 1, ProfileType.WindowsEvents);
+            Profile early = AddRuleSet(profiles, first, "Early", 2, ProfileType.WindowsEvents);
+            Profile syslog = AddRuleSet(profiles, first, "Syslog only", 1, ProfileType.SyslogEvents);
+
+            RulesManager rules = new RulesManager();
+            rules.AddRule(new RuleInfo { Name = "b.second", ProfileId = early.Id, Enabled = true, Priority = 2 });
+            rules.AddRule(new RuleInfo { Name = "a first", ProfileId = early.Id, Enabled = true, Priority = 1, Description = "logons" });
+            rules.AddRule(new RuleInfo { Name = "disabled", ProfileId = early.Id, Enabled = false, Priority = 3 });
+            rules.AddRule(new RuleInfo { Name = "last", ProfileId = late.Id, Enabled = true, Priority = 1 });
+            rules.AddRule(new RuleInfo { Name = "syslog rule", ProfileId = syslog.Id, Enabled = true, Priority = 1 });
+
+            ComputersManager computers = new ComputersManager();
+            ComputerGroupInfo group = new ComputerGroupInfo { Name = "Rules group " + Guid.NewGuid().ToString("N"), Profiles = new List<Guid> { late.Id, syslog.Id, early.Id } };
+            computers.AddGroup(group);
+            string computerName = "rules-" + Guid.NewGuid().ToString("N");
+            computers.AddComputer(new ComputerInfo { Name = computerName, GroupId = group.Id, WindowsEventsInheritSettings = true });
+            try
+            {
+                Assert.Equal(new[] { "a first", "b.second", "disabled" }, rules.GetRulesForProfile(early.Id).Select(r => r.Name));
+                Assert.Equal(3, rules.GetMaxPriorityForProfile(early.Id));
+                Assert.Equal(new[] { "a first", "b.second", "last" }, rules.GetRulesForComputer(computerName, RuleType.WindowsEvents).Select(r => r.Name));
+                Assert.Equal(new[] { "Early", "Syslog only" }, profiles.GetProfiles(first.Id).Select(p => p.Name).OrderBy(n => n));
+                Assert.Equal(syslog.Id, profiles.GetProfileByName("SYSLOG ONLY", ProfileType.SyslogEvents).Id);
+
+                RuleInfo rule = rules.GetRulesForProfile(early.Id)[0];
+                rule.Name = "renamed";
+                rules.UpdateRule(rule);
+                Assert.Equal("logons", rules.GetRuleById(rule.Id).Description);
+                rules.DuplicateRule(early.Id, rule, "copy");
+                rules.MoveRule(rule.Id, late.Id);
+                rules.DeleteRule(rules.GetRulesForProfile(early.Id).Single(r => r.Name == "disabled"));
+                Assert.Equal(new[] { "b.second", "copy" }, rules.GetRulesForProfile(early.Id).Select(r => r.Name).OrderBy(n => n));
+                Assert.Equal(new[] { "last", "renamed" }, rules.GetRulesForProfile(late.Id).Select(r => r.Name).OrderBy(n => n));
+                Assert.Equal("First\\Early", RulesConfig.GetFullFolderName(early.Id));
+            }
+            finally
+            {
+                computers.DeleteGroup(group.Id);
+                windows.Objs.Remove(firstKey);
+                windows.Objs.Remove(secondKey);
+            }
+        }
+
+        [Fact]
+        public void RuleTakesTheDefaultActionProfileOfItsClassificationOrItsOwnAndTheDefaultThresholdMode()
+        {
+            DObj actionProfiles = O_ActionProfiles._DObj;
+            DObj high = actionProfiles.LookupOrCreateTLObjectByName(Guid.NewGuid().ToString());
+            high["Name"] = "<!High!>";
+            high["Archive"] = true;
+            DObj custom = actionProfiles.LookupOrCreateTLObjectByName(Guid.NewGuid().ToString());
+            custom["Name"] = "Page the operator";
+            custom["SendSMSNotification"] = true;
+
+            DObj folder = ConfigMgr.LocObj("ESM Settings.Processing.Rule Sets.Syslog").LookupOrCreateTLObjectByName(Guid.NewGuid().ToString());
+            Profile ruleSet = AddRuleSet(new ProfilesManager(), folder, "Actions", 1, ProfileType.SyslogEvents);
+            DObj ruleSetObj = ConfigMgr.Settings.LookupObjectById(ruleSet.Id);
+            DObj byDefault = ruleSetObj.LookupOrCreateTLObjectByName("by default");
+            byDefault["Importance"] = (int)Rule.Classifications.High;
+            byDefault["ActionType"] = (int)Rule.ActionTypes.UseDefault;
+            DObj own = ruleSetObj.LookupOrCreateTLObjectByName("own");
+            own["Priority"] = 1;
+            own["ActionType"] = (int)Rule.ActionTypes.UseAProfile;
+            own["ActionProfileId"] = custom.Id;
+            try
+            {
+                RuleFolder loaded = new RuleFolder { Id = ruleSet.Id };
+                RulesConfig.LoadSingleFolder(ref loaded);
+                Rule highRule = loaded.Rules.Single(r => r.Name == "by default");
+                Assert.True(highRule.ActionProfile.Archive);
+                Assert.Equal("Page the operator", loaded.Rules.Single(r => r.Name == "own").ActionProfile.Name);
+                Assert.True(loaded.Rules.Single(r => r.Name == "own").ActionProfile.SendSMSNotification);
+                Assert.Equal(new NSESMSettings.NSProcessing.NSRuleSets.C_Rule(ruleSetObj.GetFullName(), "by default").ThresholdMode, highRule.ThresholdMode);
+                Assert.Equal(RuleThresholdMode.ThresholdPerOccurence, highRule.ThresholdMode);
+            }
+            finally
+            {
+                actionProfiles.Objs.Remove(high.Name);
+                actionProfiles.Objs.Remove(custom.Name);
+                folder.Parent.Objs.Remove(folder.Name);
+            }
+        }
+    }
+}

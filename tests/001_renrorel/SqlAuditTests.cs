@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using NSESMSettings.NSEventSources.NSSQLServerGroups;
+using renrorel.SQLServerAudit;
+using Xunit;
+
+namespace Tests.Renrorel
+{
+    public class SqlAuditTests
+    {
+        [Fact]
+        public void SqlServerAndOracleGroupsAreSavedWithEncryptedCredentialsAndLoadedBack()
+        {
+            string sqlName = "SQL audit " + Guid.NewGuid().ToString("N"), oracleName = "Oracle audit " + Guid.NewGuid().ToString("N");
+            DateTime before = SQLServerAuditSettingsMgr.GetLastModTime();
+            SQLServerAuditSettings settings = SQLServerAuditSettingsMgr.LoadSettings();
+            SQLGroupInfo sql = new SQLGroupInfo { Name = sqlName, Enabled = true, SqlServerType = SQLServerType.SQLServer, SqlServerAuth = true, Username = "auditor", Password = "pw1", ScanIntervalInMinutes = 15 };
+            SQLServerInfo server = new SQLServerInfo { Name = "db01\\sales", Enabled = true, InheritCredentials = true };
+            server.Databases.Add(new SQLDatabaseInfo { Name = "orders", ScanEnabled = true });
+            sql.Servers.Add(server);
+            SQLGroupInfo oracle = new SQLGroupInfo { Name = oracleName, SqlServerType = SQLServerType.OracleServer };
+            oracle.Servers.Add(new SQLServerInfo { Name = "ora01", Port = 1521, IsSID = true, OracleSIDorServiceName = "ORCL", UserName = "system", Password = "pw2" });
+            settings.Groups.Add(sql);
+            settings.Groups.Add(oracle);
+            SQLServerAuditSettingsMgr.SaveSettings(settings);
+            try
+            {
+                Assert.NotEqual("pw1", new C_SQLServerGroupInfo(sqlName).InternalPassword);
+                Assert.True(SQLServerAuditSettingsMgr.GetLastModTime() > before);
+
+                SQLServerAuditSettings loaded = SQLServerAuditSettingsMgr.LoadSettings();
+                SQLGroupInfo sqlBack = loaded.LookupGroupByName(sqlName.ToUpperInvariant());
+                Assert.Equal("auditor", sqlBack.Username);
+                Assert.Equal("pw1", sqlBack.Password);
+                Assert.Equal(15, sqlBack.ScanIntervalInMinutes);
+                SQLServerInfo serverBack = Assert.Single(sqlBack.Servers);
+                Assert.Equal("orders", Assert.Single(serverBack.Databases).Name);
+                Assert.Same(serverBack, loaded.LookupServerStartingWith("DB01"));
+
+                SQLServerInfo oracleBack = loaded.LookupGroupByServerName("ora01").Servers[0];
+                Assert.Equal(SQLServerType.OracleServer, loaded.LookupGroupByName(oracleName).SqlServerType);
+                Assert.Equal(1521, oracleBack.Port);
+                Assert.True(oracleBack.IsSID);
+                Assert.Equal("ORCL", oracleBack.OracleSIDorServiceName);
+                Assert.Equal("system", oracleBack.UserName);
+                Assert.Equal("pw2", oracleBack.Password);
+            }
+            finally
+            {
+                settings.Groups.Remove(sql);
+                settings.Groups.Remove(oracle);
+                SQLServerAuditSettingsMgr.SaveSettings(settings);
+            }
+            Assert.Null(SQLServerAuditSettingsMgr.LoadSettings().LookupGroupByName(sqlName));
+        }
+
+        [Fact]
+        public void EventsInfoIsSavedAndLoaded()
+        {
+            List<SQLEventsInfo> categories = new List<SQLEventsInfo> { new SQLEventsInfo { SqlEventsCategory = "Security Audit" }, new SQLEventsInfo { SqlEventsCategory = "Errors and Warnings" } };
+            SQLServerAuditInfoManager.SaveEventsInfo(categories);
+            Assert.Equal(new[] { "Security Audit", "Errors and Warnings" }, SQLServerAuditInfoManager.LoadEventsInfo().Select(c => c.SqlEventsCategory));
+        }
+    }
+}
