@@ -99,9 +99,9 @@ namespace renrorel.ImportExportSettings
             try
             {
                 DObj jobObj = new DObj();
-                O_DatabaseOperations._DObj.Objs.Add(jobObj.Id.ToString(), jobObj);
+                O_ImpExpJobs._DObj.Objs.Add(jobObj.Id.ToString(), jobObj);
                 jobObj.Name = jobObj.Id.ToString();
-                jobObj.Parent = O_DatabaseOperations._DObj;
+                jobObj.Parent = O_ImpExpJobs._DObj;
                 C_ImpExpJobInfo jobInfo = new C_ImpExpJobInfo(jobObj.Name);
                 SaveJob(job, jobInfo);
             }
