@@ -139,7 +139,7 @@ namespace renrorel.Reporting
 
         private void AdjustNextDateForMonthlyPattern(ref DateTime currentDate, ref DateTime nextDate)
         {
-            while (currentDate.Month > nextDate.Month)
+            while (currentDate.Year * 12 + currentDate.Month > nextDate.Year * 12 + nextDate.Month)
                 nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
             if (this.MonthlyPattern.IsNumericDay == true)
             {

@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using renrorel.FilteringConfig;
+using renrorel.Reporting;
+using Xunit;
+
+namespace Tests.Renrorel
+{
+    public class ReportScheduleTests
+    {
+        private static DateTime Next(DateTime generationTime, RecurrancePatternType type, RecurrancePattern pattern)
+        {
+            return new ReportSchedule(generationTime, type, pattern).GetNextGenerationDate();
+        }
+
+        private static DateTime LastFriday(DateTime month)
+        {
+            DateTime day = new DateTime(month.Year, month.Month, DateTime.DaysInMonth(month.Year, month.Month));
+            while (day.DayOfWeek != DayOfWeek.Friday)
+                day = day.AddDays(-1);
+            return day;
+        }
+
+        [Fact]
+        public void NextGenerationFollowsTheDailyWeeklyAndMonthlyPatterns()
+        {
+            DateTime today = DateTime.Today;
+            DateTime future = today.AddDays(3).AddHours(6);
+            Assert.Equal(future, Next(future, RecurrancePatternType.Daily, new RecurrancePatternDaily { IsEveryDay = true }));
+
+            Assert.Equal(today.AddDays(1), Next(today.AddDays(-5), RecurrancePatternType.Daily, new RecurrancePatternDaily { IsEveryDay = true }));
+            Assert.Equal(today.AddDays(2), Next(today.AddDays(-10), RecurrancePatternType.Daily, new RecurrancePatternDaily { EveryX = 3 }));
+
+            DateTime monday = today.AddDays(((int)DayOfWeek.Monday - (int)today.DayOfWeek + 7) % 7).AddHours(7);
+            if (monday < DateTime.Now)
+                monday = monday.AddDays(7);
+            RecurrancePatternWeekly weekly = new RecurrancePatternWeekly { EveryX = 1, SelectedWeekDays = new List<DayOfWeek> { DayOfWeek.Monday } };
+            Assert.Equal(monday, Next(new DateTime(2020, 1, 6, 7, 0, 0), RecurrancePatternType.Weekly, weekly));
+            Assert.Equal(DayOfWeek.Monday, Next(today.AddDays(-30), RecurrancePatternType.Weekly, weekly).DayOfWeek);
+
+            DateTime firstOfMonth = new DateTime(today.Year, today.Month, 1);
+            Assert.Equal(firstOfMonth.AddMonths(1), Next(firstOfMonth.AddMonths(-13), RecurrancePatternType.Monthly, new RecurrancePatternMonthly(1) { IsNumericDay = true, NumericDay = 1 }));
+
+            DateTime lastFriday = LastFriday(today) >= DateTime.Now ? LastFriday(today) : LastFriday(today.AddMonths(1));
+            RecurrancePatternMonthly named = new RecurrancePatternMonthly(1) { NamedDay = new DayMonthly { OrdinalDay = MonthlyDayType.Last, WeekDay = DayOfWeekType.Friday } };
+            Assert.Equal(lastFriday, Next(firstOfMonth, RecurrancePatternType.Monthly, named));
+        }
+    }
+}
