@@ -14,7 +14,7 @@ namespace Tests.Renrorel
     public class ConfigMgrTests
     {
         /// <summary>Builds a small program beside the tests (so it has their Data folder and renrorel.dll) and runs it.</summary>
-        private static string RunProgram(string exeName, string mainBody, string args)
+        internal static string RunProgram(string exeName, string mainBody, string args)
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll", folder + "renrorel.dll" }, folder + exeName);

@@ -16,11 +16,12 @@ namespace Tests.Renrorel
             DateTime before = SQLServerAuditSettingsMgr.GetLastModTime();
             SQLServerAuditSettings settings = SQLServerAuditSettingsMgr.LoadSettings();
             SQLGroupInfo sql = new SQLGroupInfo { Name = sqlName, Enabled = true, SqlServerType = SQLServerType.SQLServer, SqlServerAuth = true, Username = "auditor", Password = "pw1", ScanIntervalInMinutes = 15 };
-            SQLServerInfo server = new SQLServerInfo { Name = "db01\\sales", Enabled = true, InheritCredentials = true };
+            string host = "db" + Guid.NewGuid().ToString("N");
+            SQLServerInfo server = new SQLServerInfo { Name = host + "\\sales", Enabled = true, InheritCredentials = true };
             server.Databases.Add(new SQLDatabaseInfo { Name = "orders", ScanEnabled = true });
             sql.Servers.Add(server);
             SQLGroupInfo oracle = new SQLGroupInfo { Name = oracleName, SqlServerType = SQLServerType.OracleServer };
-            oracle.Servers.Add(new SQLServerInfo { Name = "ora01", Port = 1521, IsSID = true, OracleSIDorServiceName = "ORCL", UserName = "system", Password = "pw2" });
+            oracle.Servers.Add(new SQLServerInfo { Name = "ora" + host, Port = 1521, IsSID = true, OracleSIDorServiceName = "ORCL", UserName = "system", Password = "pw2" });
             settings.Groups.Add(sql);
             settings.Groups.Add(oracle);
             SQLServerAuditSettingsMgr.SaveSettings(settings);
@@ -36,9 +37,9 @@ namespace Tests.Renrorel
                 Assert.Equal(15, sqlBack.ScanIntervalInMinutes);
                 SQLServerInfo serverBack = Assert.Single(sqlBack.Servers);
                 Assert.Equal("orders", Assert.Single(serverBack.Databases).Name);
-                Assert.Same(serverBack, loaded.LookupServerStartingWith("DB01"));
+                Assert.Same(serverBack, loaded.LookupServerStartingWith(host.ToUpperInvariant()));
 
-                SQLServerInfo oracleBack = loaded.LookupGroupByServerName("ora01").Servers[0];
+                SQLServerInfo oracleBack = loaded.LookupGroupByServerName("ora" + host).Servers[0];
                 Assert.Equal(SQLServerType.OracleServer, loaded.LookupGroupByName(oracleName).SqlServerType);
                 Assert.Equal(1521, oracleBack.Port);
                 Assert.True(oracleBack.IsSID);
