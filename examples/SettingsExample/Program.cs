@@ -158,7 +158,6 @@ namespace SettingsExample
             }
             ConfigMgr.CfgMutex.WaitOne();
             ConfigMgr.Settings = new SettingsStorage(folder);
-            ConfigMgr.Settings.LoadObjectInfos();
             ConfigMgr.CfgMutex.Release();
 
             ConfigMgr.MergeObjects(ESMSettingsManager.LoadObjectsList(fileName));

@@ -120,7 +120,6 @@ namespace Tests.Renrorel
             SettingsStorage original = ConfigMgr.Settings;
             ConfigMgr.CfgMutex.WaitOne();
             ConfigMgr.Settings = new SettingsStorage(empty);
-            ConfigMgr.Settings.LoadObjectInfos();
             ConfigMgr.CfgMutex.Release();
             try
             {

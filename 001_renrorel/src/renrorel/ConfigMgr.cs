@@ -277,6 +277,9 @@ namespace renrorel
 
             try
             {
+                // every top-level object is loaded (and what was changed saved) before the merge reads them
+                ConfRefresh(0);
+
                 if (!m_importingFactorySettings)
                     InitializeMappings();
 
