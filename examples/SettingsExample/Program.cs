@@ -73,7 +73,8 @@ namespace SettingsExample
             DObj folderObj = ConfigMgr.LocObj("ESM Settings.Processing.Rule Sets.Windows." + Example);
             ProfilesManager profiles = new ProfilesManager();
             profiles.UpdateProfileFolder(new ProfileFolder { Id = folderObj.Id, Name = Example + " rules", Priority = 1 });
-            Profile ruleSet = new Profile { Id = Guid.NewGuid(), Name = "Logons", Priority = 1, Type = ProfileType.WindowsEvents };
+            Profile ruleSet = profiles.GetProfiles(folderObj.Id).Find(delegate(Profile p) { return p.Name == "Logons"; })
+                ?? new Profile { Id = Guid.NewGuid(), Name = "Logons", Priority = 1, Type = ProfileType.WindowsEvents };
             profiles.UpdateProfile(ruleSet, folderObj.Id);
             RuleInfo rule = new RuleInfo { Name = "Failed logons", ProfileId = ruleSet.Id, Enabled = true, Priority = 1 };
             rule.Importance = 3;
@@ -84,7 +85,8 @@ namespace SettingsExample
             Group operators = users.GetGroupByName(Example + " operators");
             users.AddUser(new User { Name = "example.user", Password = "secret", EmailAddress = "user@example.test", GroupsIds = new List<Guid> { operators.Id } });
 
-            ImpExpSettingsMgr.AddJob(new ImportExportJob { Priority = ImpExpSettingsMgr.GetMaxPriority() + 1, Enabled = true, Path = "exports", Occurrence = Example });
+            if (!ImpExpSettingsMgr.GetJobs().Exists(delegate(ImportExportJob j) { return j.Occurrence == Example; }))
+                ImpExpSettingsMgr.AddJob(new ImportExportJob { Priority = ImpExpSettingsMgr.GetMaxPriority() + 1, Enabled = true, Path = "exports", Occurrence = Example });
 
             ReportHeader report = new ReportHeader { Name = Example + " weekly report" };
             report.ScheduleInfo = new ReportSchedule(new DateTime(2020, 1, 6, 7, 30, 0), RecurrancePatternType.Weekly,
