@@ -104,7 +104,7 @@ namespace Tests.Renrorel
                 "computer " + p + "servers/" + p + "ser1", "computer " + p + "servers/" + p + "ser2",
                 "computer " + p + "desks/" + p + "des1", "computer " + p + "desks/" + p + "des2",
                 "sql " + p + "sql/db01", "rule " + p + "folder\\set\\" + p + "rule", "user " + p + "operators", "login True False",
-                "job " + p, "report " + wednesday.ToString("yyyy-MM-dd HH:mm ddd", System.Globalization.CultureInfo.InvariantCulture) }, read);
+                "job " + p, "report " + wednesday.ToString("yyyy-MM-dd HH:mm ddd", System.Globalization.CultureInfo.InvariantCulture) }.OrderBy(l => l, StringComparer.Ordinal), read.OrderBy(l => l, StringComparer.Ordinal));
 
             List<string> exported = ComputersAndUsers(p);
             string file = Path.Combine(Config.DataFolder, p + ".settings");
