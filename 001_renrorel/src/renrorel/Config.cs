@@ -45,10 +45,27 @@ namespace renrorel
         {
             if (s_connection == null)
             {
+                bool created = !System.IO.File.Exists(ConfigDbPath);
                 s_connection = new OdbcConnection("Driver=SQLite3;Database=" + ConfigDbPath.Replace('\\', '/'));
                 s_connection.Open();
+                if (created)
+                    CreateConfigDb(s_connection);
             }
             return s_connection;
+        }
+
+        /// <summary>Creates the tables of a new configuration database from the script in the Data folder.</summary>
+        private static void CreateConfigDb(OdbcConnection connection)
+        {
+            foreach (string statement in System.IO.File.ReadAllText(DataFolder + "\\configDb.sql").Split(';'))
+            {
+                string sql = System.Text.RegularExpressions.Regex.Replace(statement, "--.*", "").Trim();
+                if (sql.Length > 0)
+                {
+                    using (OdbcCommand command = new OdbcCommand(sql, connection))
+                        command.ExecuteNonQuery();
+                }
+            }
         }
 
         public static void ResetConnection()

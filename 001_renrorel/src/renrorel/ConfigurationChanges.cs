@@ -30,6 +30,10 @@ namespace renrorel
 					{
 						timeStamp = (DateTime) o;
 					}
+					else if (o is double)
+					{
+						timeStamp = DateTime.FromOADate((double) o);
+					}
 				}
 			}
 			catch (System.Exception e)
@@ -54,6 +58,10 @@ namespace renrorel
 					if ((o != null) && (o is DateTime))
 					{
 						timeStamp = (DateTime)o;
+					}
+					else if (o is double)
+					{
+						timeStamp = DateTime.FromOADate((double)o);
 					}
 				}
 			}
