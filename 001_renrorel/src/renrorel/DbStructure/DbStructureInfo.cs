@@ -80,15 +80,15 @@ namespace renrorel.DbStructure
                         break;
 
                     case LogType.SNMPTraps:
-                        idName = "IDS_SNMP_TRAPS_" + columnName;
+                        idName = "IDS_snmp_traps_" + columnName;
                         break;
 
                     case LogType.SqlServerAudit:
-                        idName = "IDS_SQL_SERVER_AUDIT_" + columnName;
+                        idName = "IDS_sql_server_audit_" + columnName;
                         break;
 
                     case LogType.OracleAudit:
-                        idName = "IDS_ORACLE_AUDIT_" + columnName;
+                        idName = "IDS_oracle_audit_" + columnName;
                         break;
 
                     default:
@@ -424,7 +424,7 @@ namespace renrorel.DbStructure
 
                 if (found)
                 {
-                    retVal = (LogType)(int)O_EventLogs._DObj.Objs[foundObjId.ToString()]["LogType"];
+                    retVal = (LogType)(int)O_EventLogs._DObj.Objs[foundObjId.ToString()]["Type"];
                 }
             }
             catch (Exception ex)
