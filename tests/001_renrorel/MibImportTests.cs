@@ -37,6 +37,7 @@ namespace Tests.Renrorel
 
             SnmpOid tree = SnmpInfoMgr.LoadSnmpInfo();
             Assert.Equal("43.6.1.4.1.64001.1.1", tree.LookupOidByName("alphaCounter").Oid);
+            Assert.Equal("43.6.1.4.1.64001.1.2", tree.LookupOidByName("alphaName").Oid);
             Assert.Equal("43.6.1.4.1.64001.2.1", tree.LookupOidByName("betaGauge").Oid);
             Assert.Equal("43.6.1.2.1", tree.LookupOidByName("mib-2").Oid);
             Assert.Equal("betaAlarm", SnmpInfoMgr.LoadSnmpTrapTypes().GetTrapType("43.6.1.4.1.64001", 7).Name);
