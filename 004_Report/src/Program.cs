@@ -3,7 +3,7 @@ using CmdLineCommon;
 using CommonUtils.Reporter;
 using renrorel.LicenseValidator;
 using monitorop;
-using monitorop.MonitorData;
+using static monitorop.MonitorData;
 using renrorel;
 using renrorel.ComputersSettings;
 using renrorel.FilteringConfig;
@@ -474,7 +474,7 @@ namespace Report
                         {
                             restrictions[0].OpenedBracketsCount = restrictions[0].OpenedBracketsCount + 1;
                             restrictions[restrictions.Count - 1].ClosedBracketsCount = restrictions[restrictions.Count - 1].ClosedBracketsCount + 1;
-                            restrictions[restrictions.Count - 1].LineLinkOperator = LineLinkOperator.Or;
+                            restrictions[restrictions.Count - 1].LineLinkOperator = LineLinkOperator.And;
                         }
                     }
 
@@ -578,7 +578,7 @@ namespace Report
             filterList.Add(line);
             line = new FilterLine();
             line.FieldName = colName;
-            line.FieldOperator = FieldOperator.GreaterOrEqual;
+            line.FieldOperator = FieldOperator.LessOrEqual;
             line.FieldType = FieldType.DateTime;
             line.StringValue = dateTo;
             line.LineLinkOperator = LineLinkOperator.Or;
@@ -681,7 +681,7 @@ namespace Report
                             return;
                         }
                     }
-                    StatusReport.m_statsOptions = m_statsOptions;
+                    StatusReport.m_statsOptions = m_statsOptions.ToLowerInvariant();
                     List<MachineStats> stats;
                     if (periodValue.ToLowerInvariant() == "all time")
                     {
@@ -890,7 +890,7 @@ namespace Report
                             ConfigurationReport.GenerateComputersReport(selectedComputers, configFileName);
 
                             Utils.DisplayProgressInfo(8, 8, 100, "Open report: computerGroup_" + m_groupName + ".html", "");
-                            Process.Start("IExplore.exe", m_exportFolder + "\\computerGroup_" + m_groupName + ".html");
+                            Process.Start("IExplore.exe", m_exportFolder + "\\ComputerGroup_" + m_groupName + ".html");
                         }
                         if (m_csvFormat)
                         {
