@@ -330,18 +330,11 @@ namespace landetro.NSM
 
         public static ConnectionOptions GetConnectionOptions(ComputerInfoWrapper computer)
         {
-            var options = new ConnectionOptions
-            {
-                Impersonation = ImpersonationLevel.Impersonate,
-                EnablePrivileges = true
-            };
             // WMI refuses credentials on a connection to the local machine.
-            if (!IsCurrentHost(computer.Name) && !string.IsNullOrWhiteSpace(computer.UserName))
-            {
-                options.Username = computer.UserName;
-                options.Password = computer.Password;
-            }
-            return options;
+            bool credentials = !IsCurrentHost(computer.Name) && !string.IsNullOrWhiteSpace(computer.UserName);
+            // every value through the constructor: Mono's ConnectionOptions has no working setters
+            return new ConnectionOptions(null, credentials ? computer.UserName : null, credentials ? computer.Password : null, null,
+                ImpersonationLevel.Impersonate, AuthenticationLevel.Unchanged, true, null, TimeSpan.MaxValue);
         }
 
         /// <summary>

@@ -1514,6 +1514,7 @@ namespace landetro.NSM.Engine
                 {
                     check = false;
                     description = response.StatusDescription;
+                    result.SetEndMessage(check, description);
                     return;
                 }
                 using (StreamReader reader = new StreamReader(response.GetResponseStream()))

@@ -1,10 +1,11 @@
 /*
- * A DNS query for one name (through the DnsClient library and the machine's name servers) and its
- * response: the answer records of the asked type, each as the text of its value (an address, a host
- * name, a text string, ...).
+ * A DNS query for one name (through the DnsClient library and the machine's name servers, or the one
+ * that the environment variable NSM_DNS_SERVER names as "address[:port]") and its response: the answer
+ * records of the asked type, each as the text of its value (an address, a host name, a text string, ...).
  */
 using System;
 using System.Linq;
+using System.Net;
 using DnsClient;
 using DnsClient.Protocol;
 using landetro.NSM.CustomProperties;
@@ -30,12 +31,26 @@ namespace DNSLookupOP.DnsApiLib
         /// </summary>
         public bool BypassCache { get; set; }
 
+        /// <summary>
+        /// The environment variable that names the name server to ask instead of the machine's ones.
+        /// </summary>
+        public const string SERVER_VARIABLE = "NSM_DNS_SERVER";
+
+        static IPEndPoint ServerEndPoint(string server)
+        {
+            string[] parts = server.Trim().Split(':');
+            return new IPEndPoint(IPAddress.Parse(parts[0]), parts.Length > 1 ? int.Parse(parts[1]) : 53);
+        }
+
         public DnsResponse GetResponse(DNSRecordTypes type)
         {
             string name = Domain;
             if (TreatAsFQDN && !name.EndsWith("."))
                 name += ".";
-            var client = new LookupClient(new LookupClientOptions { UseCache = !BypassCache });
+            string server = Environment.GetEnvironmentVariable(SERVER_VARIABLE);
+            var options = string.IsNullOrWhiteSpace(server) ? new LookupClientOptions() : new LookupClientOptions(ServerEndPoint(server));
+            options.UseCache = !BypassCache;
+            var client = new LookupClient(options);
             var answer = client.Query(name, (QueryType)(int)type);
             if (answer.HasError)
                 throw new Exception(answer.ErrorMessage);
