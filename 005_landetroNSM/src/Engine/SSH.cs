@@ -522,7 +522,7 @@ if [ $# -lt 2 ] ; then
 fi
 
 if [ -f ""$1"" ] ; then
-    SIZE=`ls -l ""$1"" | awk '{ print $5 }'`
+    SIZE=`ls -l ""$1"" | awk '{ print int($5 / 1024) }'`
     MAXSIZE=$2
     echo  ""File size=[$SIZE KB], limit=[$2 KB]""
 
@@ -971,12 +971,12 @@ exit 0
 ", "DaemonCheck2");
 					script = String.Format(script, QuoteShellArgument(customProperties.DaemonName));
 					result2 = this.GetScriptTextResult(script, parameters, args, result, out exitCode);
-					isRunning = result2.Contains("running");
+					isRunning = result2.Contains("running") && !result2.Contains("not running");
 					checkMessage = result2;
 				}
 				else
 				{
-					isRunning = result2.Contains("running");
+					isRunning = result2.Contains("running") && !result2.Contains("not running");
 					checkMessage = result2;
 				}
 				if (exitCode != 0)
