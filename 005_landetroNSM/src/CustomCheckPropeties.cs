@@ -52,7 +52,8 @@ namespace landetro.NSM
                 }
                 return new ComputerInfoWrapper(computerInfo);
             }
-            return new ComputerInfoWrapper(ComputersManagerWrapper.GetComputerById(id));
+            var computer = ComputersManagerWrapper.GetComputerById(id);
+            return computer == null ? null : new ComputerInfoWrapper(computer);
         }
 
         #region Test

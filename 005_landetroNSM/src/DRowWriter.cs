@@ -32,7 +32,7 @@ namespace landetro.NSM
         private DRowWriter()
         {
             var ts = new ThreadStart(Runner);
-            _thread = new Thread(ts);
+            _thread = new Thread(ts) { IsBackground = true };
             _thread.Start();
         }
 

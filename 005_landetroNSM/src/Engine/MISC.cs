@@ -2401,7 +2401,10 @@ namespace landetro.NSM.Engine
                             PowerShellInstance.AddParameter(arg);
                         }
                     }
-                    PowerShellInstance.Commands.AddScript(command);
+                    else
+                    {
+                        PowerShellInstance.Commands.AddScript(command);
+                    }
 
                     StringBuilder builder = new StringBuilder();
                     Collection<PSObject> pSOutput = PowerShellInstance.Invoke();
