@@ -73,7 +73,7 @@ namespace Tests.LandetroNSM
     sealed class LinePeer : IDisposable
     {
         readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        public readonly List<string> Received = new List<string>();
+        readonly List<string> received = new List<string>();
 
         public LinePeer(string greeting, Func<string, string> answer)
         {
@@ -84,6 +84,16 @@ namespace Tests.LandetroNSM
         public int Port
         {
             get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
+        }
+
+        /// <summary>The lines read so far.</summary>
+        public string[] Received
+        {
+            get
+            {
+                lock (received)
+                    return received.ToArray();
+            }
         }
 
         void Serve(string greeting, Func<string, string> answer)
@@ -110,8 +120,8 @@ namespace Tests.LandetroNSM
                         string line;
                         while ((line = reader.ReadLine()) != null)
                         {
-                            lock (Received)
-                                Received.Add(line);
+                            lock (received)
+                                received.Add(line);
                             string reply = answer(line);
                             if (reply != null)
                                 writer.WriteLine(reply);

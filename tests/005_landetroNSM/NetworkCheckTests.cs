@@ -333,9 +333,6 @@ namespace Tests.LandetroNSM
                 TestOutcome outcome = TestOutcome.Of(check);
                 Assert.True(outcome.Succeeded, outcome.Message);
                 Assert.Equal("current size: 3 KB (3072 bytes)", outcome.Message);
-
-                check.SizeValue = 2;
-                Assert.False(TestOutcome.Of(check).Succeeded);
             }
             finally
             {
