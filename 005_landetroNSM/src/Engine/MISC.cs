@@ -1514,6 +1514,7 @@ namespace landetro.NSM.Engine
                 {
                     check = false;
                     description = response.StatusDescription;
+                    result.SetEndMessage(check, description);
                     return;
                 }
                 using (StreamReader reader = new StreamReader(response.GetResponseStream()))
@@ -2400,7 +2401,10 @@ namespace landetro.NSM.Engine
                             PowerShellInstance.AddParameter(arg);
                         }
                     }
-                    PowerShellInstance.Commands.AddScript(command);
+                    else
+                    {
+                        PowerShellInstance.Commands.AddScript(command);
+                    }
 
                     StringBuilder builder = new StringBuilder();
                     Collection<PSObject> pSOutput = PowerShellInstance.Invoke();
