@@ -103,6 +103,30 @@ namespace Tests.SyslogCollector
             }
         }
 
+        [Fact]
+        public void MessageFromAComputerOnTheBlackListIsDiscarded()
+        {
+            string refused = NewSenderAddress(), accepted = NewSenderAddress();
+            ComputersManager computers = new ComputersManager();
+            ComputerGroupInfo group = new ComputerGroupInfo { Name = "syslog test " + Guid.NewGuid().ToString("N"), Enabled = true, SyslogProcessEvents = false };
+            computers.AddGroup(group);
+            computers.AddComputer(new ComputerInfo { Name = refused, GroupId = group.Id, Enabled = true, SyslogInheritSettings = true });
+            IPluginInterface plugin = StartServer();
+            try
+            {
+                Send(SocketType.Dgram, refused, "<13>Mar  1 10:00:04 web03 app[9]: syslog processing is off for this computer");
+                Send(SocketType.Dgram, accepted, "<13>Mar  1 10:00:04 web04 app[9]: sent after the refused one");
+
+                Assert.Single(WaitForRows(accepted, 1));
+                Assert.Empty(WaitForRows(refused, 0));
+            }
+            finally
+            {
+                StopServer(plugin);
+                computers.DeleteGroup(group.Id);
+            }
+        }
+
         /// <summary>Sets free UDP and TCP ports in the syslog settings and starts the server as the host does.</summary>
         static IPluginInterface StartServer()
         {
