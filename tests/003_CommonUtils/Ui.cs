@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Tests.CommonUtils
+{
+    /// <summary>
+    /// Drives 003's controls as a user would: each test runs on its own UI thread, a control is shown in a form, its
+    /// child controls are found by their designer names, and a dialog that opens modally is handled while it is open.
+    /// </summary>
+    static class Ui
+    {
+        /// <summary>Runs the test body on a single-threaded apartment thread with a Windows Forms message loop context.</summary>
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            Thread thread = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                try { body(); }
+                catch (Exception ex) { error = ex; }
+                finally
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                        form.Dispose();
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>Shows the control in a form, so that it loads and its handlers run as on screen.</summary>
+        public static T Show<T>(T control) where T : Control
+        {
+            Form form = new Form { Width = 640, Height = 480 };
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return control;
+        }
+
+        /// <summary>Pumps messages until the condition holds (background workers report back through the loop).</summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    throw new TimeoutException("the control did not get there");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>A child control by its designer name.</summary>
+        public static T Find<T>(Control owner, string name) where T : Control
+        {
+            return (T)owner.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>A designer field that is no control (menu and tool strip items, image lists).</summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        /// <summary>Runs open (which shows a modal dialog or message box) and hands each form it opens to handle.</summary>
+        public static void WithDialogs(Action open, params Action<Form>[] handle)
+        {
+            List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+            Queue<Action<Form>> handlers = new Queue<Action<Form>>(handle);
+            Exception error = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Visible);
+                if (dialog == null || handlers.Count == 0)
+                    return;
+                before.Add(dialog);
+                timer.Stop();
+                try { handlers.Dequeue()(dialog); }
+                catch (Exception ex) { error = error ?? ex; dialog.Close(); }
+                timer.Start();
+            };
+            timer.Start();
+            try { open(); }
+            finally { timer.Dispose(); }
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+            if (handlers.Count > 0)
+                throw new Exception(handlers.Count + " dialog(s) did not open");
+        }
+
+        /// <summary>Answers a message box, keeping "caption: text" (Mono's message box keeps its text in msgbox_text).</summary>
+        public static Action<Form> Answer(DialogResult result, List<string> texts = null)
+        {
+            return box =>
+            {
+                if (texts != null)
+                    texts.Add(box.Text + ": " + Field<string>(box, "msgbox_text"));
+                box.DialogResult = result;
+            };
+        }
+    }
+}
