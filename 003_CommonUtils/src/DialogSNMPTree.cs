@@ -111,6 +111,8 @@ namespace CommonUtils
 
             // Assign renderer for the find toolstrip
             this.toolStripFind.Renderer = new FindToolStripRendered();
+            // Mono lays a hosted text box out at the width of its text, none while it is empty
+            this.toolStripTextBoxLookFor.TextBox.MinimumSize = new System.Drawing.Size(150, 0);
         }
 
         #endregion
@@ -156,7 +158,8 @@ namespace CommonUtils
                 parentNode.Nodes.Add(newNode);
             }
 
-            if (newNode.Level <= expandLevels)
+            // a node is expanded once it is in the tree (RunWorkerCompleted expands the top one), so that BeforeExpand loads its children
+            if (newNode.Level <= expandLevels && newNode.TreeView != null)
             {
                 newNode.Expand();
             }
@@ -202,6 +205,7 @@ namespace CommonUtils
                 // The worker's result is the detached root, whose single child is the node for
                 // oidTree, so moving that child makes it the top node of treeView.
                 treeView.Nodes.Add(treeNode.Nodes[0]);
+                treeView.Nodes[0].Expand();
                 treeView.EndUpdate();
 
                 // Load auto complete source based on the current oid

@@ -30,8 +30,10 @@ namespace Tests.CommonUtils
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
-            thread.Join();
+            if (!thread.Join(TimeSpan.FromMinutes(2)))
+                throw new TimeoutException("the controls did not finish");
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
@@ -82,13 +84,22 @@ namespace Tests.CommonUtils
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Visible);
-                if (dialog == null || handlers.Count == 0)
+                if (dialog == null)
                     return;
                 before.Add(dialog);
-                timer.Stop();
-                try { handlers.Dequeue()(dialog); }
-                catch (Exception ex) { error = error ?? ex; dialog.Close(); }
-                timer.Start();
+                Action<Form> handler = handlers.Count > 0 ? handlers.Dequeue() : null;
+                // run outside the tick (Mono doesn't tick a timer again while its handler runs): a handler's click may
+                // open the next dialog modally
+                dialog.BeginInvoke((Action)(() =>
+                {
+                    try
+                    {
+                        if (handler == null)
+                            throw new Exception("unexpected dialog: " + dialog.Text + " " + dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialog));
+                        handler(dialog);
+                    }
+                    catch (Exception ex) { error = error ?? ex; dialog.Close(); }
+                }));
             };
             timer.Start();
             try { open(); }

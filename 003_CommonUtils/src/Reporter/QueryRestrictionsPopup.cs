@@ -10,6 +10,7 @@
 #region using
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using LandetroAppFramework.UI.ToolStrips;
@@ -209,6 +210,9 @@ namespace CommonUtils.Reporter
             // Enter maps to OK and Escape to Cancel. The two find text boxes clear AcceptButton
             // while they have focus and restore it when they lose it.
             this.toolStripFind.Renderer = new FindToolStripRendered();
+            // Mono lays a hosted text box out at the width of its text, none while it is empty
+            this.toolStripFieldName.TextBox.MinimumSize = new System.Drawing.Size(170, 0);
+            this.toolStripTextBoxLookFor.TextBox.MinimumSize = new System.Drawing.Size(150, 0);
             this.AcceptButton = this.btnOk;
             this.CancelButton = this.btnCancel;
 
@@ -1406,7 +1410,7 @@ namespace CommonUtils.Reporter
                     {
                         multipleControl.SelectedControl = ControlType.ComboBox;
                         multipleControl.Items.Clear();
-                        foreach (TimeInterval val in Enum.GetValues(typeof(TimeInterval)))
+                        foreach (TimeInterval val in Enum.GetValues(typeof(TimeInterval)).Cast<TimeInterval>().Distinct())
                         {
                             switch(val)
                             {

@@ -97,7 +97,9 @@ namespace CommonUtils.Reporter
             this.listView.ShowItemToolTips = true;
             this.listView.SmallImageList = this.imageList;
             this.listView.UseCompatibleStateImageBehavior = false;
-            this.listView.View = System.Windows.Forms.View.List;
+            // one column in Details: Mono sizes a virtual List view's columns by the first item alone
+            this.listView.View = System.Windows.Forms.View.Details;
+            this.listView.Columns.Add("", 190);
             this.listView.VirtualMode = true;
             this.listView.RetrieveVirtualItem += new System.Windows.Forms.RetrieveVirtualItemEventHandler(this.listView_RetrieveVirtualItem);
             this.listView.SearchForVirtualItem += new System.Windows.Forms.SearchForVirtualItemEventHandler(this.listView_SearchForVirtualItem);
