@@ -278,5 +278,92 @@ namespace Tests.CommonUtils
                 FilteringConfig.SaveDisplayValues();
             }
         }
+
+        /// <summary>A piece of the SNMP tree as the MIB import stores it (iso.org as 43).</summary>
+        static SnmpOid OidTree()
+        {
+            SnmpOid root = new SnmpOid { Oid = "43", Name = "iso.org" };
+            SnmpOid system = root.AddChild("6", "dod").AddChild("1", "internet").AddChild("2", "mgmt").AddChild("1", "mib-2").AddChild("1", "system");
+            system.AddChild("1", "sysDescr");
+            system.AddChild("3", "sysUpTime");
+            system.AddChild("5", "sysName");
+            root.AddChild("6", "dod").AddChild("1", "internet").AddChild("4", "private").AddChild("1", "enterprises");
+            return root;
+        }
+
+        [Fact]
+        public void SnmpTreeDialogShowsTheCallersOidAndFindsOthersByNameOrNumber()
+        {
+            Ui.Run(() =>
+            {
+                DialogSNMPTree dialog = new DialogSNMPTree { OidTree = OidTree(), OidName = "43.6.1.2.1.1.3" };
+                List<string> messages = new List<string>();
+                Ui.WithDialogs(() => dialog.ShowDialog(), form =>
+                {
+                    TreeView tree = Ui.Find<TreeView>(form, "treeView");
+                    Ui.WaitFor(() => tree.SelectedNode != null);
+                    Assert.Equal("sysUpTime-43.6.1.2.1.1.3", tree.SelectedNode.Text);
+                    Assert.DoesNotContain(tree.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == "<Dummy Tree Node>");
+
+                    ToolStripTextBox lookFor = Ui.Field<ToolStripTextBox>(form, "toolStripTextBoxLookFor");
+                    Assert.True(lookFor.Width > 100);
+                    Ui.Field<ToolStripMenuItem>(form, "toolStripMenuItemObject").PerformClick();
+                    Assert.Equal("sysUpTime", lookFor.Text);
+                    lookFor.Text = "sysName";
+                    Ui.Field<ToolStripButton>(form, "toolStripButtonFind").PerformClick();
+                    Assert.Equal("43.6.1.2.1.1.5", tree.SelectedNode.Name);
+
+                    Ui.Field<ToolStripMenuItem>(form, "toolStripMenuItemOid").PerformClick();
+                    lookFor.Text = "43.6.1.4.1.9";
+                    Ui.Field<ToolStripButton>(form, "toolStripButtonFind").PerformClick();
+                    Assert.Single(messages);
+                    lookFor.Text = "43.6.1.4.1";
+                    Ui.Field<ToolStripButton>(form, "toolStripButtonFind").PerformClick();
+                    Assert.Equal("enterprises", ((SnmpOid)tree.SelectedNode.Tag).Name);
+                    Ui.Find<Button>(form, "btnOK").PerformClick();
+                }, Ui.Answer(DialogResult.OK, messages));
+                Assert.Equal("43.6.1.4.1", dialog.OidName);
+                Assert.Equal("enterprises", dialog.OidDisplayName);
+            });
+        }
+
+        [Fact]
+        public void PopupAddsAnOidFromTheSnmpTreeToATrapColumn()
+        {
+            string file = renrorel.Config.DataFolder + "\\toolcfg_snmpOIDs.xml.gz";
+            byte[] saved = System.IO.File.Exists(file) ? System.IO.File.ReadAllBytes(file) : null;
+            SnmpInfoMgr.SaveSnmpInfo(OidTree());
+            try
+            {
+                Ui.Run(() =>
+                {
+                    FilterLine line = Edit(new FilterLine { FieldName = "trap oid" }, popup =>
+                    {
+                        LinkLabel addOid = Ui.Find<LinkLabel>(popup, "lblAddOID");
+                        Assert.True(addOid.Visible);
+                        Ui.Find<ComboBox>(popup, "cbFieldOperator").SelectedItem = "LIKE";
+                        Ui.WithDialogs(() => Ui.Click(addOid), tree =>
+                        {
+                            Ui.WaitFor(() => Ui.Find<TreeView>(tree, "treeView").SelectedNode != null);
+                            Ui.Field<ToolStripTextBox>(tree, "toolStripTextBoxLookFor").Text = "43.6.1.2.1.1.1";
+                            Ui.Field<ToolStripButton>(tree, "toolStripButtonFind").PerformClick();
+                            Ui.Find<Button>(tree, "btnOK").PerformClick();
+                        });
+                        Ui.Find<Button>(popup, "btnOk").PerformClick();
+                    });
+                    Assert.Equal("trap oid", line.FieldName);
+                    Assert.Equal(FieldOperator.Like, line.FieldOperator);
+                    Assert.Equal("43.6.1.2.1.1.1", line.StringValue);
+                    Assert.Equal(SubFieldType.SnmpTrapRestriction, line.SubFieldType);
+                });
+            }
+            finally
+            {
+                if (saved != null)
+                    System.IO.File.WriteAllBytes(file, saved);
+                else
+                    System.IO.File.Delete(file);
+            }
+        }
     }
 }

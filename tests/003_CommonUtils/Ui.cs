@@ -20,13 +20,21 @@ namespace Tests.CommonUtils
             Exception error = null;
             Thread thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                // Mono's WindowsFormsSynchronizationContext posts to the thread that first used it, which may be another
+                // test's: background workers report back through a context of this thread instead
+                bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                Control marshal = new Control();
+                marshal.CreateControl();
+                SynchronizationContext.SetSynchronizationContext(new ThreadContext(marshal));
                 try { body(); }
                 catch (Exception ex) { error = ex; }
                 finally
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                         form.Dispose();
+                    marshal.Dispose();
+                    WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -36,6 +44,26 @@ namespace Tests.CommonUtils
                 throw new TimeoutException("the controls did not finish");
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        class ThreadContext : SynchronizationContext
+        {
+            readonly Control m_marshal;
+
+            public ThreadContext(Control marshal)
+            {
+                m_marshal = marshal;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                m_marshal.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                m_marshal.Invoke(d, state);
+            }
         }
 
         /// <summary>Shows the control in a form, so that it loads and its handlers run as on screen.</summary>
@@ -74,19 +102,32 @@ namespace Tests.CommonUtils
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
+        /// <summary>Clicks a link label's link.</summary>
+        public static void Click(LinkLabel label)
+        {
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(label, new object[] { new LinkLabelLinkClickedEventArgs(label.Links[0]) });
+        }
+
+        [ThreadStatic]
+        static int s_depth;
+
         /// <summary>Runs open (which shows a modal dialog or message box) and hands each form it opens to handle.</summary>
         public static void WithDialogs(Action open, params Action<Form>[] handle)
         {
+            // a WithDialogs inside a handler takes the dialogs that open meanwhile
+            int depth = ++s_depth;
             List<Form> before = Application.OpenForms.Cast<Form>().ToList();
+            List<Form> opened = new List<Form>();
             Queue<Action<Form>> handlers = new Queue<Action<Form>>(handle);
             Exception error = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Visible);
-                if (dialog == null)
+                if (dialog == null || depth != s_depth)
                     return;
                 before.Add(dialog);
+                opened.Add(dialog);
                 Action<Form> handler = handlers.Count > 0 ? handlers.Dequeue() : null;
                 // run outside the tick (Mono doesn't tick a timer again while its handler runs): a handler's click may
                 // open the next dialog modally
@@ -103,7 +144,14 @@ namespace Tests.CommonUtils
             };
             timer.Start();
             try { open(); }
-            finally { timer.Dispose(); }
+            finally
+            {
+                timer.Dispose();
+                s_depth--;
+                // a closed dialog left to the finalizer lays out its owner again under Mono, which crashes at exit
+                foreach (Form dialog in opened)
+                    dialog.Dispose();
+            }
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
             if (handlers.Count > 0)
