@@ -11,10 +11,10 @@ using renrorel.RulesConfig;
 using renrorel;
 using Microsoft.Win32;
 using System.Data;
+using Rule = renrorel.RulesConfig.Rule;
 using renrorel.FilteringConfig;
 using renrorel.UsersSettings;
 using renrorel.ProfilesSettings;
-using Logger;
 using CommonUtils;
 
 
@@ -343,7 +343,7 @@ namespace Report
 
             else
             {
-                if (!computerGroup.SyslogArchiveAll)
+                if (!computer.SyslogArchiveAll)
                  foldersIds = computer.Profiles;
             }
             folders.AddRange(GetFoldersForLogFormat(foldersIds, "syslog"));
@@ -356,7 +356,7 @@ namespace Report
             }
             else
             {
-                if (!computerGroup.W3cArchiveAll)
+                if (!computer.W3cArchiveAll)
                     foldersIds = computer.Profiles;
             }
             folders.AddRange(GetFoldersForLogFormat(foldersIds, "text"));
