@@ -26,6 +26,7 @@ namespace CommonUtils
         public CheckFoldersTreeView()
         {
             InitializeComponent();
+            CheckStateImages.Draw(imageListStates, ButtonState.Normal, ButtonState.Checked, ButtonState.Checked | ButtonState.Inactive);
 
             ShowNodeToolTips = true;
 

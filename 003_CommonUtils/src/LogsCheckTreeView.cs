@@ -43,6 +43,7 @@ namespace CommonUtils
         public LogsCheckTreeView()
         {
             InitializeComponent();
+            CheckStateImages.Draw(imageListStates, ButtonState.Normal, ButtonState.Checked, ButtonState.Checked | ButtonState.Inactive);
             // Swaps in the custom renderer for the check and uncheck menu, after
             // InitializeComponent has created contextMenuStrip.
             contextMenuStrip.Renderer = new LandetroAppFramework.UI.ToolStrips.ContextMenuStripRenderer(); 

@@ -59,6 +59,7 @@ namespace CommonUtils
 		public MultiCheckListBox()
 		{
 			InitializeComponent();
+			CheckStateImages.Draw(imageListChecks, ButtonState.Checked, ButtonState.Normal, ButtonState.Checked | ButtonState.Inactive, ButtonState.Inactive, ButtonState.Checked | ButtonState.Pushed, ButtonState.Pushed);
 			// Double buffering reduces flicker from the many small repaints made on hover and on
 			// click.
 			this.SetStyle(ControlStyles.DoubleBuffer, true);

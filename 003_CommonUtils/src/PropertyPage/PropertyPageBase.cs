@@ -173,9 +173,9 @@ namespace CommonUtils.PropertyPage
             // 
             // PropertyPageBase
             // 
+            // no AutoScaleDimensions here: the derived dialog's own designer code sets them, and Mono would scale the
+            // base's controls twice
             this.AcceptButton = this.btnOK;
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(399, 408);
             this.Controls.Add(this.tabProperties);
