@@ -102,6 +102,30 @@ namespace Tests.CommonUtils
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
+        /// <summary>A left click at a point of the control, as the mouse gives it (down, then up).</summary>
+        public static void ClickAt(Control control, int x, int y)
+        {
+            MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { args });
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { args });
+            Application.DoEvents();
+        }
+
+        /// <summary>A click on the check box (state image) in front of a tree node.</summary>
+        public static void ClickCheck(TreeView tree, TreeNode node)
+        {
+            node.EnsureVisible();
+            int y = node.Bounds.Y + node.Bounds.Height / 2;
+            int x = Enumerable.Range(0, node.Bounds.X).First(i => tree.HitTest(i, y).Location == TreeViewHitTestLocations.StateImage);
+            ClickAt(tree, x + 2, y);
+        }
+
+        /// <summary>A key pressed while the control has the focus.</summary>
+        public static void Press(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
         /// <summary>Clicks a link label's link.</summary>
         public static void Click(LinkLabel label)
         {
