@@ -58,6 +58,7 @@ namespace CommonUtils.Reporter
             line.StringValue = filterLine.StringValue;
             line.SubFieldName = filterLine.SubFieldName;
             line.SubFieldType = filterLine.SubFieldType;
+            line.IntervalValue = filterLine.IntervalValue;
 
             return line;
         }
