@@ -83,7 +83,7 @@ namespace Tests.CommonUtils
         {
             string folder = NewFolder();
             DLibAPI.OpenDBase(folder, "locked", "s3cret");
-            bool afterMaintenance = Nvps.Database.RotateAfterMaintenance;
+            bool afterMaintenance = Nvps.Database.RotateAfterMaintenance, eachDay = Nvps.Database.RotateEachDay;
             long maxDatabases = Nvps.Database.RotationMaxDatabases;
             try
             {
@@ -130,7 +130,7 @@ namespace Tests.CommonUtils
             finally
             {
                 Nvps.Database.RotateAfterMaintenance = afterMaintenance;
-                Nvps.Database.RotateEachDay = !afterMaintenance;
+                Nvps.Database.RotateEachDay = eachDay;
                 Nvps.Database.RotationMaxDatabases = maxDatabases;
             }
         }
