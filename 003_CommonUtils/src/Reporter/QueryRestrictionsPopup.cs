@@ -212,7 +212,6 @@ namespace CommonUtils.Reporter
             this.toolStripFind.Renderer = new FindToolStripRendered();
             // Mono lays a hosted text box out at the width of its text, none while it is empty
             this.toolStripFieldName.TextBox.MinimumSize = new System.Drawing.Size(170, 0);
-            this.toolStripTextBoxLookFor.TextBox.MinimumSize = new System.Drawing.Size(150, 0);
             this.AcceptButton = this.btnOk;
             this.CancelButton = this.btnCancel;
 
