@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Linq;
 using System.Threading;
 using renrorel;
@@ -127,7 +128,13 @@ namespace Tests.Renrorel
                 ComputerSync.StartWatch();
                 Assert.Equal(2, mgr.GetComputers(group.Id).Count);
 
-                File.WriteAllLines(syncFile, new[] { kept.Name + ";1", newName + ";0" });
+                // rewritten in place by one write, so that the watcher never reads it empty or cut
+                using (FileStream file = new FileStream(syncFile, FileMode.Open, FileAccess.Write))
+                {
+                    byte[] text = Encoding.UTF8.GetBytes(kept.Name + ";1\n" + newName + ";0\n");
+                    file.Write(text, 0, text.Length);
+                    file.SetLength(text.Length);
+                }
                 for (int i = 0; i < 40 && mgr.GetComputers(group.Id).Count > 1; i++)
                     Thread.Sleep(250);
 
