@@ -157,7 +157,9 @@ namespace DLib.v2
                 root.SetAttribute("passwordHash", Hash(salt, password));
             }
             doc.AppendChild(root);
-            doc.Save(file);
+            // written aside and moved in place, so that another thread opening the database never reads it half written
+            doc.Save(file + ".new");
+            File.Move(file + ".new", file);
         }
 
         static string Hash(string salt, string password)
