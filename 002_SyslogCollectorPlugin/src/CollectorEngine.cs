@@ -493,11 +493,11 @@ namespace CollectorEngine
             }
             finally
             {
-                m_isUDPServerRunning = false;
                 if(udpSocket.IsBound)
                 {
                     udpSocket.Close();
                 }
+                m_isUDPServerRunning = false;
             }
         }
 
@@ -746,11 +746,11 @@ namespace CollectorEngine
             }
             finally
             {
-                m_isTCPServerRunning = false;
                 if (tcpSocket.IsBound)
                 {
                     tcpSocket.Close();
                 }
+                m_isTCPServerRunning = false;
             }
         }
 
