@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -145,6 +146,10 @@ namespace Tests.SyslogCollector
             plugin.Initialize(config);
             Assert.Equal(new[] { "SyslogStartServer", "SyslogStopServer" }, config.DataProtocols);
             plugin.ProcessData("SyslogStartServer", null, false, "tests", true);
+            // the server binds its ports on threads of its own: a message sent before would be lost
+            IPGlobalProperties ip = IPGlobalProperties.GetIPGlobalProperties();
+            Assert.True(SpinWait.SpinUntil(() => ip.GetActiveUdpListeners().Any(e => e.Port == int.Parse(O_SyslogSettings.Port))
+                && ip.GetActiveTcpListeners().Any(e => e.Port == O_SyslogSettings.TCPPort), 10000), "the syslog server does not listen");
             return plugin;
         }
 
