@@ -48,7 +48,8 @@ namespace Tests.Renrorel
             }
             finally
             {
-                windows.Objs.Remove(folderKey);
+                // deleted as the program deletes, so that the settings store saves the removal
+                windows.DeleteObjectById(folder.Id);
             }
         }
     }

@@ -32,7 +32,9 @@ namespace Tests.Renrorel
             profiles.UpdateProfileFolder(new ProfileFolder { Id = second.Id, Name = "Second", Priority = -10 });
             Profile late = AddRuleSet(profiles, second, "Late", 1, ProfileType.WindowsEvents);
             Profile early = AddRuleSet(profiles, first, "Early", 2, ProfileType.WindowsEvents);
-            Profile syslog = AddRuleSet(profiles, first, "Syslog only", 1, ProfileType.SyslogEvents);
+            // found by name below among all the rule sets of the store: a name of its own
+            string syslogName = "Syslog only " + Guid.NewGuid().ToString("N");
+            Profile syslog = AddRuleSet(profiles, first, syslogName, 1, ProfileType.SyslogEvents);
 
             RulesManager rules = new RulesManager();
             rules.AddRule(new RuleInfo { Name = "b.second", ProfileId = early.Id, Enabled = true, Priority = 2 });
@@ -51,8 +53,8 @@ namespace Tests.Renrorel
                 Assert.Equal(new[] { "a first", "b.second", "disabled" }, rules.GetRulesForProfile(early.Id).Select(r => r.Name));
                 Assert.Equal(3, rules.GetMaxPriorityForProfile(early.Id));
                 Assert.Equal(new[] { "a first", "b.second", "last" }, rules.GetRulesForComputer(computerName, RuleType.WindowsEvents).Select(r => r.Name));
-                Assert.Equal(new[] { "Early", "Syslog only" }, profiles.GetProfiles(first.Id).Select(p => p.Name).OrderBy(n => n));
-                Assert.Equal(syslog.Id, profiles.GetProfileByName("SYSLOG ONLY", ProfileType.SyslogEvents).Id);
+                Assert.Equal(new[] { "Early", syslogName }, profiles.GetProfiles(first.Id).Select(p => p.Name).OrderBy(n => n));
+                Assert.Equal(syslog.Id, profiles.GetProfileByName(syslogName.ToUpperInvariant(), ProfileType.SyslogEvents).Id);
 
                 RuleInfo rule = rules.GetRulesForProfile(early.Id)[0];
                 rule.Name = "renamed";
@@ -68,8 +70,9 @@ namespace Tests.Renrorel
             finally
             {
                 computers.DeleteGroup(group.Id);
-                windows.Objs.Remove(firstKey);
-                windows.Objs.Remove(secondKey);
+                // deleted as the program deletes, so that the settings store saves the removal
+                windows.DeleteObjectById(first.Id);
+                windows.DeleteObjectById(second.Id);
             }
         }
 
@@ -107,9 +110,9 @@ namespace Tests.Renrorel
             }
             finally
             {
-                actionProfiles.Objs.Remove(high.Name);
-                actionProfiles.Objs.Remove(custom.Name);
-                folder.Parent.Objs.Remove(folder.Name);
+                actionProfiles.DeleteObjectById(high.Id);
+                actionProfiles.DeleteObjectById(custom.Id);
+                folder.Parent.DeleteObjectById(folder.Id);
             }
         }
     }
