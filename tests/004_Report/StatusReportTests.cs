@@ -16,7 +16,18 @@ namespace Tests.Report
         private static readonly Random s_random = new Random();
 
         // a day of its own for each test, so that the messages of other tests and earlier runs stay out of its report
-        private readonly DateTime Day = new DateTime(2000, 1, 1).AddDays(s_random.Next(9000));
+        private readonly DateTime Day = FreeDay();
+
+        // a day that no message was kept for yet, nor for the next day (where the tests add messages too)
+        private static DateTime FreeDay()
+        {
+            DateTime day;
+            do
+                day = new DateTime(2000, 1, 1).AddDays(s_random.Next(9000));
+            while (File.Exists(Path.Combine(Config.DataFolder, "Monitor", "Messages-" + day.ToString("yyyy-MM-dd") + ".xml"))
+                || File.Exists(Path.Combine(Config.DataFolder, "Monitor", "Messages-" + day.AddDays(1).ToString("yyyy-MM-dd") + ".xml")));
+            return day;
+        }
 
         private static string AddMessage(DateTime time, string machine, MonitorData.MessageType type)
         {
