@@ -121,14 +121,15 @@ namespace Tests.Renrorel
             mgr.AddComputer(kept);
             mgr.AddComputer(dropped);
             string syncFile = mgr.GetGroup(group.Id).SyncFileName;
-            string newName = Unique("new");
+            string newName = Unique("new computer");
             File.WriteAllLines(syncFile, new[] { kept.Name + ";1", dropped.Name + ";0" });
             try
             {
                 ComputerSync.StartWatch();
                 Assert.Equal(2, mgr.GetComputers(group.Id).Count);
 
-                // rewritten in place by one write, so that the watcher never reads it empty or cut
+                // rewritten in place by one write of a text longer than the old one, so that the watcher never reads it
+                // empty, cut or ending in the old text
                 using (FileStream file = new FileStream(syncFile, FileMode.Open, FileAccess.Write))
                 {
                     byte[] text = Encoding.UTF8.GetBytes(kept.Name + ";1\n" + newName + ";0\n");
