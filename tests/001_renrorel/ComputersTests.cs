@@ -123,10 +123,18 @@ namespace Tests.Renrorel
             string syncFile = mgr.GetGroup(group.Id).SyncFileName;
             string newName = Unique("new computer");
             File.WriteAllLines(syncFile, new[] { kept.Name + ";1", dropped.Name + ";0" });
+            // the watcher syncs on a thread of its own, holding the settings mutex: the group is read under it too, as a
+            // read while the sync deletes a computer would make that computer again, empty
+            Func<List<ComputerInfo>> computers = () =>
+            {
+                ConfigMgr.CfgMutex.WaitOne();
+                try { return mgr.GetComputers(group.Id); }
+                finally { ConfigMgr.CfgMutex.Release(); }
+            };
             try
             {
                 ComputerSync.StartWatch();
-                Assert.Equal(2, mgr.GetComputers(group.Id).Count);
+                Assert.Equal(2, computers().Count);
 
                 // rewritten in place by one write of a text longer than the old one, so that the watcher never reads it
                 // empty, cut or ending in the old text
@@ -136,10 +144,10 @@ namespace Tests.Renrorel
                     file.Write(text, 0, text.Length);
                     file.SetLength(text.Length);
                 }
-                for (int i = 0; i < 40 && mgr.GetComputers(group.Id).Count > 1; i++)
+                for (int i = 0; i < 40 && computers().Count > 1; i++)
                     Thread.Sleep(250);
 
-                Assert.Equal(new[] { kept.Name }, mgr.GetComputers(group.Id).Select(c => c.Name));
+                Assert.Equal(new[] { kept.Name }, computers().Select(c => c.Name));
                 Assert.Contains(group.Name + "," + dropped.Name + ",computer deleted", File.ReadAllText(ComputerSync.LAST_SYNC_LOG_NAME));
             }
             finally
