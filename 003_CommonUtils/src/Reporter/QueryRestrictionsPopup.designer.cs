@@ -72,11 +72,21 @@ namespace CommonUtils.Reporter
             // lblFieldValue
             // 
             resources.ApplyResources(this.lblFieldValue, "lblFieldValue");
+            this.lblFieldValue.AutoSize = true;
+            this.lblFieldValue.Location = new System.Drawing.Point(0, 0);
+            this.lblFieldValue.Size = new System.Drawing.Size(37, 13);
+            this.lblFieldValue.TabIndex = 0;
+            this.lblFieldValue.Text = "&Value:";
             this.lblFieldValue.Name = "lblFieldValue";
             // 
             // cbFieldOperator
             // 
             resources.ApplyResources(this.cbFieldOperator, "cbFieldOperator");
+            this.cbFieldOperator.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbFieldOperator.Location = new System.Drawing.Point(250, 70);
+            this.cbFieldOperator.Size = new System.Drawing.Size(196, 21);
+            this.cbFieldOperator.TabIndex = 4;
             this.cbFieldOperator.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbFieldOperator.FormattingEnabled = true;
             this.cbFieldOperator.Name = "cbFieldOperator";
@@ -85,11 +95,21 @@ namespace CommonUtils.Reporter
             // lblFieldOperator
             // 
             resources.ApplyResources(this.lblFieldOperator, "lblFieldOperator");
+            this.lblFieldOperator.AutoSize = true;
+            this.lblFieldOperator.Location = new System.Drawing.Point(250, 53);
+            this.lblFieldOperator.Size = new System.Drawing.Size(51, 13);
+            this.lblFieldOperator.TabIndex = 3;
+            this.lblFieldOperator.Text = "&Operator:";
             this.lblFieldOperator.Name = "lblFieldOperator";
             // 
             // listView
             // 
             resources.ApplyResources(this.listView, "listView");
+            this.listView.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left)));
+            this.listView.Location = new System.Drawing.Point(9, 53);
+            this.listView.Size = new System.Drawing.Size(230, 212);
+            this.listView.TabIndex = 2;
             this.listView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
             this.listView.HideSelection = false;
             this.listView.MultiSelect = false;
@@ -120,17 +140,32 @@ namespace CommonUtils.Reporter
             // lblSelectFieldName
             // 
             resources.ApplyResources(this.lblSelectFieldName, "lblSelectFieldName");
+            this.lblSelectFieldName.AutoSize = true;
+            this.lblSelectFieldName.Location = new System.Drawing.Point(9, 9);
+            this.lblSelectFieldName.Size = new System.Drawing.Size(65, 13);
+            this.lblSelectFieldName.TabIndex = 0;
+            this.lblSelectFieldName.Text = "Select &field:";
             this.lblSelectFieldName.Name = "lblSelectFieldName";
             // 
             // btnCancel
             // 
             resources.ApplyResources(this.btnCancel, "btnCancel");
+            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnCancel.Location = new System.Drawing.Point(371, 272);
+            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.TabIndex = 7;
+            this.btnCancel.Text = "Cancel";
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Name = "btnCancel";
             // 
             // btnOk
             // 
             resources.ApplyResources(this.btnOk, "btnOk");
+            this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnOk.Location = new System.Drawing.Point(290, 272);
+            this.btnOk.Size = new System.Drawing.Size(75, 23);
+            this.btnOk.TabIndex = 6;
+            this.btnOk.Text = "OK";
             this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.Name = "btnOk";
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
@@ -138,6 +173,12 @@ namespace CommonUtils.Reporter
             // treeView
             // 
             resources.ApplyResources(this.treeView, "treeView");
+            this.treeView.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left)));
+            this.treeView.Location = new System.Drawing.Point(9, 53);
+            this.treeView.Size = new System.Drawing.Size(230, 212);
+            this.treeView.TabIndex = 2;
+            this.treeView.Visible = false;
             this.treeView.HideSelection = false;
             this.treeView.ImageList = this.imageListTree;
             this.treeView.Name = "treeView";
@@ -161,6 +202,12 @@ namespace CommonUtils.Reporter
             // lblLoading
             // 
             resources.ApplyResources(this.lblLoading, "lblLoading");
+            this.lblLoading.Location = new System.Drawing.Point(20, 150);
+            this.lblLoading.Size = new System.Drawing.Size(208, 20);
+            this.lblLoading.TabIndex = 8;
+            this.lblLoading.Text = "Loading...";
+            this.lblLoading.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblLoading.Visible = false;
             this.lblLoading.BackColor = System.Drawing.Color.White;
             this.lblLoading.Name = "lblLoading";
             // 
@@ -177,6 +224,10 @@ namespace CommonUtils.Reporter
             this.panelFill.Controls.Add(this.lblLoading);
             this.panelFill.Controls.Add(this.pnlValue);
             resources.ApplyResources(this.panelFill, "panelFill");
+            this.panelFill.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelFill.Location = new System.Drawing.Point(0, 25);
+            this.panelFill.Size = new System.Drawing.Size(456, 305);
+            this.panelFill.TabIndex = 0;
             this.panelFill.Name = "panelFill";
             // 
             // toolStripFindItem
@@ -186,12 +237,18 @@ namespace CommonUtils.Reporter
             this.toolStripLabel2,
             this.toolStripFieldName});
             resources.ApplyResources(this.toolStripFindItem, "toolStripFindItem");
+            this.toolStripFindItem.Dock = System.Windows.Forms.DockStyle.None;
+            this.toolStripFindItem.Location = new System.Drawing.Point(9, 25);
+            this.toolStripFindItem.Size = new System.Drawing.Size(230, 25);
+            this.toolStripFindItem.TabIndex = 1;
             this.toolStripFindItem.Name = "toolStripFindItem";
             // 
             // toolStripLabel2
             // 
             this.toolStripLabel2.Name = "toolStripLabel2";
             resources.ApplyResources(this.toolStripLabel2, "toolStripLabel2");
+            this.toolStripLabel2.Size = new System.Drawing.Size(30, 22);
+            this.toolStripLabel2.Text = "Find:";
             // 
             // toolStripFieldName
             // 
@@ -199,6 +256,7 @@ namespace CommonUtils.Reporter
             this.toolStripFieldName.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.CustomSource;
             this.toolStripFieldName.Name = "toolStripFieldName";
             resources.ApplyResources(this.toolStripFieldName, "toolStripFieldName");
+            this.toolStripFieldName.Size = new System.Drawing.Size(170, 25);
             this.toolStripFieldName.Enter += new System.EventHandler(this.toolStripFieldName_Enter);
             this.toolStripFieldName.Leave += new System.EventHandler(this.toolStripFieldName_Leave);
             this.toolStripFieldName.KeyUp += new System.Windows.Forms.KeyEventHandler(this.toolStripFieldName_KeyUp);
@@ -207,6 +265,11 @@ namespace CommonUtils.Reporter
             // pnlValue
             // 
             resources.ApplyResources(this.pnlValue, "pnlValue");
+            this.pnlValue.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pnlValue.Location = new System.Drawing.Point(250, 100);
+            this.pnlValue.Size = new System.Drawing.Size(196, 80);
+            this.pnlValue.TabIndex = 5;
             this.pnlValue.Controls.Add(this.lblAddOID);
             this.pnlValue.Controls.Add(this.multipleControl);
             this.pnlValue.Controls.Add(this.lblFieldValue);
@@ -215,6 +278,11 @@ namespace CommonUtils.Reporter
             // lblAddOID
             // 
             resources.ApplyResources(this.lblAddOID, "lblAddOID");
+            this.lblAddOID.AutoSize = true;
+            this.lblAddOID.Location = new System.Drawing.Point(0, 44);
+            this.lblAddOID.Size = new System.Drawing.Size(57, 13);
+            this.lblAddOID.TabIndex = 2;
+            this.lblAddOID.Text = "Add OID...";
             this.lblAddOID.Name = "lblAddOID";
             this.lblAddOID.TabStop = true;
             this.lblAddOID.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
@@ -222,6 +290,11 @@ namespace CommonUtils.Reporter
             // multipleControl
             // 
             resources.ApplyResources(this.multipleControl, "multipleControl");
+            this.multipleControl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.multipleControl.Location = new System.Drawing.Point(0, 17);
+            this.multipleControl.Size = new System.Drawing.Size(196, 21);
+            this.multipleControl.TabIndex = 1;
             this.multipleControl.Name = "multipleControl";
             this.multipleControl.SelectedControl = CommonUtils.ControlType.ComboBox;
             this.multipleControl.SelectedIndex = -1;
@@ -239,17 +312,26 @@ namespace CommonUtils.Reporter
             this.toolStripButtonFind,
             this.toolStripButtonClose});
             resources.ApplyResources(this.toolStripFind, "toolStripFind");
+            this.toolStripFind.Location = new System.Drawing.Point(0, 0);
+            this.toolStripFind.Size = new System.Drawing.Size(456, 25);
+            this.toolStripFind.TabIndex = 1;
+            this.toolStripFind.Text = "toolStripFind";
+            this.toolStripFind.Visible = false;
             this.toolStripFind.Name = "toolStripFind";
             // 
             // toolStripLabelPlaceHolder
             // 
             this.toolStripLabelPlaceHolder.Name = "toolStripLabelPlaceHolder";
             resources.ApplyResources(this.toolStripLabelPlaceHolder, "toolStripLabelPlaceHolder");
+            this.toolStripLabelPlaceHolder.Size = new System.Drawing.Size(10, 22);
+            this.toolStripLabelPlaceHolder.Text = " ";
             // 
             // toolStripLabelLookFor
             // 
             this.toolStripLabelLookFor.Name = "toolStripLabelLookFor";
             resources.ApplyResources(this.toolStripLabelLookFor, "toolStripLabelLookFor");
+            this.toolStripLabelLookFor.Size = new System.Drawing.Size(48, 22);
+            this.toolStripLabelLookFor.Text = "Look For";
             // 
             // toolStripDropDownButton
             // 
@@ -258,24 +340,31 @@ namespace CommonUtils.Reporter
             this.toolStripMenuItemOid,
             this.toolStripMenuItemObject});
             resources.ApplyResources(this.toolStripDropDownButton, "toolStripDropDownButton");
+            this.toolStripDropDownButton.Size = new System.Drawing.Size(13, 22);
             this.toolStripDropDownButton.Name = "toolStripDropDownButton";
             // 
             // toolStripMenuItemOid
             // 
             this.toolStripMenuItemOid.Name = "toolStripMenuItemOid";
             resources.ApplyResources(this.toolStripMenuItemOid, "toolStripMenuItemOid");
+            this.toolStripMenuItemOid.Size = new System.Drawing.Size(152, 22);
+            this.toolStripMenuItemOid.Text = "Snmp &OID";
             this.toolStripMenuItemOid.Click += new System.EventHandler(this.toolStripMenuItemOid_Click);
             // 
             // toolStripMenuItemObject
             // 
             this.toolStripMenuItemObject.Name = "toolStripMenuItemObject";
             resources.ApplyResources(this.toolStripMenuItemObject, "toolStripMenuItemObject");
+            this.toolStripMenuItemObject.Size = new System.Drawing.Size(152, 22);
+            this.toolStripMenuItemObject.Text = "Object &Name";
             this.toolStripMenuItemObject.Click += new System.EventHandler(this.toolStripMenuItemObject_Click);
             // 
             // toolStripLabel1
             // 
             this.toolStripLabel1.Name = "toolStripLabel1";
             resources.ApplyResources(this.toolStripLabel1, "toolStripLabel1");
+            this.toolStripLabel1.Size = new System.Drawing.Size(11, 22);
+            this.toolStripLabel1.Text = ":";
             // 
             // toolStripTextBoxLookFor
             // 
@@ -283,6 +372,7 @@ namespace CommonUtils.Reporter
             this.toolStripTextBoxLookFor.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.CustomSource;
             this.toolStripTextBoxLookFor.Name = "toolStripTextBoxLookFor";
             resources.ApplyResources(this.toolStripTextBoxLookFor, "toolStripTextBoxLookFor");
+            this.toolStripTextBoxLookFor.Size = new System.Drawing.Size(150, 25);
             this.toolStripTextBoxLookFor.Enter += new System.EventHandler(this.toolStripTextBoxLookFor_Enter);
             this.toolStripTextBoxLookFor.Leave += new System.EventHandler(this.toolStripTextBoxLookFor_Leave);
             this.toolStripTextBoxLookFor.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripTextBoxLookFor_KeyDown);
@@ -292,6 +382,8 @@ namespace CommonUtils.Reporter
             // 
             this.toolStripButtonFind.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             resources.ApplyResources(this.toolStripButtonFind, "toolStripButtonFind");
+            this.toolStripButtonFind.Size = new System.Drawing.Size(31, 22);
+            this.toolStripButtonFind.Text = "&Find";
             this.toolStripButtonFind.Name = "toolStripButtonFind";
             this.toolStripButtonFind.Click += new System.EventHandler(this.toolStripButtonFind_Click);
             // 
@@ -300,6 +392,8 @@ namespace CommonUtils.Reporter
             this.toolStripButtonClose.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.toolStripButtonClose.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             resources.ApplyResources(this.toolStripButtonClose, "toolStripButtonClose");
+            this.toolStripButtonClose.Size = new System.Drawing.Size(23, 22);
+            this.toolStripButtonClose.Text = "&Close";
             this.toolStripButtonClose.Name = "toolStripButtonClose";
             this.toolStripButtonClose.Click += new System.EventHandler(this.toolStripButtonClose_Click);
             // 
@@ -310,6 +404,7 @@ namespace CommonUtils.Reporter
             this.windowsVistaExtendedTagsToolStripMenuItem});
             this.contextMenuStrip.Name = "contextMenuStrip";
             resources.ApplyResources(this.contextMenuStrip, "contextMenuStrip");
+            this.contextMenuStrip.Size = new System.Drawing.Size(226, 48);
             // 
             // windowsSecurityExtendedTagsToolStripMenuItem
             // 
@@ -318,6 +413,8 @@ namespace CommonUtils.Reporter
             this.windowsSecurityExtendedTagsToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.windowsSecurityExtendedTagsToolStripMenuItem.Name = "windowsSecurityExtendedTagsToolStripMenuItem";
             resources.ApplyResources(this.windowsSecurityExtendedTagsToolStripMenuItem, "windowsSecurityExtendedTagsToolStripMenuItem");
+            this.windowsSecurityExtendedTagsToolStripMenuItem.Size = new System.Drawing.Size(225, 22);
+            this.windowsSecurityExtendedTagsToolStripMenuItem.Text = "Windows &security extended tags";
             this.windowsSecurityExtendedTagsToolStripMenuItem.Click += new System.EventHandler(this.windowsSecurityExtendedTagsToolStripMenuItem_Click);
             // 
             // windowsVistaExtendedTagsToolStripMenuItem
@@ -327,6 +424,8 @@ namespace CommonUtils.Reporter
             this.windowsVistaExtendedTagsToolStripMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.windowsVistaExtendedTagsToolStripMenuItem.Name = "windowsVistaExtendedTagsToolStripMenuItem";
             resources.ApplyResources(this.windowsVistaExtendedTagsToolStripMenuItem, "windowsVistaExtendedTagsToolStripMenuItem");
+            this.windowsVistaExtendedTagsToolStripMenuItem.Size = new System.Drawing.Size(225, 22);
+            this.windowsVistaExtendedTagsToolStripMenuItem.Text = "Windows &Vista extended tags";
             this.windowsVistaExtendedTagsToolStripMenuItem.Click += new System.EventHandler(this.windowsVistaExtendedTagsToolStripMenuItem_Click);
             // 
             // timer
@@ -336,6 +435,9 @@ namespace CommonUtils.Reporter
             // QueryRestrictionsPopup
             // 
             resources.ApplyResources(this, "$this");
+            this.ClientSize = new System.Drawing.Size(456, 330);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Restriction";
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.panelFill);
             this.Controls.Add(this.toolStripFind);
