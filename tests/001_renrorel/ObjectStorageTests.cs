@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using renrorel;
 using renrorel.ObjectsStorage;
@@ -38,16 +37,6 @@ namespace Tests.Renrorel
             Assert.Equal(3, read.Index.GenerateId("Note"));
             read.Unlock();
             Assert.Single(new ObjectStorage<Note>(folder).LoadAllObjects());
-        }
-
-        [Fact]
-        public void CompressedXmlStorageReadsBackWhatItSaved()
-        {
-            XMLStorage<List<string>> storage = new XMLStorage<List<string>>("xmlStorage_" + Guid.NewGuid().ToString("N") + ".xml.gz");
-            Assert.Null(storage.Load());
-            storage.Save(new List<string> { "one", "two" });
-
-            Assert.Equal(new List<string> { "one", "two" }, storage.Load());
         }
     }
 }

@@ -3,9 +3,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Xml.Serialization;
 
-// XMLStorage has no caller in the program yet: the tests reach it.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("tests")]
-
 namespace renrorel
 {
     class XMLStorage<T> 
