@@ -80,15 +80,15 @@ namespace renrorel.DbStructure
                         break;
 
                     case LogType.SNMPTraps:
-                        idName = "IDS_snmp_traps_" + columnName;
+                        idName = "IDS_SNMP_TRAPS_" + columnName;
                         break;
 
                     case LogType.SqlServerAudit:
-                        idName = "IDS_sql_server_audit_" + columnName;
+                        idName = "IDS_SQL_SERVER_AUDIT_" + columnName;
                         break;
 
                     case LogType.OracleAudit:
-                        idName = "IDS_oracle_audit_" + columnName;
+                        idName = "IDS_ORACLE_AUDIT_" + columnName;
                         break;
 
                     default:
