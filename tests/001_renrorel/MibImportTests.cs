@@ -42,5 +42,20 @@ namespace Tests.Renrorel
             Assert.Equal("43.6.1.2.1", tree.LookupOidByName("mib-2").Oid);
             Assert.Equal("betaAlarm", SnmpInfoMgr.LoadSnmpTrapTypes().GetTrapType("43.6.1.4.1.64001", 7).Name);
         }
+
+        [Fact]
+        public void FolderWithAMibOfAMissingImportEndsWithAnErrorNamingTheFile()
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibs", "Bad");
+            using (ProgressForm form = new ProgressForm())
+            {
+                IntPtr handle = form.Handle;
+                KeyValuePair<bool, string> result = new MIBLoader().ImportFolder(folder, form.ReportProgress);
+
+                Assert.False(result.Key);
+                Assert.Contains("TEST-GAMMA-MIB.mib", result.Value);
+                Assert.Contains("'TEST-DELTA-MIB'", result.Value);
+            }
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace renrorel.MIBLoading
     class MIBImportError
     {
         MIBImpErrCode m_code;
-        object m_param;
+        object[] m_param;
 
         public MIBImportError(MIBImpErrCode code)
         {
@@ -16,10 +16,12 @@ namespace renrorel.MIBLoading
             m_param = null;
         }
 
-        public MIBImportError(MIBImpErrCode code, object param)
+        public MIBImportError(MIBImpErrCode code, params object[] param)
         {
             m_code = code;
-            m_param = param;
+            // the messages take up to four values ({0}..{3}); those not given stay empty
+            m_param = new object[4];
+            param.CopyTo(m_param, 0);
         }
 
         public string AppendToString(string message)

@@ -181,7 +181,7 @@ namespace renrorel.MIBLoading
                     }
                     else
                     {
-                        status.AppendError(new MIBImportError(MIBImpErrCode.errDependencyMissing, file.FileName));
+                        status.AppendError(new MIBImportError(MIBImpErrCode.errDependencyMissing, impdefname, file.FileName));
                         break;
                     }
                 }

@@ -66,7 +66,7 @@ namespace renrorel.MIBLoading
             {
                 retString = "";
                 LANDETROLog.LogException(e);
-                m_status.AppendError(new MIBImportError(MIBImpErrCode.errCannotOpenFile, fileName));
+                m_status.AppendError(new MIBImportError(MIBImpErrCode.errCannotOpenFile, fileName, e.Message));
             }
             return retString;
         }
