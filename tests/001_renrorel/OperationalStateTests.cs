@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using renrorel;
 using renrorel.ChangeTracking;
+using renrorel.ESMSettings;
+using renrorel.ESMSettings.Data;
 using renrorel.EvtScanStats;
 using renrorel.GroupStats;
 using renrorel.ServiceState;
@@ -83,11 +85,16 @@ namespace Tests.Renrorel
             Guid source = Guid.NewGuid();
             DateTime audit = new DateTime(2024, 3, 4, 5, 6, 7);
             Assert.Equal(DateTime.MinValue, ServiceStateVars.GetLastAuditTime(source));
-            ServiceStateVars.SetLastAuditTime(source, audit);
             ServiceStateVars.LastDigestDate = audit.AddDays(1);
+            ConfigMgr.FlushSettings();
+            ServiceStateVars.SetLastAuditTime(source, audit);
+            ConfigMgr.FlushSettings();
 
             Assert.Equal(audit, ServiceStateVars.GetLastAuditTime(source));
             Assert.Equal(audit.AddDays(1), ServiceStateVars.LastDigestDate);
+            // a new load of the settings reads the changed time
+            DObj saved = new SettingsStorage(Config.DataFolder_Settings).LookupObjectByName("ESM Service State.ServiceStateVars.LastAuditTime");
+            Assert.Equal(audit, (DateTime)saved[source.ToString()]);
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace renrorel.ESMSettings.Data
             m_name = "";
             m_id = Guid.NewGuid();
             m_objs = new Dictionary<string, DObj>();
-            m_vals = new Dictionary<string, DVal>();
+            m_vals = new ValDictionary(this);
             m_lastModTime = DateTime.UtcNow;
         }
 
@@ -66,9 +66,9 @@ namespace renrorel.ESMSettings.Data
         }
 
         [XmlIgnore]
-        public Dictionary<string, DVal> Vals
+        public ValDictionary Vals
         {
-            get { return m_vals; }
+            get { return (ValDictionary)m_vals; }
         }
 
         public DVal this[string name]
@@ -107,6 +107,35 @@ namespace renrorel.ESMSettings.Data
         public DateTime LastModTime
         {
             get { return m_lastModTime; }
+        }
+
+        /// <summary>The values of a DObj: a value set or removed through it marks the object modified, as the DObj indexer does.</summary>
+        public class ValDictionary : Dictionary<string, DVal>
+        {
+            private readonly DObj m_owner;
+
+            internal ValDictionary(DObj owner)
+            {
+                m_owner = owner;
+            }
+
+            public new DVal this[string name]
+            {
+                get { return base[name]; }
+                set
+                {
+                    base[name] = value;
+                    m_owner.IsModified = true;
+                }
+            }
+
+            public new bool Remove(string name)
+            {
+                if (!base.Remove(name))
+                    return false;
+                m_owner.IsModified = true;
+                return true;
+            }
         }
 
         #endregion Properties
