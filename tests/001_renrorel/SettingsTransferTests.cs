@@ -51,6 +51,11 @@ namespace Tests.Renrorel
             return ActionType.KeepExisting;
         }
 
+        private static ActionType AddNew(string name)
+        {
+            return ActionType.AddNew;
+        }
+
         private static List<string> ComputersAndUsers(string prefix)
         {
             ComputersManager computers = new ComputersManager();
@@ -144,6 +149,28 @@ namespace Tests.Renrorel
                 ConfigMgr.Settings = original;
                 ConfigMgr.CfgMutex.Release();
             }
+        }
+
+        [Fact]
+        public void GroupImportedAsNewBesideOneOfItsNameIsListedUnderItsNewName()
+        {
+            string p = "t" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            ComputersManager computers = new ComputersManager();
+            computers.AddGroup(new ComputerGroupInfo { Name = p + "alpha", Enabled = true });
+            string name = "ESM Settings.Event Sources.Computer Groups." + p + "alpha";
+            Dictionary<string, DObj> import = ConfigMgr.FetchObjects(new List<string> { name });
+            import[name]["Description"] = "imported";
+
+            ESMSettingsManager.SetConfimationCallback(AddNew);
+            try
+            {
+                ConfigMgr.MergeObjects(import);
+            }
+            finally
+            {
+                ESMSettingsManager.SetConfimationCallback(null);
+            }
+            Assert.Equal(new[] { p + "alpha", p + "alpha (2)" }, ComputersManager.GetGroups().Select(g => g.Name).Where(n => n.StartsWith(p)).OrderBy(n => n, StringComparer.Ordinal));
         }
     }
 }

@@ -329,8 +329,8 @@ namespace renrorel.ESMSettings.Data
         /// Merges an imported object into this one. Unless ignoreDate is set, an import that is not newer than this
         /// object is left out. The confirmation callback chooses: Merge (take the imported values), KeepExisting (keep
         /// this object and what is below it), MergeSubobjects (keep these values, merge the sub-objects), AddNew or
-        /// Rename (add the import beside this object under a free name and a new id). Returns the full name of the
-        /// object that holds the import.
+        /// Rename (add the import beside this object under a free name, its Name value too, and a new id). Returns
+        /// the full name of the object that holds the import.
         /// </summary>
         public string MergeObject(DObj obj, bool ignoreDate)
         {
@@ -357,6 +357,8 @@ namespace renrorel.ESMSettings.Data
                     while (m_parent.Objs.ContainsKey(m_name + " (" + n + ")"))
                         n++;
                     added.Name = m_name + " (" + n + ")";
+                    if (added.m_vals.ContainsKey("Name"))
+                        added.m_vals["Name"] = new DVal(added.m_vals["Name"].Value + " (" + n + ")");
                     added.Parent = m_parent;
                     m_parent.Objs[added.Name] = added;
                     m_parent.IsModified = true;
