@@ -241,42 +241,31 @@ namespace Tests.CommonUtils
         }
 
         [Fact]
-        public void PopupPicksAColumnsValueFromItsDisplayNames()
+        public void PopupOffersTheValuesOfACodedColumnByNameAndStoresTheChosenCode()
         {
-            FilteringConfig.LoadDisplayValues();
-            FilteringConfig.DisplayValues["log format"] = new DisplayValues
+            Ui.Run(() =>
             {
-                ColumnName = "log format",
-                ValuesMap = new List<StringPair> { new StringPair { Key = "syslog", Value = "Syslog messages" }, new StringPair { Key = "nsm", Value = "Network checks" } },
-            };
-            FilteringConfig.SaveDisplayValues();
-            try
-            {
-                Ui.Run(() =>
+                string[] names = null;
+                FilterLine line = Edit(new FilterLine(), popup =>
                 {
-                    FilterLine line = Edit(new FilterLine(), popup =>
-                    {
-                        Ui.Field<ToolStripTextBox>(popup, "toolStripFieldName").Text = "log format";
-                        Assert.Equal(new[] { "EQUAL" }, Ui.Find<ComboBox>(popup, "cbFieldOperator").Items.Cast<string>());
-                        Ui.Find<ComboBox>(popup, "cbValue").SelectedItem = "Network checks";
-                        Ui.Find<Button>(popup, "btnOk").PerformClick();
-                    });
-                    Assert.Equal("nsm", line.StringValue);
-                    Assert.Equal("Network checks", line.DisplayValue);
-
-                    // the stored value is shown by its name when the line is opened again
-                    Edit(line, popup =>
-                    {
-                        Assert.Equal("Network checks", Ui.Find<ComboBox>(popup, "cbValue").SelectedItem);
-                        Ui.Find<Button>(popup, "btnOk").PerformClick();
-                    });
+                    Ui.Field<ToolStripTextBox>(popup, "toolStripFieldName").Text = "type";
+                    Assert.Equal(new[] { "EQUAL" }, Ui.Find<ComboBox>(popup, "cbFieldOperator").Items.Cast<string>());
+                    ComboBox values = Ui.Find<ComboBox>(popup, "cbValue");
+                    names = values.Items.Cast<string>().ToArray();
+                    values.SelectedItem = "Error";
+                    Ui.Find<Button>(popup, "btnOk").PerformClick();
                 });
-            }
-            finally
-            {
-                FilteringConfig.DisplayValues.Remove("log format");
-                FilteringConfig.SaveDisplayValues();
-            }
+                Assert.Equal(new[] { "Error", "Warning", "Information", "Audit Success", "Audit Failure" }, names);
+                Assert.Equal("1", line.StringValue);
+                Assert.Equal("Error", line.DisplayValue);
+
+                // the stored value is shown by its name when the line is opened again
+                Edit(line, popup =>
+                {
+                    Assert.Equal("Error", Ui.Find<ComboBox>(popup, "cbValue").SelectedItem);
+                    Ui.Find<Button>(popup, "btnOk").PerformClick();
+                });
+            });
         }
 
         /// <summary>A piece of the SNMP tree as the MIB import stores it (iso.org as 43).</summary>
