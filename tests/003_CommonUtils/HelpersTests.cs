@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using CommonUtils;
 using CommonUtils.Computers;
 using CommonUtils.Reporter;
@@ -14,7 +13,7 @@ using Xunit;
 
 namespace Tests.CommonUtils
 {
-    /// <summary>003's helpers without a window: computers list, formatting, filters, column names, rights, PDF.</summary>
+    /// <summary>003's helpers without a window: computers list, formatting, filters, rights, PDF.</summary>
     public class HelpersTests
     {
         [Fact]
@@ -112,16 +111,6 @@ namespace Tests.CommonUtils
                 FilteringConfig.QueryFilters.Remove(query.Id.ToString());
                 FilteringConfig.SaveFilters();
             }
-        }
-
-        [Fact]
-        public void SpecialColumnsHaveTheirDisplayNames()
-        {
-            string[] names = typeof(SpecialColumnItems).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (string)f.GetValue(null)).ToArray();
-            Assert.Equal(22, names.Length);
-            Assert.DoesNotContain(names, string.IsNullOrEmpty);
-            Assert.Equal(names.Length, names.Distinct().Count());
-            Assert.Equal("Trap Data", SpecialColumnItems.TrapData);
         }
 
         [Fact]

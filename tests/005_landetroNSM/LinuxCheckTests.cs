@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using landetro.NSM;
 using landetro.NSM.CustomProperties;
 using landetro.NSM.Properties;
@@ -75,6 +76,21 @@ namespace Tests.LandetroNSM
             TestOutcome outcome = TestOutcome.Of(check);
             Assert.True(outcome.Succeeded, outcome.Message);
             Assert.Contains("CPU usage currently is [", outcome.Message);
+
+            // every core kept busy while the check runs
+            var stop = new CancellationTokenSource();
+            for (int i = 0; i < Environment.ProcessorCount; i++)
+                new Thread(() => { while (!stop.IsCancellationRequested) { } }).Start();
+            try
+            {
+                check.MaxUsage = 1;
+                TestOutcome busy = TestOutcome.Of(check);
+                Assert.False(busy.Succeeded, busy.Message);
+            }
+            finally
+            {
+                stop.Cancel();
+            }
         }
 
         [Fact]
@@ -87,6 +103,9 @@ namespace Tests.LandetroNSM
             TestOutcome outcome = TestOutcome.Of(check);
             Assert.True(outcome.Succeeded, outcome.Message);
             Assert.Contains("limit=[1048576 KB]", outcome.Message);
+
+            check.UMType = UMTypes.KB;
+            Assert.False(TestOutcome.Of(check).Succeeded);
         }
 
         [Fact]
@@ -116,12 +135,28 @@ namespace Tests.LandetroNSM
         [Fact]
         public void PrinterAvailabilityCheckReadsTheCupsPrinters()
         {
-            var check = OverSsh(new LinuxPrinterAvailability_AllProperties().CustomProperties);
-            check.PrinterName = "Office";
-            TestOutcome outcome = TestOutcome.Of(check);
-            // no CUPS here: the printers file is missing
-            Assert.False(outcome.Succeeded);
-            Assert.Contains("No such file", outcome.Message);
+            // the check reads CUPS's printers file over SFTP; the tests run as root on the sshd's machine, where CUPS is not
+            const string printers = "/etc/cups/printers.conf";
+            Assert.False(File.Exists(printers), printers + " exists here");
+            Directory.CreateDirectory("/etc/cups");
+            File.WriteAllText(printers, "<DefaultPrinter Office>\nState Idle\n</DefaultPrinter>\n");
+            try
+            {
+                var check = OverSsh(new LinuxPrinterAvailability_AllProperties().CustomProperties);
+                check.PrinterName = "Office";
+                TestOutcome found = TestOutcome.Of(check);
+                Assert.True(found.Succeeded, found.Message);
+                Assert.StartsWith("Printer Office found.", found.Message);
+
+                check.PrinterName = "Lab";
+                TestOutcome missing = TestOutcome.Of(check);
+                Assert.False(missing.Succeeded);
+                Assert.StartsWith("Printer Lab not found.", missing.Message);
+            }
+            finally
+            {
+                File.Delete(printers);
+            }
         }
 
         [Fact]
