@@ -5,6 +5,7 @@
 // renrorel is reached by reflection, since this library can't reference it.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -44,7 +45,7 @@ namespace Alerter
                 }
                 catch (Exception ex)
                 {
-                    StubLog.Error("Alerter: the mail '{0}' from {1} was not sent: {2}", alert.MessageSubject, senderName, ex);
+                    Trace.TraceError("Alerter: the mail '{0}' from {1} was not sent: {2}", alert.MessageSubject, senderName, ex);
                 }
             }
             return retCode;

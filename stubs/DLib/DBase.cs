@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -202,7 +203,7 @@ namespace DLib.v2
             }
             catch (Exception ex)
             {
-                StubLog.Error("DLib: can't read the schema {0}: {1}", file, ex.Message);
+                Trace.TraceError("DLib: can't read the schema {0}: {1}", file, ex.Message);
             }
             return columns;
         }

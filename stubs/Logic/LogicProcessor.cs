@@ -4,6 +4,7 @@
 // black and white lists come from renrorel's ComputersManager.GetBlackWhiteListForSyslog, reached by reflection.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using DLibCommon.Row;
@@ -23,7 +24,7 @@ namespace Logic
             }
             catch (Exception ex)
             {
-                StubLog.Error("LogicProcessor: the events could not be stored: {0}", ex);
+                Trace.TraceError("LogicProcessor: the events could not be stored: {0}", ex);
                 return false;
             }
         }
@@ -45,7 +46,7 @@ namespace Logic
             }
             catch (TargetInvocationException ex)
             {
-                StubLog.Error("LogicProcessor: the syslog lists could not be read: {0}", ex.InnerException);
+                Trace.TraceError("LogicProcessor: the syslog lists could not be read: {0}", ex.InnerException);
                 return true;
             }
             Func<string, bool> isSender = c => string.Equals(c, computer, StringComparison.OrdinalIgnoreCase);
