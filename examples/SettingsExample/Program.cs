@@ -89,6 +89,9 @@ namespace SettingsExample
                 ImpExpSettingsMgr.AddJob(new ImportExportJob { Priority = ImpExpSettingsMgr.GetMaxPriority() + 1, Enabled = true, Path = "exports", Occurrence = Example });
 
             ReportHeader report = new ReportHeader { Name = Example + " weekly report" };
+            // columns of the events table
+            foreach (string column in new string[] { "date", "monitored machine", "severity", "message text" })
+                report.Columns.Add(new ReportColumn { Name = column });
             report.ScheduleInfo = new ReportSchedule(new DateTime(2020, 1, 6, 7, 30, 0), RecurrancePatternType.Weekly,
                 new RecurrancePatternWeekly { EveryX = 1, SelectedWeekDays = new List<DayOfWeek> { DayOfWeek.Monday } });
             List<ReportHeader> reports = ReportHelper.ReadData();
