@@ -4,6 +4,8 @@ using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using DLib.v2;
@@ -33,26 +35,9 @@ namespace Tests.LandetroNSM
             {
                 TCPIP_AllProperties open = TcpCheck("Open port " + Guid.NewGuid(), peer.Port);
                 TCPIP_AllProperties closed = TcpCheck("Closed port " + Guid.NewGuid(), TestOutcome.ClosedPort());
-                var folder = new FolderAllProperties();
-                folder.TargetComputers.InheritFromParent = false;
-                folder.TargetComputers.SelectedList.Add(computer.Id);
-                folder.ScheduleScaning.InheritFromParent = false;
-                folder.AddChildren(open);
-                folder.AddChildren(closed);
-                var root = new PropertiesRoot();
-                root.AddChildren(folder);
-                Directory.CreateDirectory(PropertiesRoot.DATA_PATH);
-                root.Save();
+                SaveTree(computer.Id, ScheduleEvery.Minutes, open, closed);
 
-                CheckScheduler.Instance.Start();
-                try
-                {
-                    Assert.True(SpinWait.SpinUntil(() => EventRows(open).Count > 0 && EventRows(closed).Count > 0, 20000), "no events rows");
-                }
-                finally
-                {
-                    CheckScheduler.Instance.Stop();
-                }
+                Assert.True(RunScheduler(() => EventRows(open).Count > 0 && EventRows(closed).Count > 0), "no events rows");
 
                 DRow passed = EventRows(open).First();
                 Assert.Equal("127.0.0.1", passed.GetValue("monitored machine"));
@@ -88,6 +73,29 @@ namespace Tests.LandetroNSM
         }
 
         [Fact]
+        public void CheckOnASilentPeerTimesOutAndTheSchedulerGoesOn()
+        {
+            // under Mono the worker's Receive waits for good unless the README's MONO_THREADS_SUSPEND=coop is set
+            using (var silent = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            using (var peer = new LinePeer(null, line => null))
+            using (var computer = new MonitoredComputer())
+            {
+                var snmp = new SNMP_AllProperties();
+                snmp.GeneralPropeties.Name = "Silent agent " + Guid.NewGuid();
+                snmp.CustomProperties.Port = ((IPEndPoint)silent.Client.LocalEndPoint).Port;
+                snmp.CustomProperties.TimeoutMs = 1000;
+                snmp.CustomProperties.CommunityString = "public";
+                snmp.CustomProperties.ObjectID = "1.3.6.1.2.1.1.5.0";
+                TCPIP_AllProperties open = TcpCheck("Open port " + Guid.NewGuid(), peer.Port);
+                SaveTree(computer.Id, ScheduleEvery.Seconds, open, snmp);
+
+                // the open port's check runs again 5 s after its first run
+                Assert.True(RunScheduler(() => EventRows(snmp).Count > 0 && EventRows(open).Count > 1), "the scheduler stopped");
+                Assert.Equal(new byte[] { 0 }, EventRows(snmp).First().GetValue("check status"));
+            }
+        }
+
+        [Fact]
         public void CheckOnAComputerThatIsNoLongerListedEndsWithComputerNotFound()
         {
             TCPIP_AllProperties check = TcpCheck("Removed computer " + Guid.NewGuid(), 80);
@@ -114,7 +122,36 @@ namespace Tests.LandetroNSM
             return check;
         }
 
-        static List<DRow> EventRows(TCPIP_AllProperties check)
+        /// <summary>Saves as the check tree a folder that runs the checks on the computer every 5 of the unit.</summary>
+        static void SaveTree(Guid computerId, ScheduleEvery every, params AllProperties[] checks)
+        {
+            var folder = new FolderAllProperties();
+            folder.TargetComputers.InheritFromParent = false;
+            folder.TargetComputers.SelectedList.Add(computerId);
+            folder.ScheduleScaning.InheritFromParent = false;
+            folder.ScheduleScaning.ScheduleEvery = every;
+            foreach (AllProperties check in checks)
+                folder.AddChildren(check);
+            var root = new PropertiesRoot();
+            root.AddChildren(folder);
+            Directory.CreateDirectory(PropertiesRoot.DATA_PATH);
+            root.Save();
+        }
+
+        static bool RunScheduler(Func<bool> until)
+        {
+            CheckScheduler.Instance.Start();
+            try
+            {
+                return SpinWait.SpinUntil(until, 20000);
+            }
+            finally
+            {
+                CheckScheduler.Instance.Stop();
+            }
+        }
+
+        static List<DRow> EventRows(AllProperties check)
         {
             return DLibAPI.GetMainDBase().GetTable("events").Select("[check id] = @id", new Dictionary<string, object> { { "id", check.Id.ToString() } });
         }
