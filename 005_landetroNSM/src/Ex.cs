@@ -265,8 +265,8 @@ namespace landetro.NSM
         static Type[] s_knownTypes;
 
         /// <summary>
-        /// Every data contract class of the check tree (each concrete BaseClass of this library), so
-        /// that a node is read back as the kind it was written as.
+        /// Every data contract or serializable class of the check tree (each concrete BaseClass of this
+        /// library), so that a node is read back as the kind it was written as.
         /// </summary>
         static Type[] KnownTypes
         {
@@ -274,7 +274,7 @@ namespace landetro.NSM
             {
                 return s_knownTypes ?? (s_knownTypes = typeof(BaseClass).Assembly.GetTypes()
                     .Where(t => !t.IsAbstract && !t.ContainsGenericParameters && typeof(BaseClass).IsAssignableFrom(t)
-                        && t.IsDefined(typeof(DataContractAttribute), false))
+                        && (t.IsDefined(typeof(DataContractAttribute), false) || t.IsSerializable))
                     .ToArray());
             }
         }

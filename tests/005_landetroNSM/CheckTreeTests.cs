@@ -51,6 +51,23 @@ namespace Tests.LandetroNSM
         }
 
         [Fact]
+        public void TreeWithAPerformanceCounterCheckIsSavedAndReadBack()
+        {
+            Directory.CreateDirectory(PropertiesRoot.DATA_PATH);
+            var counter = new PerformanceCounter_AllProperties();
+            counter.CustomProperties.PerformanceCategory = "Processor";
+            counter.CustomProperties.Value = 90;
+            var root = new PropertiesRoot();
+            root.AddChildren(counter);
+
+            root.Save();
+
+            var read = Assert.IsType<PerformanceCounter_AllProperties>(PropertiesRoot.ServiceInstance.FindProperties(counter.Id));
+            Assert.Equal("Processor", read.CustomProperties.PerformanceCategory);
+            Assert.Equal(90, read.CustomProperties.Value);
+        }
+
+        [Fact]
         public void ValidatorsAndRulesGiveTheErrorOfAProperty()
         {
             var general = new GeneralPropeties { Name = " ", FailAfter = 0 };
