@@ -96,6 +96,25 @@ namespace Tests.LandetroNSM
         }
 
         [Fact]
+        public void LinuxCheckLogsOnWithTheSshKeyOfTheStoredComputer()
+        {
+            string user = Environment.GetEnvironmentVariable("NSM_SSH_USER");
+            string key = Environment.GetEnvironmentVariable("NSM_SSH_KEY");
+            Assert.False(string.IsNullOrEmpty(user) || !File.Exists(key), "NSM_SSH_USER and NSM_SSH_KEY must name the test user of the sshd on 127.0.0.1 and its private key file");
+            using (var computer = new MonitoredComputer(user, key))
+            {
+                var check = new LinuxFileExistence_AllProperties();
+                check.GeneralPropeties.Name = "Passwd " + Guid.NewGuid();
+                check.CustomProperties.FileName = "/etc/passwd";
+                SaveTree(computer.Id, ScheduleEvery.Minutes, check);
+
+                Assert.True(RunScheduler(() => EventRows(check).Count > 0), "no events row");
+                DRow row = EventRows(check).Single();
+                Assert.True(new byte[] { 1 }.SequenceEqual((byte[])row.GetValue("check status")), Text(row, "check message"));
+            }
+        }
+
+        [Fact]
         public void CheckOnAComputerThatIsNoLongerListedEndsWithComputerNotFound()
         {
             TCPIP_AllProperties check = TcpCheck("Removed computer " + Guid.NewGuid(), 80);
@@ -180,10 +199,10 @@ namespace Tests.LandetroNSM
             readonly ComputerGroupInfo group = new ComputerGroupInfo { Name = "Monitored " + Guid.NewGuid(), Enabled = true };
             readonly ComputerInfo computer;
 
-            public MonitoredComputer()
+            public MonitoredComputer(string sshUser = null, string sshKey = null)
             {
                 computers.AddGroup(group);
-                computer = new ComputerInfo { Name = "127.0.0.1", GroupId = group.Id, Enabled = true };
+                computer = new ComputerInfo { Name = "127.0.0.1", GroupId = group.Id, Enabled = true, SSHUserName = sshUser, PrivateKey = sshKey };
                 computers.AddComputer(computer);
             }
 

@@ -5,8 +5,6 @@ namespace renrorel.ComputersSettings
 {
     /// <summary>
     /// What the network monitoring checks read of a computer: its SSH login and whether it is monitored.
-    /// The settings store keeps none of these, so a computer is monitored, as its group says, unless
-    /// a caller turns it off.
     /// </summary>
     public partial class ComputerInfo
     {
@@ -43,6 +41,11 @@ namespace renrorel.ComputersSettings
 
                 m_keyPassphrase = encrypted;
             }
+        }
+        internal string InternalKeyPassphrase
+        {
+            get { return m_keyPassphrase; }
+            set { m_keyPassphrase = value; }
         }
         public bool EnableMonitoring
         {

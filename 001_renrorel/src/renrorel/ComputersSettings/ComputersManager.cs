@@ -59,6 +59,7 @@ namespace renrorel.ComputersSettings
                 groupClass.IsServer = groupInfo.IsServer;
 
                 groupClass.ChecksEnabled = groupInfo.ChecksEnabled;
+                groupClass.EnableMonitoring = groupInfo.EnableMonitoring;
 
                 groupClass.AuditThresholdEnabled = groupInfo.AuditThresholdEnabled;
                 groupClass.AuditThresholdInterval = groupInfo.AuditThresholdInterval;
@@ -122,6 +123,7 @@ namespace renrorel.ComputersSettings
                 group.IsServer = groupClass.IsServer;
 
                 group.ChecksEnabled = groupClass.ChecksEnabled;
+                group.EnableMonitoring = groupClass.EnableMonitoring;
                 group.AuditThresholdEnabled = groupClass.AuditThresholdEnabled;
                 group.AuditThresholdInterval = groupClass.AuditThresholdInterval;
 
@@ -474,6 +476,12 @@ namespace renrorel.ComputersSettings
                 info.InheritIsServer = compInfo.InheritIsServer;
 
                 info.MachineFunctionalType = compInfo.MachineFunctionalType;
+
+                info.SSHUserName = compInfo.SSHUserName;
+                info.PrivateKey = compInfo.PrivateKey;
+                info.InternalKeyPassphrase = compInfo.KeyPassphrase;
+                info.EnableMonitoring = compInfo.EnableMonitoring;
+                info.InheritMonitoring = compInfo.InheritMonitoring;
             }
             catch (Exception ex)
             {
@@ -537,6 +545,12 @@ namespace renrorel.ComputersSettings
                 compClass.InheritIsServer = compInfo.InheritIsServer;
 
                 compClass.MachineFunctionalType = compInfo.MachineFunctionalType;
+
+                compClass.SSHUserName = compInfo.SSHUserName;
+                compClass.PrivateKey = compInfo.PrivateKey;
+                compClass.KeyPassphrase = compInfo.InternalKeyPassphrase;
+                compClass.EnableMonitoring = compInfo.EnableMonitoring;
+                compClass.InheritMonitoring = compInfo.InheritMonitoring;
             }
             catch (Exception ex)
             {

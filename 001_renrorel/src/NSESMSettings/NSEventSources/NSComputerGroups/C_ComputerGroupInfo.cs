@@ -494,6 +494,22 @@ namespace NSESMSettings.NSEventSources.NSComputerGroups
                 _DObj["ChecksEnabled"] = value;
             }
         }
+        public bool EnableMonitoring
+        {
+            get
+            {
+                bool defVal = true;
+                if (!_DObj.Vals.ContainsKey("EnableMonitoring"))
+                {
+                    _DObj["EnableMonitoring"] = defVal;
+                }
+                return ((bool)_DObj["EnableMonitoring"]);
+            }
+            set
+            {
+                _DObj["EnableMonitoring"] = value;
+            }
+        }
         public bool AuditThresholdEnabled
         {
             get

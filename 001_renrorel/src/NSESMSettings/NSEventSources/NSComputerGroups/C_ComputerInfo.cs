@@ -749,5 +749,100 @@ namespace NSESMSettings.NSEventSources.NSComputerGroups
                 this._DObj["MachineFunctionalType"] = value;
             }
         }
+        public string SSHUserName 
+        {
+            get
+            {
+                string data = "";
+
+                if (!this._DObj.Vals.ContainsKey("SSHUserName"))
+                {
+                    this._DObj["SSHUserName"] = data;
+                }
+
+                return (string)this._DObj["SSHUserName"];
+            }
+
+            set
+            {
+                this._DObj["SSHUserName"] = value;
+            }
+        }
+        public string PrivateKey 
+        {
+            get
+            {
+                string data = "";
+
+                if (!this._DObj.Vals.ContainsKey("PrivateKey"))
+                {
+                    this._DObj["PrivateKey"] = data;
+                }
+
+                return (string)this._DObj["PrivateKey"];
+            }
+
+            set
+            {
+                this._DObj["PrivateKey"] = value;
+            }
+        }
+        public string KeyPassphrase 
+        {
+            get
+            {
+                string data = "";
+
+                if (!this._DObj.Vals.ContainsKey("KeyPassphrase"))
+                {
+                    this._DObj["KeyPassphrase"] = data;
+                }
+
+                return (string)this._DObj["KeyPassphrase"];
+            }
+
+            set
+            {
+                this._DObj["KeyPassphrase"] = value;
+            }
+        }
+        public bool EnableMonitoring 
+        {
+            get
+            {
+                bool data = true;
+
+                if (!this._DObj.Vals.ContainsKey("EnableMonitoring"))
+                {
+                    this._DObj["EnableMonitoring"] = data;
+                }
+
+                return (bool)this._DObj["EnableMonitoring"];
+            }
+
+            set
+            {
+                this._DObj["EnableMonitoring"] = value;
+            }
+        }
+        public bool InheritMonitoring 
+        {
+            get
+            {
+                bool data = true;
+
+                if (!this._DObj.Vals.ContainsKey("InheritMonitoring"))
+                {
+                    this._DObj["InheritMonitoring"] = data;
+                }
+
+                return (bool)this._DObj["InheritMonitoring"];
+            }
+
+            set
+            {
+                this._DObj["InheritMonitoring"] = value;
+            }
+        }
     }
 }
