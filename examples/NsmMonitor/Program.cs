@@ -22,21 +22,17 @@ namespace NsmMonitor
     /// ApplicationServices reports, stops after the given seconds and prints what the checks published: their events
     /// rows, the monitor notifications of the day and the dashboard counts. Usage: NsmMonitor.exe [seconds] [sshUser
     /// sshPassword]. The checks run on the computer 127.0.0.1 of the settings store (added when missing; the SSH login,
-    /// when given, becomes its user name and password). A Data folder without a check tree gets this one: TCP/IP on an
-    /// open port (the mailbox below) and on the closed port 1, POP3 on the mailbox that this program serves on port 1110
-    /// (3 messages, more than 2 wanted), and the free space of this machine's disk over SSH.
+    /// when given, becomes its user name and password). A Data folder without a check tree file gets this one: TCP/IP on
+    /// sshd's port 22 (open) and on port 1 (closed), and the free space of this machine's disk over SSH.
     /// </summary>
     class Program
     {
-        const int POP3_PORT = 1110;
-
         static int Main(string[] args)
         {
             int seconds = args.Length > 0 ? int.Parse(args[0]) : 40;
             ComputerInfo computer = Computer(args.Length > 2 ? args[1] : null, args.Length > 2 ? args[2] : null);
-            if (PropertiesRoot.ServiceInstance.Children.Count == 0)
+            if (!File.Exists(Path.Combine(PropertiesRoot.DATA_PATH, "GFINSM_Checks_Properties.xml")))
                 ExampleTree(computer.Id).Save();
-            new Pop3Peer(POP3_PORT);
 
             ApplicationServices.Instance.NewMessage += (sender, e) => Console.WriteLine(e.Message);
             CheckScheduler.Instance.Start();
@@ -78,23 +74,14 @@ namespace NsmMonitor
             folder.ScheduleScaning.InheritFromParent = false;
 
             TCPIP_AllProperties open = new TCPIP_AllProperties();
-            open.GeneralPropeties.Name = "Mailbox port open";
-            open.CustomProperties.Port = POP3_PORT;
+            open.GeneralPropeties.Name = "SSH port open";
+            open.CustomProperties.Port = 22;
             folder.AddChildren(open);
 
             TCPIP_AllProperties closed = new TCPIP_AllProperties();
             closed.GeneralPropeties.Name = "Port 1 open";
             closed.CustomProperties.Port = 1;
             folder.AddChildren(closed);
-
-            POP3MailBox_Properties mailbox = new POP3MailBox_Properties();
-            mailbox.GeneralPropeties.Name = "Mailbox holds more than 2 messages";
-            mailbox.CustomProperties.Port = POP3_PORT;
-            mailbox.CustomProperties.EncryptedConnection = false;
-            mailbox.CustomProperties.PerformMailCount = true;
-            mailbox.CustomProperties.Operator = Equality_Operators.GreaterThan;
-            mailbox.CustomProperties.MailCountValue = 2;
-            folder.AddChildren(mailbox);
 
             LinuxDiskSpace_AllProperties disk = new LinuxDiskSpace_AllProperties();
             disk.GeneralPropeties.Name = "Disk has 1 MB free";
