@@ -23,6 +23,7 @@ namespace renrorel.ESMSettings.Data
         private Guid m_id;
         private DObj m_parent;
         private Dictionary<string, DObj> m_objs;
+        // a ValDictionary, typed as its base so that this class's own writes (load, clone, merge) leave IsModified as it is
         private Dictionary<string, DVal> m_vals;
         private DateTime m_lastModTime;
         private bool m_isModified;
