@@ -99,9 +99,11 @@ namespace Tests.LandetroNSM
         public void LinuxCheckLogsOnWithTheSshKeyOfTheStoredComputer()
         {
             string user = Environment.GetEnvironmentVariable("NSM_SSH_USER");
-            string key = Environment.GetEnvironmentVariable("NSM_SSH_KEY");
-            Assert.False(string.IsNullOrEmpty(user) || !File.Exists(key), "NSM_SSH_USER and NSM_SSH_KEY must name the test user of the sshd on 127.0.0.1 and its private key file");
-            using (var computer = new MonitoredComputer(user, key))
+            string key = Environment.GetEnvironmentVariable("NSM_SSH_PASSPHRASE_KEY");
+            string passphrase = Environment.GetEnvironmentVariable("NSM_SSH_PASSPHRASE");
+            Assert.False(string.IsNullOrEmpty(user) || !File.Exists(key) || string.IsNullOrEmpty(passphrase),
+                "NSM_SSH_USER, NSM_SSH_PASSPHRASE_KEY and NSM_SSH_PASSPHRASE must name the test user of the sshd on 127.0.0.1, its private key file as ssh-keygen writes it with a passphrase, and that passphrase");
+            using (var computer = new MonitoredComputer(user, key, passphrase))
             {
                 var check = new LinuxFileExistence_AllProperties();
                 check.GeneralPropeties.Name = "Passwd " + Guid.NewGuid();
@@ -199,10 +201,10 @@ namespace Tests.LandetroNSM
             readonly ComputerGroupInfo group = new ComputerGroupInfo { Name = "Monitored " + Guid.NewGuid(), Enabled = true };
             readonly ComputerInfo computer;
 
-            public MonitoredComputer(string sshUser = null, string sshKey = null)
+            public MonitoredComputer(string sshUser = null, string sshKey = null, string sshKeyPassphrase = null)
             {
                 computers.AddGroup(group);
-                computer = new ComputerInfo { Name = "127.0.0.1", GroupId = group.Id, Enabled = true, SSHUserName = sshUser, PrivateKey = sshKey };
+                computer = new ComputerInfo { Name = "127.0.0.1", GroupId = group.Id, Enabled = true, SSHUserName = sshUser, PrivateKey = sshKey, KeyPassphrase = sshKeyPassphrase };
                 computers.AddComputer(computer);
             }
 
