@@ -83,6 +83,10 @@ namespace renrorel.ChangeTracking
         public static void MarkAsChanged(string objectName,ChangeType type)
         {
             m_mutex.WaitOne();
+            if (fileChanged())
+            {
+                loadChangesFromFile();
+            }
             bool found = false;
             foreach (ChangeInfo ci in m_changeInfoList)
             {
@@ -116,9 +120,11 @@ namespace renrorel.ChangeTracking
                     if (File.Exists(m_tcfName))
                     {
                         XmlSerializer ser = new XmlSerializer(typeof(List<ChangeInfo>));
-                        TextReader rdr = new StreamReader(m_tcfName);
-                        m_changeInfoList = (List<ChangeInfo>)ser.Deserialize(rdr);
-                        rdr.Close();
+                        using (TextReader rdr = new StreamReader(m_tcfName))
+                        {
+                            m_changeInfoList = (List<ChangeInfo>)ser.Deserialize(rdr);
+                            rdr.Close();
+                        }
                         loaded = true;
                     }
                     else
