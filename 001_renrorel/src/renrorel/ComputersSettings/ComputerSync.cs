@@ -206,8 +206,12 @@ namespace renrorel.ComputersSettings
 						lines = File.ReadAllLines( wi.FileName );
 						canOpen = true;
 					}
-					catch( Exception )
+					catch( Exception ex )
 					{
+						if( fileTries >= 4 )
+						{
+							LANDETROLog.LogException( ex );
+						}
 					}
 				}
 				while( !canOpen && fileTries < 4 );
@@ -394,6 +398,7 @@ namespace renrorel.ComputersSettings
 
 		public static void WriteLogEntry( string computer, string groupname, string syncfile, string info )
 		{
+			LOG_NAME = string.Format(LOG_NAME_FORMAT, DateTime.UtcNow.ToString("yyyyMMdd"));
 			TextWriter	writer = null;
 			if( !File.Exists( LOG_NAME ) )
 			{
@@ -425,6 +430,8 @@ namespace renrorel.ComputersSettings
 				foreach( WatchInfo wi in m_watchers )
 				{
 					wi.Watcher.EnableRaisingEvents = false;
+					wi.Watcher.Changed -= new FileSystemEventHandler(OnChanged);
+					wi.Watcher.Dispose();
 				}
 				m_watchers.Clear();
 			}
