@@ -301,7 +301,7 @@ namespace renrorel.ComputersSettings
                 {
                     ESMSettings.Data.DObj obj = ConfigMgr.Settings.LookupObjectById(guid);
                     infos[guid].ProfilePriority = (int)obj["Priority"];
-                    infos[guid].FolderId = obj.Id;
+                    infos[guid].FolderId = obj.Parent.Id;
                     infos[guid].FolderPriority = (int)(obj.Parent["Priority"]);
                 }
 
@@ -803,7 +803,7 @@ namespace renrorel.ComputersSettings
                 {
                     ESMSettings.Data.DObj obj = ConfigMgr.Settings.LookupObjectById(guid);
                     infos[guid].ProfilePriority = (int)obj["Priority"];
-                    infos[guid].FolderId = obj.Id;
+                    infos[guid].FolderId = obj.Parent.Id;
                     infos[guid].FolderPriority = (int)(obj.Parent["Priority"]);
                 }
 
@@ -1063,21 +1063,24 @@ namespace renrorel.ComputersSettings
 
                     listOfIPsForComputer = new List<string>();
 
-                    if (m_computerToIpMap != null)
+                    lock (typeof(ComputersManager))
                     {
-                        if (m_computerToIpMap.ContainsKey(computer.Name.ToLower(CultureInfo.InvariantCulture)))
+                        if (m_computerToIpMap != null)
                         {
-                            listOfIPsForComputer = m_computerToIpMap[computer.Name.ToLower(CultureInfo.InvariantCulture)];
+                            if (m_computerToIpMap.ContainsKey(computer.Name.ToLower(CultureInfo.InvariantCulture)))
+                            {
+                                listOfIPsForComputer = new List<string>(m_computerToIpMap[computer.Name.ToLower(CultureInfo.InvariantCulture)]);
+                            }
+                            else
+                            {
+                                listOfIPsForComputer.Add(computer.Name.ToLowerInvariant());
+                            }
+
                         }
                         else
                         {
                             listOfIPsForComputer.Add(computer.Name.ToLowerInvariant());
                         }
-
-                    }
-                    else
-                    {
-                        listOfIPsForComputer.Add(computer.Name.ToLowerInvariant());
                     }
 
                     if (grp.Enabled == false)
