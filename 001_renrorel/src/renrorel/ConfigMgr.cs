@@ -134,12 +134,14 @@ namespace renrorel
         {
             try
             {
-                FileStream fs = new FileStream(Config.DataFolder + "\\checksums.dat", FileMode.Open);
-                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                bf.Binder = new ChecksumsBinder();
-                Dictionary<Guid, string> checksums = (Dictionary<Guid, string>)bf.Deserialize(fs);
-                fs.Close();
-                return checksums;
+                using (FileStream fs = new FileStream(Config.DataFolder + "\\checksums.dat", FileMode.Open))
+                {
+                    System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    bf.Binder = new ChecksumsBinder();
+                    Dictionary<Guid, string> checksums = (Dictionary<Guid, string>)bf.Deserialize(fs);
+                    fs.Close();
+                    return checksums;
+                }
             }
             catch (Exception e)
             {
@@ -173,7 +175,7 @@ namespace renrorel
 
         public static bool IsChecksumOk(DObj obj)
         {
-            return m_checksums.ContainsKey(obj.Id) && m_checksums[obj.Id].Contains(obj.GetValuesChecksum());
+            return m_checksums != null && m_checksums.ContainsKey(obj.Id) && m_checksums[obj.Id].Contains(obj.GetValuesChecksum());
         }
 
         private static void InitSettingsStorage()
