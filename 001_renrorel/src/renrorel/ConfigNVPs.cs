@@ -90,10 +90,16 @@ namespace renrorel
                     DatabaseCache.Tables["ConfigNVPs"].Insert(nvp);
                     DatabaseCache.Tables["ConfigNVPs"].CommitChanges();
                 }
+                if (DatabaseCache.Tables["ConfigNVPs"].IsChanged)
+                {
+                    throw new InvalidOperationException("The value was not stored");
+                }
             }
             catch (Exception exc)
             {
                 LANDETROLog.LogError("Unexpected exception:{0}", exc.Message);
+                Config.Mutex.ReleaseMutex();
+                throw;
             }
 
             Config.Mutex.ReleaseMutex();
