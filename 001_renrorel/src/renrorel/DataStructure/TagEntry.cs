@@ -77,11 +77,14 @@ namespace renrorel.DataStructure
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
-
-            if (tagWriter != null)
+            finally
             {
-                tagWriter.Close();
+                if (tagWriter != null)
+                {
+                    tagWriter.Close();
+                }
             }
         }
     }
