@@ -24,7 +24,7 @@ namespace renrorel.DatabaseCaching
                 {
 
                     LANDETROLog.LogError("Unexpected exception: {0}", exc.Message);
-                    m_value = 0;
+                    throw;
                 }
 
             }
