@@ -72,6 +72,7 @@ namespace renrorel.DatabaseCaching
             if (IsChanged)
             {
 
+                bool committed = false;
                 Config.Mutex.WaitOne();
                 try
                 {
@@ -90,13 +91,17 @@ namespace renrorel.DatabaseCaching
                     Config.ResetConnection();
                     Config.OdbcConnection();
                     ChangeInfoMgr.MarkAsChanged(TableName, ChangeType.TableAltered);
+                    committed = true;
                 }
                 catch (Exception ex)
                 {
                     LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
                 }
                 Config.Mutex.ReleaseMutex();
-                acceptTableChanges();
+                if (committed)
+                {
+                    acceptTableChanges();
+                }
             }
         }
 
@@ -186,6 +191,7 @@ namespace renrorel.DatabaseCaching
         /// </summary>
         public void MarkAsChanged()
         {
+            m_queryCache.Clear();
             m_isChanged = true;
         }
 
