@@ -62,7 +62,9 @@ namespace renrorel.DbConnections
 
         public bool IsEqual(DbConnInfo other)
         {
-            return string.Compare(Server + DbName + Path, other.Server + other.DbName + other.Path, true) == 0;
+            return string.Compare(Server ?? "", other.Server ?? "", true) == 0
+                && string.Compare(DbName ?? "", other.DbName ?? "", true) == 0
+                && string.Compare(Path ?? "", other.Path ?? "", true) == 0;
         }
 
 		/// <summary>
