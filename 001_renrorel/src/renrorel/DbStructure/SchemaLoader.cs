@@ -32,7 +32,9 @@ namespace renrorel.DbStructure {
 				Assembly assembly = Assembly.GetExecutingAssembly();
 				string resourceName = "renrorel." + schemaName;
 				stream = assembly.GetManifestResourceStream(resourceName);
-				schema = XmlSchema.Read(stream, new ValidationEventHandler(ShowCompileError));
+				using (stream) {
+					schema = XmlSchema.Read(stream, new ValidationEventHandler(ShowCompileError));
+				}
 			} catch(Exception ex) {
 				LANDETROLog.LogError("Exception when loading schema: {0}.", ex.Message);
 			}
