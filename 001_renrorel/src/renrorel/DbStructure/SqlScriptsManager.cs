@@ -38,13 +38,17 @@ namespace renrorel.DbStructure
         public List<SqlScriptData> LoadSqlScripts()
         {
             StreamReader reader = new StreamReader(m_configFile);
+            try
+            {
+                XmlSerializer serializer = new XmlSerializer(typeof(List<SqlScriptData>));
+                List<SqlScriptData> sqlScripts = (List<SqlScriptData>)serializer.Deserialize(reader);
 
-            XmlSerializer serializer = new XmlSerializer(typeof(List<SqlScriptData>));
-            List<SqlScriptData> sqlScripts = (List<SqlScriptData>)serializer.Deserialize(reader);
-
-            reader.Close();
-
-            return sqlScripts;
+                return sqlScripts;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         /// <summary>
@@ -54,11 +58,15 @@ namespace renrorel.DbStructure
         public void SaveSqlScripts(List<SqlScriptData> sqlScripts)
         {
             StreamWriter writer = new StreamWriter(m_configFile);
-
-            XmlSerializer serializer = new XmlSerializer(typeof(List<SqlScriptData>));
-            serializer.Serialize(writer, sqlScripts);
-
-            writer.Close();
+            try
+            {
+                XmlSerializer serializer = new XmlSerializer(typeof(List<SqlScriptData>));
+                serializer.Serialize(writer, sqlScripts);
+            }
+            finally
+            {
+                writer.Close();
+            }
         }
     }
 }
