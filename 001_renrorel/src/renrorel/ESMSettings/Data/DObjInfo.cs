@@ -109,11 +109,13 @@ namespace renrorel.ESMSettings.Data
 
                 LANDETROLog.LogInfo("Saving object.");
                 XmlSerializer xs = new XmlSerializer(typeof(DObj));
-                FileStream fs = new FileStream(FileName + ".temp", FileMode.Create);
-                System.IO.Compression.GZipStream gzs = new System.IO.Compression.GZipStream(fs, System.IO.Compression.CompressionMode.Compress);
-                xs.Serialize(gzs, m_object);
-                gzs.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(FileName + ".temp", FileMode.Create))
+                using (System.IO.Compression.GZipStream gzs = new System.IO.Compression.GZipStream(fs, System.IO.Compression.CompressionMode.Compress))
+                {
+                    xs.Serialize(gzs, m_object);
+                    gzs.Close();
+                    fs.Close();
+                }
 
                 if (File.Exists(FileName))
                 {
