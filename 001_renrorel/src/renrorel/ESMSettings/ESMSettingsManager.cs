@@ -370,6 +370,7 @@ namespace renrorel.ESMSettings
             catch (Exception exc)
             {
                 LANDETROLog.LogException(exc);
+                throw;
             }
         }
 
@@ -481,7 +482,7 @@ namespace renrorel.ESMSettings
                 foreach (string key in objects.Keys)
                 {
                     string[] parts = key.Split('.');
-                    string subKey = key.Replace(parts[0] + ".", "");
+                    string subKey = parts.Length > 1 ? key.Substring(parts[0].Length + 1) : key;
 
                     DObj rootObj = null;
                     if (!newObjects.ContainsKey(parts[0]))
