@@ -98,9 +98,10 @@ namespace renrorel.EvtScanStats
                 //Desrialize the scan stats
                 try
                 {
-                    TextReader textReader = new StreamReader(fileName);
-                    list = (List<EvtLogInfo>)m_serializer.Deserialize(textReader);
-                    textReader.Close();
+                    using (TextReader textReader = new StreamReader(fileName))
+                    {
+                        list = (List<EvtLogInfo>)m_serializer.Deserialize(textReader);
+                    }
 
                     dict = dictFromList(list);
                 }
@@ -125,9 +126,10 @@ namespace renrorel.EvtScanStats
                     File.Delete(fileName);
                 }
 
-                TextWriter textWriter = new StreamWriter(fileName);
-                m_serializer.Serialize(textWriter, listFromDict(dict));
-                textWriter.Close();
+                using (TextWriter textWriter = new StreamWriter(fileName))
+                {
+                    m_serializer.Serialize(textWriter, listFromDict(dict));
+                }
             }
             catch (Exception ex)
             {
