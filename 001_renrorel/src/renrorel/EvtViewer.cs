@@ -43,10 +43,28 @@ namespace renrorel
 			return -1;
 		}
 
+		private static string XPathLiteral(string s)
+		{
+			if(s == null) s = "";
+			if(s.IndexOf('"') < 0)
+			{
+				return "\"" + s + "\"";
+			}
+			if(s.IndexOf('\'') < 0)
+			{
+				return "'" + s + "'";
+			}
+			return "concat(\"" + s.Replace("\"", "\",'\"',\"") + "\")";
+		}
+
 		public Groups this[int idCategory]
 		{
 			get
 			{
+				if(_RootNode == null)
+				{
+					return null;
+				}
 				if(_Groups[idCategory] != null)
 				{
 					return _Groups[idCategory] as Groups;
@@ -143,7 +161,7 @@ namespace renrorel
 			{
 				try
 				{
-					string xpath = string.Format("Group[Name=\"{0}\"]",name);
+					string xpath = string.Format("Group[Name={0}]",XPathLiteral(name));
 					_CurrentNode = _GroupsMainNode.SelectSingleNode(xpath);
 					_ResetFilters = true;
 					if(_CurrentNode == null)
@@ -190,6 +208,10 @@ namespace renrorel
 						XmlCDataSection data = _XmlDoc.CreateCDataSection("");
 						proper.AppendChild(data);
 						_CurrentNode.AppendChild(proper);
+					}
+					if(proper.ChildNodes.Count == 0)
+					{
+						proper.AppendChild(_XmlDoc.CreateCDataSection(""));
 					}
 					proper.ChildNodes[0].InnerText = val;
 				}
@@ -363,7 +385,7 @@ namespace renrorel
 			{
 				try
 				{
-					string xpath = string.Format("Filter[Name=\"{0}\"]",name);
+					string xpath = string.Format("Filter[Name={0}]",XPathLiteral(name));
 					_CurrentNode = _FiltersMainNode.SelectSingleNode(xpath);
 					_ResetLines = true;
 					if(_CurrentNode == null)
@@ -410,6 +432,10 @@ namespace renrorel
 						XmlCDataSection data = _XmlDoc.CreateCDataSection("");
 						proper.AppendChild(data);
 						_CurrentNode.AppendChild(proper);
+					}
+					if(proper.ChildNodes.Count == 0)
+					{
+						proper.AppendChild(_XmlDoc.CreateCDataSection(""));
 					}
 					proper.ChildNodes[0].InnerText = val;
 				}
@@ -650,6 +676,10 @@ namespace renrorel
 						XmlCDataSection data = _XmlDoc.CreateCDataSection("");
 						proper.AppendChild(data);
 						_CurrentNode.AppendChild(proper);
+					}
+					if(proper.ChildNodes.Count == 0)
+					{
+						proper.AppendChild(_XmlDoc.CreateCDataSection(""));
 					}
 					proper.ChildNodes[0].InnerText = val;
 				}
