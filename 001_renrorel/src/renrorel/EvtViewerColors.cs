@@ -155,6 +155,8 @@ namespace renrorel
                     _CurNode.AppendChild(node);
                 }
 
+                if (node.ChildNodes.Count == 0) node.AppendChild(_XmlDoc.CreateCDataSection(""));
+
                 node.ChildNodes[0].InnerText = val;
             }
             catch (Exception ex)
@@ -261,6 +263,8 @@ namespace renrorel
                         _CurNode.AppendChild(node);
                     }
 
+                    if (node.ChildNodes.Count == 0) node.AppendChild(_XmlDoc.CreateCDataSection(""));
+
                     node.ChildNodes[0].InnerText = val;
                 }
                 catch (Exception ex)
@@ -317,6 +321,7 @@ namespace renrorel
                 try
                 {
                     _ConditionsMainNode.RemoveAll();
+                    return true;
                 }
                 catch (Exception ex)
                 {
