@@ -19,9 +19,16 @@ namespace renrorel.ExtTagsSettings
         public List<ExtTagData> LoadExtTags()
         {
             StreamReader file = new StreamReader(m_configFile);
-            XmlSerializer xs = new XmlSerializer(typeof(List<ExtTagData>));
-            List<ExtTagData> extTags = (List<ExtTagData>)xs.Deserialize(file);
-            file.Close();
+            List<ExtTagData> extTags;
+            try
+            {
+                XmlSerializer xs = new XmlSerializer(typeof(List<ExtTagData>));
+                extTags = (List<ExtTagData>)xs.Deserialize(file);
+            }
+            finally
+            {
+                file.Close();
+            }
 
             return extTags;
         }
