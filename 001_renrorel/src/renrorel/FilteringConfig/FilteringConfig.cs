@@ -449,6 +449,7 @@ namespace renrorel.FilteringConfig
                     SaveColumnMaps();
                     return;
                 }
+                m_columnsMaps.Clear();
                 ColumnsMap map;
                 bool objIsValid;
                 ColumnInfo info;
