@@ -88,9 +88,11 @@ namespace renrorel.GroupStats
                     File.Delete(filePath);
                 }
 
-                TextWriter writer = new StreamWriter(filePath);
-                m_serializer.Serialize( writer, listFromDict(dict) );
-                writer.Close();
+                using (TextWriter writer = new StreamWriter(filePath))
+                {
+                    m_serializer.Serialize( writer, listFromDict(dict) );
+                    writer.Close();
+                }
             }
             catch(Exception e)
             {
