@@ -93,13 +93,20 @@ namespace renrorel.ImportExportSettings
                             string line;
                             while ((line = file.ReadLine()) != null)
                             {
-                                string[] lineComps = line.Split(';');
-                                JobRunnerLogEntry entry = new JobRunnerLogEntry();
-                                entry.TimeStamp = DateTime.Parse(lineComps[0]);
-                                entry.JobId = new Guid(lineComps[1]);
-                                entry.Success = bool.Parse(lineComps[2]);
-                                entry.Message = lineComps[3];
-                                res.Add(entry);
+                                try
+                                {
+                                    string[] lineComps = line.Split(new char[] { ';' }, 4);
+                                    JobRunnerLogEntry entry = new JobRunnerLogEntry();
+                                    entry.TimeStamp = DateTime.Parse(lineComps[0]);
+                                    entry.JobId = new Guid(lineComps[1]);
+                                    entry.Success = bool.Parse(lineComps[2]);
+                                    entry.Message = lineComps[3];
+                                    res.Add(entry);
+                                }
+                                catch (Exception ex)
+                                {
+                                    LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                                }
                             }
                         }
                     }
@@ -136,13 +143,20 @@ namespace renrorel.ImportExportSettings
                             string line;
                             while ((line = file.ReadLine()) != null)
                             {
-                                string[] lineComps = line.Split(';');
-                                JobRunnerLogEntry entry = new JobRunnerLogEntry();
-                                entry.TimeStamp = DateTime.Parse(lineComps[0]);
-                                entry.JobId = new Guid(lineComps[1]);
-                                entry.Success = bool.Parse(lineComps[2]);
-                                entry.Message = lineComps[3];
-                                res[entry.JobId] = entry;
+                                try
+                                {
+                                    string[] lineComps = line.Split(new char[] { ';' }, 4);
+                                    JobRunnerLogEntry entry = new JobRunnerLogEntry();
+                                    entry.TimeStamp = DateTime.Parse(lineComps[0]);
+                                    entry.JobId = new Guid(lineComps[1]);
+                                    entry.Success = bool.Parse(lineComps[2]);
+                                    entry.Message = lineComps[3];
+                                    res[entry.JobId] = entry;
+                                }
+                                catch (Exception ex)
+                                {
+                                    LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                                }
                             }
                         }
                     }
