@@ -44,7 +44,7 @@ namespace renrorel
                 LANDETROLog.LogError("Exception caught: " + ex.Message);
 			}
 
-			return 0;
+			return -1;
 		}
 
 		public bool SaveToAlternativeLocation( string path )
