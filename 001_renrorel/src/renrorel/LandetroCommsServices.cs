@@ -257,6 +257,8 @@ namespace renrorel
 					m_xmlCurrentPropertyNode.AppendChild(xmlElem);
 
 				}
+				if( xmlElem.ChildNodes.Count == 0 )
+					xmlElem.AppendChild(m_xmlDoc.CreateCDataSection(""));
 				xmlElem.ChildNodes[0].InnerText = val;
 
 
