@@ -28,13 +28,13 @@ namespace renrorel.MIBLoading
                 tempContent = StripComments(tempContent);
                 tempContent = RemoveTabs(tempContent);
                 tempContent = TrimText(tempContent);
-                tempContent = StripAttribs(tempContent);
                 tempContent = ExtractDefinitionsName(tempContent);
                 tempContent = ExtractImportsAndExports(tempContent);
                 tempContent = ExtractTrapTypes(tempContent);
                 tempContent = StripDescriptions(tempContent);
                 tempContent = ExtractDefinitions("MODULE-IDENTITY", tempContent);
                 tempContent = StripTextualConventions(tempContent);
+                tempContent = StripAttribs(tempContent);
                 tempContent = FixLines(tempContent);
                 tempContent = ExtractObjectIdentifiers(tempContent);
                 tempContent = ExtractDefinitions("OBJECT IDENTIFIER", tempContent);
@@ -51,6 +51,7 @@ namespace renrorel.MIBLoading
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                m_status.AppendError(new MIBImportError(MIBImpErrCode.errErrorParsingFile, m_fileName));
             }
         }
 
@@ -863,7 +864,7 @@ namespace renrorel.MIBLoading
                                             {
                                                 LANDETROLog.LogWarning("Invalid oid detected, skipping ...");
                                             }
-                                            else searchedOid.AddChild(pos.ToString(), defItem.Name);
+                                            else searchedOid.AddChild(pos.ToString(), tempValue);
                                             pos++;
                                         }
                                         parsedOid = true;
@@ -944,6 +945,11 @@ namespace renrorel.MIBLoading
                 for (int i = 0; i < m_trapTypes.Count; i++)
                 {
                     searchedOid = rootOid.LookupOidByName(m_trapTypes[i].TrapOid);
+                    if (searchedOid == null)
+                    {
+                        LANDETROLog.LogWarning("Invalid oid detected, skipping ...");
+                        continue;
+                    }
                     m_trapTypes[i].TrapOid = "43" + searchedOid.Oid.Substring(3);
                     trapTypes.AddTrapType(m_trapTypes[i]);
                 }
