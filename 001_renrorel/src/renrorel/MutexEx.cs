@@ -38,8 +38,16 @@ namespace renrorel
                 // the Mutex, and is required for when user accounts switch
 
                 bool bVal;                          // 初期化に成功したか否かを結果変数に格納 
-                m_Mutex = new Mutex(false, mutexName, out  bVal, MutexSec);
                 m_defCIs = new List<CultureInfo>();
+                try
+                {
+                    m_Mutex = new Mutex(false, mutexName, out  bVal, MutexSec);
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    // 既存のMutexを取得・開放の権限で開く
+                    m_Mutex = Mutex.OpenExisting(mutexName, MutexRights.Synchronize | MutexRights.Modify);
+                }
             }
             catch (Exception ex)
             {
@@ -55,7 +63,14 @@ namespace renrorel
         {
             try
             { 
-            m_Mutex.WaitOne();
+            try
+            {
+                m_Mutex.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                // 放棄されたMutexでも所有権は取得済み
+            }
             
             m_defCIs.Add(Thread.CurrentThread.CurrentCulture); // Push current culture
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
