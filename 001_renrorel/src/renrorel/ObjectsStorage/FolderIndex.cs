@@ -72,7 +72,7 @@ namespace renrorel.ObjectsStorage
             {
                 foreach (ObjectInfo objectInfo in m_objectInfos)
                 {
-                    if (objectInfo.StringId.StartsWith(typeName) &&
+                    if (objectInfo.StringId == typeName + '_' + objectInfo.Id.ToString() &&
                         objectInfo.Info.Contains(propName) &&
                         objectInfo.Info[propName].Value == propValue)
                     {
