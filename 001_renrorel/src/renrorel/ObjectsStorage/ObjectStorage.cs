@@ -14,8 +14,15 @@ namespace renrorel.ObjectsStorage
         public ObjectStorage(string folder)
         {
             m_folder = folder;
-            m_mutex = new MutexEx("CRMI_" + folder.GetHashCode() + "_" +
-                        ("{F7B26CCE-5323-40fb-8728-73EF521A3EB8}").GetHashCode());
+            m_mutex = new MutexEx("CRMI_" + stableHash(folder) + "_" +
+                        stableHash("{F7B26CCE-5323-40fb-8728-73EF521A3EB8}"));
+        }
+        private static int stableHash(string s)
+        {
+            int h = 17;
+            foreach (char c in s)
+                h = unchecked(h * 31 + c);
+            return h;
         }
         public List<T> LoadAllObjects()
         {
@@ -28,10 +35,19 @@ namespace renrorel.ObjectsStorage
                 foreach (string file in files)
                 {
                     LANDETROLog.LogInfo("Loading an object of type {0} from file {1}",typeof(T).Name,file);
-                    StreamReader sr = new StreamReader(file);
-                    T tmp = (T)srz.Deserialize(sr);
-                    sr.Close();
-                    res.Add(tmp);
+                    try
+                    {
+                        using (StreamReader sr = new StreamReader(file))
+                        {
+                            T tmp = (T)srz.Deserialize(sr);
+                            sr.Close();
+                            res.Add(tmp);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                    }
                 }
             }
             catch (Exception ex)
@@ -49,10 +65,11 @@ namespace renrorel.ObjectsStorage
                 string fileName = m_folder + "\\" + typeof(T).Name + "_" + id.ToString() + ".xml";
                 if (File.Exists(fileName))
                 {
-                    StreamReader sr = new StreamReader(fileName);
-                    XmlSerializer srz = new XmlSerializer(typeof(T));
-                    obj = (T)srz.Deserialize(sr);
-                    sr.Close();
+                    using (StreamReader sr = new StreamReader(fileName))
+                    {
+                        XmlSerializer srz = new XmlSerializer(typeof(T));
+                        obj = (T)srz.Deserialize(sr);
+                    }
                 }
                 else
                 {
@@ -134,10 +151,11 @@ namespace renrorel.ObjectsStorage
                 LANDETROLog.LogInfo("Loading folder index file: {0}", fileName);
                 if (File.Exists(fileName))
                 {
-                    StreamReader sr = new StreamReader(fileName);
-                    XmlSerializer srz = new XmlSerializer(typeof(FolderIndex));
-                    m_index = (FolderIndex)srz.Deserialize(sr);
-                    sr.Close();
+                    using (StreamReader sr = new StreamReader(fileName))
+                    {
+                        XmlSerializer srz = new XmlSerializer(typeof(FolderIndex));
+                        m_index = (FolderIndex)srz.Deserialize(sr);
+                    }
                 }
                 else
                 {
@@ -149,6 +167,7 @@ namespace renrorel.ObjectsStorage
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                throw;
             }
         }
         private void saveFolderIndex()
@@ -157,10 +176,12 @@ namespace renrorel.ObjectsStorage
             {
                 string fileName = m_folder + "\\folderIndex.xml";
                 LANDETROLog.LogInfo("Saving folder index file: {0}", fileName);
-                StreamWriter sw = new StreamWriter(fileName);
-                XmlSerializer srz = new XmlSerializer(typeof(FolderIndex));
-                srz.Serialize(sw, m_index);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(fileName))
+                {
+                    XmlSerializer srz = new XmlSerializer(typeof(FolderIndex));
+                    srz.Serialize(sw, m_index);
+                    sw.Close();
+                }
             }
             catch (Exception ex)
             {
@@ -170,7 +191,15 @@ namespace renrorel.ObjectsStorage
         public void Lock()
         {
             m_mutex.WaitOne();
-            loadOrCreateFolderIndex();
+            try
+            {
+                loadOrCreateFolderIndex();
+            }
+            catch
+            {
+                m_mutex.ReleaseMutex();
+                throw;
+            }
         }
         public void Unlock()
         {
