@@ -111,7 +111,10 @@ namespace renrorel.PannelSettings
                     // Create a pannel info object.
                     //
                     PannelInfo info = this.pannelInfoFromRow(row);
-                    infoList.Add(info);
+                    if (info != null)
+                    {
+                        infoList.Add(info);
+                    }
                 }
             }
             catch (Exception ex)
@@ -176,6 +179,7 @@ namespace renrorel.PannelSettings
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception when converting pannel info to row: {0}", ex.Message);
+                throw;
             }
         }
 
@@ -238,6 +242,7 @@ namespace renrorel.PannelSettings
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                info = null;
             }
             Config.Mutex.ReleaseMutex();
 
