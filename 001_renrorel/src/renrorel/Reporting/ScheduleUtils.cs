@@ -88,6 +88,15 @@ namespace renrorel.Reporting
 
             DateTime d = (firstSaturday < firstSunday) ? firstSaturday : firstSunday;
 
+            for (int i = 1; i < (int)xDay; i++)
+            {
+                d = d.AddDays(1);
+                while (d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday)
+                {
+                    d = d.AddDays(1);
+                }
+            }
+
             return d;
         }
 
