@@ -73,8 +73,14 @@ namespace renrorel.Reporting
                         if (File.Exists(HeaderDataPath + ".tmp"))
                         {
                             _FileStream = new FileStream(HeaderDataPath + ".tmp", FileMode.OpenOrCreate);
-                            listData = (List<ReportHeader>)_XmlSerializer.Deserialize(_FileStream);
-                            _FileStream.Close();
+                            try
+                            {
+                                listData = (List<ReportHeader>)_XmlSerializer.Deserialize(_FileStream);
+                            }
+                            finally
+                            {
+                                _FileStream.Close();
+                            }
                             SaveData(listData);
                         }
                     }
@@ -107,13 +113,25 @@ namespace renrorel.Reporting
 
                 // this saves a tmp file for backup reasons
                 FileStream _FileStreamTmp = new FileStream(HeaderDataPath + ".tmp", FileMode.Create);
-                _XmlSerializer.Serialize(_FileStreamTmp, listDefintion);
-                _FileStreamTmp.Close();
+                try
+                {
+                    _XmlSerializer.Serialize(_FileStreamTmp, listDefintion);
+                }
+                finally
+                {
+                    _FileStreamTmp.Close();
+                }
 
                 // this will save to the actual file
                 FileStream _FileStream = new FileStream(HeaderDataPath, FileMode.OpenOrCreate);
-                _XmlSerializer.Serialize(_FileStream, listDefintion);
-                _FileStream.Close();
+                try
+                {
+                    _XmlSerializer.Serialize(_FileStream, listDefintion);
+                }
+                finally
+                {
+                    _FileStream.Close();
+                }
 
                 LANDETROLog.LogInfo(" << End Reports Headers ");
                 return true;
@@ -132,7 +150,7 @@ namespace renrorel.Reporting
         public static string GetThumbPath(string outputPath)
         {
             string ofname = Path.GetFileNameWithoutExtension(outputPath);
-            string thmFile = outputPath.Replace(ofname, ofname + "_preview");
+            string thmFile = Path.Combine(Path.GetDirectoryName(outputPath), ofname + "_preview" + Path.GetExtension(outputPath));
             return thmFile;
         }
     } //--- class ends
@@ -261,6 +279,7 @@ namespace renrorel.ServiceState
                     foreach (string key in removalList)
                     {
                         stateObj.Vals.Remove(key);
+                        stateObj.IsModified = true;
                     }
                 }
                 catch (Exception ex)
