@@ -200,6 +200,10 @@ namespace renrorel.RulesSettings
                 {
                     LANDETROLog.LogInfo("Changing action type value {0} - {1}.", ActionType, value);
                     LANDETROLog.LogInfo("Importance: {0} and action profiles count {1}", Importance, m_actionProfiles.Count);
+                    if (m_actionType == 1 && value != 1)
+                    {
+                        m_actionProfile = null;
+                    }
                     m_actionType = value;
                     
                     if (ActionType == 1)
