@@ -218,7 +218,7 @@ namespace renrorel.RulesSettings {
                             foreach (DObj profileClass in groupClass.Objs.Values)
                             {
                                 // If we found at least one rule with specified name, than it already exists:
-                                if (profileClass.Objs.ContainsKey(sanitizedName) && (string)profileClass.Objs[sanitizedName]["Name"] == name && profileClass.Objs[sanitizedName].Id != excludeId)
+                                if (profileClass.Objs.ContainsKey(sanitizedName) && profileClass.Objs[sanitizedName].Id != excludeId)
                                 {
                                     ruleNameExists = true;
                                 }
@@ -291,6 +291,10 @@ namespace renrorel.RulesSettings {
 				DObj existingRule = O_RuleSets._DObj.LookupObjectById(rule.Id);
 				if (existingRule.Name != Utils.SanitizeString(rule.Name)) {
 					DObj profileClass = existingRule.Parent;
+					if (profileClass.Objs.ContainsKey(Utils.SanitizeString(rule.Name))) {
+						LANDETROLog.LogWarning("A rule named '{0}' already exists, aborting.", rule.Name);
+						return;
+					}
 					profileClass.Objs.Remove(existingRule.Name);
 					existingRule.Name = Utils.SanitizeString(rule.Name);
 					profileClass.Objs.Add(existingRule.Name, existingRule);
@@ -495,9 +499,9 @@ namespace renrorel.RulesSettings {
 		public void MoveRule(Guid ruleId, Guid destinationRuleSetId) {
 			try {
 				DObj ruleClass = O_RuleSets._DObj.LookupObjectById(ruleId);
-				ruleClass.Parent.DeleteObjectById(ruleId);
 				DObj destinationRuleSetClass = O_RuleSets._DObj.LookupObjectById(destinationRuleSetId);
 				destinationRuleSetClass.Objs.Add(ruleClass.Name, ruleClass);
+				ruleClass.Parent.DeleteObjectById(ruleId);
 				ruleClass.Parent = destinationRuleSetClass;
 			} catch (Exception ex) {
 				LANDETROLog.LogException(ex);
