@@ -15,20 +15,24 @@ namespace renrorel.SQLServerAudit
 
         public static List<SQLEventsInfo> LoadEventsInfo()
         {
-            StreamReader objFileReader = new StreamReader(m_eventsInfoPath);
-            XmlSerializer objSerializer = new XmlSerializer(typeof(List<SQLEventsInfo>));
-            List<SQLEventsInfo> obj = (List<SQLEventsInfo>)objSerializer.Deserialize(objFileReader);
-            objFileReader.Close();
+            using (StreamReader objFileReader = new StreamReader(m_eventsInfoPath))
+            {
+                XmlSerializer objSerializer = new XmlSerializer(typeof(List<SQLEventsInfo>));
+                List<SQLEventsInfo> obj = (List<SQLEventsInfo>)objSerializer.Deserialize(objFileReader);
+                objFileReader.Close();
 
-            return obj;
+                return obj;
+            }
         }
 
         public static void SaveEventsInfo(List<SQLEventsInfo> eventsInfo)
         {
-            StreamWriter objFileWriter = new StreamWriter(m_eventsInfoPath);
-            XmlSerializer objSerializer = new XmlSerializer(typeof(List<SQLEventsInfo>));
-            objSerializer.Serialize(objFileWriter, eventsInfo);
-            objFileWriter.Close();
+            using (StreamWriter objFileWriter = new StreamWriter(m_eventsInfoPath))
+            {
+                XmlSerializer objSerializer = new XmlSerializer(typeof(List<SQLEventsInfo>));
+                objSerializer.Serialize(objFileWriter, eventsInfo);
+                objFileWriter.Close();
+            }
         }
     }
 }
