@@ -28,7 +28,8 @@ namespace renrorel.SQLServerAudit
                 {
                     C_SQLServerGroupInfo groupClass = new NSESMSettings.NSEventSources.NSSQLServerGroups.C_SQLServerGroupInfo(dObj.Name);
                     SQLGroupInfo groupInfo = SQLServerAuditSettingsMgr.GroupInfoFromClass(groupClass);
-                    settings.Groups.Add(groupInfo);
+                    if (groupInfo != null)
+                        settings.Groups.Add(groupInfo);
                 }
 
             }
@@ -241,6 +242,9 @@ namespace renrorel.SQLServerAudit
             try
             {
                 SQLServerAuditSettings settings = SQLServerAuditSettingsMgr.LoadSettings();
+                // a group that could not be read would be lost by SaveSettings
+                if (settings.Groups.Count != O_SQLServerGroups._DObj.Objs.Count)
+                    return;
 
                 bool changed = false;
                 int cnt = 0;
