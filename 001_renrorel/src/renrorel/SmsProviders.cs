@@ -124,6 +124,9 @@ namespace renrorel
 					curNode.AppendChild(node);
 				}
 
+				if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
+
 				node.ChildNodes[0].InnerText = val;
 			}
 
