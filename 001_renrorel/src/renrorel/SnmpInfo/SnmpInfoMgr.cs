@@ -68,11 +68,13 @@ namespace renrorel.SnmpInfo
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(SnmpOid));
-                    FileStream fs = new FileStream(Config.DataFolder + @"\toolcfg_snmpOIDs.xml.gz", FileMode.OpenOrCreate);
-                    GZipStream gzdecomp = new GZipStream(fs, CompressionMode.Decompress);
-                    oids = (SnmpOid)serializer.Deserialize(gzdecomp);
-                    gzdecomp.Close();
-                    fs.Close();
+                    using (FileStream fs = new FileStream(Config.DataFolder + @"\toolcfg_snmpOIDs.xml.gz", FileMode.OpenOrCreate))
+                    using (GZipStream gzdecomp = new GZipStream(fs, CompressionMode.Decompress))
+                    {
+                        oids = (SnmpOid)serializer.Deserialize(gzdecomp);
+                        gzdecomp.Close();
+                        fs.Close();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -90,11 +92,13 @@ namespace renrorel.SnmpInfo
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(SnmpOid));
-                    FileStream fs = new FileStream(Config.DataFolder + @"\toolcfg_snmpOIDs.xml.gz", FileMode.Create);
-                    GZipStream gzcomp = new GZipStream(fs, CompressionMode.Compress);
-                    serializer.Serialize(gzcomp, oid);
-                    gzcomp.Close();
-                    fs.Close();
+                    using (FileStream fs = new FileStream(Config.DataFolder + @"\toolcfg_snmpOIDs.xml.gz", FileMode.Create))
+                    using (GZipStream gzcomp = new GZipStream(fs, CompressionMode.Compress))
+                    {
+                        serializer.Serialize(gzcomp, oid);
+                        gzcomp.Close();
+                        fs.Close();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -114,11 +118,13 @@ namespace renrorel.SnmpInfo
                         {
                             SnmpTrapTypes res = null;
                             BinaryFormatter binFormat = new BinaryFormatter();
-                            FileStream fs = new FileStream(Config.DataFolder + @"\toolcfg_snmpTrapTypes.bin.gz", FileMode.Open);
-                            GZipStream gzDecomp = new GZipStream(fs, CompressionMode.Decompress);
-                            res = binFormat.Deserialize(gzDecomp) as SnmpTrapTypes;
-                            gzDecomp.Close();
-                            return res as SnmpTrapTypes;
+                            using (FileStream fs = new FileStream(Config.DataFolder + @"\toolcfg_snmpTrapTypes.bin.gz", FileMode.Open))
+                            using (GZipStream gzDecomp = new GZipStream(fs, CompressionMode.Decompress))
+                            {
+                                res = binFormat.Deserialize(gzDecomp) as SnmpTrapTypes;
+                                gzDecomp.Close();
+                                return res as SnmpTrapTypes;
+                            }
                         }
                         catch (Exception ex)
                         {
