@@ -244,7 +244,10 @@ namespace renrorel.SnmpInfo
                     {
                         if (child.Oid.EndsWith("." + oidPart))
                         {
-                            child.Name = name;
+                            if (child.Name == null)
+                            {
+                                child.Name = name;
+                            }
                             return child;
                         }
                     }
