@@ -73,7 +73,10 @@ namespace renrorel
             MemoryStream MemoryStream = new MemoryStream(CipherTextBytes);
             CryptoStream CryptoStream = new CryptoStream(MemoryStream, Decryptor, CryptoStreamMode.Read);
             byte[] PlainTextBytes = new byte[CipherTextBytes.Length];
-            int DecryptedByteCount = CryptoStream.Read(PlainTextBytes, 0, PlainTextBytes.Length);
+            int DecryptedByteCount = 0;
+            int ReadCount;
+            while ((ReadCount = CryptoStream.Read(PlainTextBytes, DecryptedByteCount, PlainTextBytes.Length - DecryptedByteCount)) > 0)
+                DecryptedByteCount += ReadCount;
             MemoryStream.Close();
             CryptoStream.Close();
             string PlainText = EncodingUTF8.GetString(PlainTextBytes, 0, DecryptedByteCount);
