@@ -57,11 +57,14 @@ namespace renrorel.SyslogConfig
 
         internal static SchemaCollection Load( string filename )
         {
-            StreamReader sr = new StreamReader( Config.DataFolder + "\\" + filename );
-            XmlSerializer xs = new XmlSerializer( typeof( SchemaCollection ) );
+            SchemaCollection ret;
+            using( StreamReader sr = new StreamReader( Config.DataFolder + "\\" + filename ) )
+            {
+                XmlSerializer xs = new XmlSerializer( typeof( SchemaCollection ) );
 
-            SchemaCollection ret = (SchemaCollection)xs.Deserialize( sr );
-            sr.Close();
+                ret = (SchemaCollection)xs.Deserialize( sr );
+                sr.Close();
+            }
 
             return ret;
         }
