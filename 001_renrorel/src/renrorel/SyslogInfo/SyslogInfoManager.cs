@@ -21,9 +21,16 @@ namespace renrorel.SyslogInfo
             StreamReader srFacility;
             XmlSerializer xsFacility;
             srFacility = new StreamReader( this.m_facilityFilePath );
-            xsFacility = new XmlSerializer( typeof( List<FacilityData> ) );
-            List<FacilityData> list = (List<FacilityData>)xsFacility.Deserialize( srFacility );
-            srFacility.Close();
+            List<FacilityData> list;
+            try
+            {
+                xsFacility = new XmlSerializer( typeof( List<FacilityData> ) );
+                list = (List<FacilityData>)xsFacility.Deserialize( srFacility );
+            }
+            finally
+            {
+                srFacility.Close();
+            }
             return list;
         }
 
@@ -42,9 +49,16 @@ namespace renrorel.SyslogInfo
             StreamReader srFacility;
             XmlSerializer xsFacility;
             srFacility = new StreamReader( this.m_severityFilePath );
-            xsFacility = new XmlSerializer( typeof( List<SeverityData> ) );
-            List<SeverityData> list = (List<SeverityData>)xsFacility.Deserialize( srFacility );
-            srFacility.Close();
+            List<SeverityData> list;
+            try
+            {
+                xsFacility = new XmlSerializer( typeof( List<SeverityData> ) );
+                list = (List<SeverityData>)xsFacility.Deserialize( srFacility );
+            }
+            finally
+            {
+                srFacility.Close();
+            }
             return list;
         }
 
