@@ -120,6 +120,7 @@ namespace renrorel.UsersSettings
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
         }
         public List<Group> GetGroups()
@@ -364,6 +365,7 @@ namespace renrorel.UsersSettings
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
         }
 
@@ -385,6 +387,7 @@ namespace renrorel.UsersSettings
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
         }
         public void DeleteUser(User user)
