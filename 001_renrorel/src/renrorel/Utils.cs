@@ -35,7 +35,15 @@ namespace renrorel
                     string[] arr = str.Split(separator);
                     foreach (string s in arr)
                     {
-                        retVal.Add(int.Parse(s));
+                        int val;
+                        if (int.TryParse(s, out val))
+                        {
+                            retVal.Add(val);
+                        }
+                        else if (s.Trim().Length > 0)
+                        {
+                            LANDETROLog.LogError("Invalid integer value: {0}", s);
+                        }
                     }
                 }
             }
