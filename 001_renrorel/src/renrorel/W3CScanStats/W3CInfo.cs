@@ -154,10 +154,12 @@ namespace renrorel.W3CScanStats
                 try
                 {
                     System.Xml.Serialization.XmlSerializer serializer;
-                    System.IO.TextReader reader = new StreamReader(fname);
-                    serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<W3CFileInfo>));
-                    res = (List<W3CFileInfo>)(serializer.Deserialize(reader));
-                    reader.Close();
+                    using (System.IO.TextReader reader = new StreamReader(fname))
+                    {
+                        serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<W3CFileInfo>));
+                        res = (List<W3CFileInfo>)(serializer.Deserialize(reader));
+                        reader.Close();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -182,10 +184,12 @@ namespace renrorel.W3CScanStats
                 }
 
                 System.Xml.Serialization.XmlSerializer serializer;
-                System.IO.TextWriter writer = new StreamWriter(fname);
-                serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<W3CFileInfo>));
-                serializer.Serialize(writer, list);
-                writer.Close();
+                using (System.IO.TextWriter writer = new StreamWriter(fname))
+                {
+                    serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<W3CFileInfo>));
+                    serializer.Serialize(writer, list);
+                    writer.Close();
+                }
             }
             catch (Exception ex)
             {
