@@ -26,19 +26,20 @@ namespace renrorel
                 try
                 {
                     XmlSerializer deserializer = new XmlSerializer(typeof(T));
-                    FileStream fs = new FileStream(m_fileName, FileMode.Open);
-
-                    if (m_useCompression)
+                    using (FileStream fs = new FileStream(m_fileName, FileMode.Open))
                     {
-                        GZipStream gz = new GZipStream(fs, CompressionMode.Decompress);
-                        result = (T)deserializer.Deserialize(gz);
-                        gz.Close();
-                        fs.Close();
-                    }
-                    else
-                    {
-                        result = (T)deserializer.Deserialize(fs);
-                        fs.Close();
+                        if (m_useCompression)
+                        {
+                            GZipStream gz = new GZipStream(fs, CompressionMode.Decompress);
+                            result = (T)deserializer.Deserialize(gz);
+                            gz.Close();
+                            fs.Close();
+                        }
+                        else
+                        {
+                            result = (T)deserializer.Deserialize(fs);
+                            fs.Close();
+                        }
                     }
                 }
                 catch (Exception e)
@@ -55,20 +56,24 @@ namespace renrorel
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(T));
-                FileStream fs = new FileStream(m_fileName, FileMode.Create);
-
-                if (m_useCompression)
+                string tempName = m_fileName + ".tmp";
+                using (FileStream fs = new FileStream(tempName, FileMode.Create))
                 {
-                    GZipStream gz = new GZipStream(fs, CompressionMode.Compress);
-                    serializer.Serialize(gz, data);
-                    gz.Close();
-                    fs.Close();
+                    if (m_useCompression)
+                    {
+                        GZipStream gz = new GZipStream(fs, CompressionMode.Compress);
+                        serializer.Serialize(gz, data);
+                        gz.Close();
+                        fs.Close();
+                    }
+                    else
+                    {
+                        serializer.Serialize(fs, data);
+                        fs.Close();
+                    }
                 }
-                else
-                {
-                    serializer.Serialize(fs, data);
-                    fs.Close();
-                }
+                File.Copy(tempName, m_fileName, true);
+                File.Delete(tempName);
             }
             catch (Exception e)
             {
