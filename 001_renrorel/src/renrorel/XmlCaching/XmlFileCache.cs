@@ -163,6 +163,7 @@ namespace renrorel.XmlCaching
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                throw;
             }
 
         }
