@@ -71,6 +71,8 @@ namespace SyslogCollectorPlugin
 
                         m_collectorEngine.StartListening(UdpEnabled, UdpPort, TcpEnabled, TcpPort);
                     }
+
+                    retCode = 0;
                 }
 
                 if (dataProtocol == typeof(SyslogStopServer).Name)
