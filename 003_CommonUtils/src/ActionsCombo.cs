@@ -107,8 +107,11 @@ namespace CommonUtils
 
                 // The text starts at the row's left edge. It stays clear of the icons only because
                 // GetDrawText has already shortened it to the width returned by DrawImages.
-                e.Graphics.DrawString(text,this.Font,
-                    new SolidBrush(e.ForeColor), e.Bounds);
+                using (SolidBrush textBrush = new SolidBrush(e.ForeColor))
+                {
+                    e.Graphics.DrawString(text,this.Font,
+                        textBrush, e.Bounds);
+                }
 
                 // Only the row with keyboard focus gets the dotted focus frame, drawn over the
                 // text.
