@@ -28,8 +28,8 @@ namespace CommonUtils
 			// Not a tab stop
 			this.TabStop	= false;	
 			// Set defaults
-			Caption			= "AutoLabel";
 			maxHeight		= 30;
+			Caption			= "AutoLabel";
 		} 
 
 		/// <summary>
@@ -101,6 +101,7 @@ namespace CommonUtils
 
                 // draw the text
                 e.Graphics.DrawString(Caption, Font, SystemBrushes.WindowText, rect, stringformat );
+                stringformat.Dispose();
             } catch {}
 		}
 
