@@ -251,7 +251,7 @@ namespace CommonUtils
 
                 if (node != null)
                 {
-                    node.Name = name;
+                    node.Text = name;
                     node.ToolTipText = description;
                     node.Tag = data;
                 }
@@ -404,7 +404,8 @@ namespace CommonUtils
 
         void RefreshAll(TreeNode node)
         {
-            RefreshCheckState(node);
+            if (node.Nodes.Count != 0)
+                RefreshCheckState(node);
 
             foreach (TreeNode child in node.Nodes)
                 RefreshAll(child);
