@@ -77,13 +77,14 @@ namespace CommonUtils.Computers
             XmlSerializer   ser = new XmlSerializer(typeof(Domains));
             try {
                 // false overwrites any existing file, and the text is written as UTF-16
-                // (Encoding.Unicode). Any exception is dropped, so callers get no sign that the
-                // save failed.
+                // (Encoding.Unicode). Any exception is passed on to the caller, so a failed save
+                // is not mistaken for a successful one.
                 using (System.IO.TextWriter writer = new System.IO.StreamWriter(file, false, Encoding.Unicode))
                 {
                     ser.Serialize(writer, this);
                 }
             } catch (Exception) {
+                throw;
             }
         }
     }
