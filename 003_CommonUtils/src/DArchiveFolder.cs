@@ -151,7 +151,7 @@ namespace CommonUtils
                     }
                 }
 
-                if (!DBMgr.IsPasswordOK(textBoxPath.Text, comboBoxDlibName.Text, edPassword.Text))
+                if (!DBMgr.IsPasswordOK(textBoxPath.Text, comboBoxDlibName.Text, edPassword.Text.Trim()))
                 {
                     MsgBox.Show(this, "Wrong password for this database!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     edPassword.Focus();
@@ -219,11 +219,11 @@ namespace CommonUtils
             else
                 fileConnection.Path = textBoxPath.Text + @"\";
 
-            // The password is stored trimmed, and only when both fields match exactly. Otherwise
+            // The password is stored trimmed, and only when both fields match after trimming. Otherwise
             // EncryptDb and the password keep their previous values.
             if (chkEncryptData.Checked)
             {
-                if (edPassword.Text == edConfirmPassword.Text)
+                if (edPassword.Text.Trim() == edConfirmPassword.Text.Trim())
                 {
                     fileConnection.EncryptDb = true;
                     fileConnection.EncryptionPassword = edPassword.Text.Trim();
@@ -363,7 +363,7 @@ namespace CommonUtils
 
             // Each file named <name>_meta.xml in the folder counts as one database; for example,
             // Events_meta.xml yields the entry events.
-            var arrFile = Directory.GetFiles(textBoxPath.Text, "*_meta.xml");
+            var arrFile = Directory.Exists(textBoxPath.Text) ? Directory.GetFiles(textBoxPath.Text, "*_meta.xml") : new string[0];
 
             List<string> l = new List<string>();
             foreach (var sFile in arrFile)
@@ -384,7 +384,7 @@ namespace CommonUtils
             
             // The connection's current name goes first when a file exists for it, so it becomes
             // the selected entry. Otherwise the first file found is selected.
-            string defDbName = fileConnection.DbName.ToLowerInvariant();
+            string defDbName = (fileConnection.DbName ?? string.Empty).ToLowerInvariant();
             if (l.Contains(defDbName))
             {
                 comboBoxDlibName.Items.Add(defDbName);
