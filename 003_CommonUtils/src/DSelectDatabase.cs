@@ -105,7 +105,7 @@ namespace CommonUtils
                     return false;
                 }
 
-                if (DLibAPI.DBaseIsPasswordOK(textBoxPath.Text, comboBoxDlibName.Text, edPassword.Text) == false)
+                if (DLibAPI.DBaseIsPasswordOK(textBoxPath.Text, comboBoxDlibName.Text, edPassword.Text.Trim()) == false)
                 {
                     MsgBox.Show(this, Resources.DBWrongPassword, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     edPassword.Focus();
@@ -177,7 +177,7 @@ namespace CommonUtils
 
             if (chkEncryptData.Checked == true)
             {
-                if (edPassword.Text == edConfirmPassword.Text)
+                if (edPassword.Text.Trim() == edConfirmPassword.Text.Trim())
                 {
                     fileConnection.EncryptDb = true;
                     fileConnection.EncryptionPassword = edPassword.Text.Trim();
@@ -315,8 +315,8 @@ namespace CommonUtils
                 btnSwitchServer.Enabled = false;
             }
 
-            IsDirty = false;
             chkEncryptData_CheckedChanged(null, null);
+            IsDirty = false;
         }
 
         /// <summary>
@@ -363,7 +363,7 @@ namespace CommonUtils
         /// <param name="e">The event args</param>
         private void chkEncryptData_CheckedChanged(object sender, EventArgs e)
         {
-            edPassword.Enabled = edConfirmPassword.Enabled = chkEncryptData.Checked;
+            edPassword.Enabled = edConfirmPassword.Enabled = chkEncryptData.Checked && (IsSwitchOperation || !IsReadOnly);
             IsDirty = true;
         }
 
