@@ -302,6 +302,8 @@ namespace CommonUtils
                     newNode = FindNode(oid);
                 }
 
+                this.foundTreeNodeByName = newNode != null;
+
                 // Show messsage
                 if (showMessage && newNode == null)
                 {
@@ -423,6 +425,11 @@ namespace CommonUtils
         private void btnOK_Click(object sender, EventArgs e)
         {
             // Assign value to be queried later after the dialog is closed
+            if (treeView.SelectedNode == null)
+            {
+                return;
+            }
+
             SnmpInfo.SnmpOid snmpOid = (SnmpInfo.SnmpOid)treeView.SelectedNode.Tag;
 
             // btnOK has DialogResult OK, so the form closes after this handler and the caller
