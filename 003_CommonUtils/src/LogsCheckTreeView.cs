@@ -471,7 +471,7 @@ namespace CommonUtils
                     if (IsVirtualLogSelected(node))
                     {
                         this.isVirtualLogChecked = state;
-                        node.StateImageIndex = state ? 0 : 1;
+                        node.StateImageIndex = state ? 1 : 0;
                         node.Checked = state;
                     }
                 }
@@ -537,7 +537,7 @@ namespace CommonUtils
 
         private void backgroundWorkerBuildingTree_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            TreeNode[] nodes = e.Result as TreeNode[];
+            TreeNode[] nodes = e.Error == null ? e.Result as TreeNode[] : new TreeNode[0];
 
             // Clearing first makes each completed build replace the previous content instead of
             // appending to it.
