@@ -122,13 +122,15 @@ namespace CommonUtils
 		/// <summary>Draw the background with control color</summary>
 		private void DrawBackground(DrawItemEventArgs e)
 		{
-			e.Graphics.FillRectangle(new SolidBrush(this.BackColor), e.Bounds);
+			using (SolidBrush Brush = new SolidBrush(this.BackColor))
+				e.Graphics.FillRectangle(Brush, e.Bounds);
 		}
 
 		/// <summary>Draw item text</summary>
 		private void DrawText(CheckItem item, DrawItemEventArgs e)
 		{
-			e.Graphics.DrawString(item.Text, e.Font, new SolidBrush(this.ForeColor), e.Bounds);
+			using (SolidBrush Brush = new SolidBrush(this.ForeColor))
+				e.Graphics.DrawString(item.Text, e.Font, Brush, e.Bounds);
 		}
 
 		/// <summary>Draw check marks</summary>
@@ -394,9 +396,9 @@ namespace CommonUtils
 		public int ColumnsCount
 		{
 			get {return _ColumnsCout;}
-			// Only the number is stored. Nothing is repainted here, and drawing and hit tests use
-			// the new count from then on.
-			set {_ColumnsCout = value;}
+			// The number is stored, and a selected column outside the new count goes back to 0.
+			// Nothing is repainted here, and drawing and hit tests use the new count from then on.
+			set {_ColumnsCout = value; if (_SelectedColumn >= value) _SelectedColumn = 0;}
 		}
 
 		#endregion
@@ -536,7 +538,7 @@ namespace CommonUtils
 				oldColumn = _SelectedColumn - 1;
 
 				//  check if we are at the end
-				if (_SelectedColumn == _ColumnsCout) _SelectedColumn = 0;
+				if (_SelectedColumn >= _ColumnsCout) _SelectedColumn = 0;
 
 				//  update items only for old and new columns
 				UpdateItem(this.SelectedIndex, oldColumn);
