@@ -275,6 +275,8 @@ namespace CommonUtils
 			this.cbValue.TabStop	= value;
 			this.cbEditValue.TabStop= value;
 			this.edValue.TabStop	= value;
+			this.dtDateTimeDate.TabStop = value;
+			this.dtDateTimeTime.TabStop = value;
 		}
 
 		private void SetControlSize()
