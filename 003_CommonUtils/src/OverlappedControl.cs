@@ -138,7 +138,7 @@ namespace CommonUtils
 				// The text is drawn whenever in design mode, and an active panel docked on top
 				// hides it.
 				RectangleF textRect = new RectangleF((this.Width - textSize.Width)/2,(this.Height-textSize.Height)/2,textSize.Width, textSize.Height);
-				e.Graphics.DrawString("No panels.", this.Font,new SolidBrush(SystemColors.GrayText),textRect);
+				e.Graphics.DrawString("No panels.", this.Font,SystemBrushes.GrayText,textRect);
 			}
 		}
 		
