@@ -59,8 +59,9 @@ namespace CommonUtils.Reporter
 
 			//populate year for Month pattern
 			int currYear = DateTime.Now.Year;
-			// The Month page allows only the current year and the ten before it; setting
-			// nudMonthYear.Value outside this range makes NumericUpDown throw.
+			// The Month page offers the current year and the ten before it, and PopulateUI widens
+			// this for a stored year outside it; setting nudMonthYear.Value outside the range makes
+			// NumericUpDown throw.
 			nudMonthYear.Minimum = currYear - 10;
 			nudMonthYear.Maximum = currYear;
 			nudMonthYear.Value = currYear;
@@ -100,6 +101,8 @@ namespace CommonUtils.Reporter
 					// The combo is zero-based and MonthMonth one higher, e.g. a MonthMonth with
 					// value 3 selects index 2; GetReportGenerate adds the 1 back.
 					cbMonthMonth.SelectedIndex = (int)generateInfo.MonthMonth - 1;
+					nudMonthYear.Minimum = Math.Min( nudMonthYear.Minimum, generateInfo.MonthYear );
+					nudMonthYear.Maximum = Math.Max( nudMonthYear.Maximum, generateInfo.MonthYear );
 					nudMonthYear.Value = generateInfo.MonthYear;
 					break;
 
