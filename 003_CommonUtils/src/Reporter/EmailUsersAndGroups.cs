@@ -93,26 +93,27 @@ namespace CommonUtils.Reporter
 
         private void btnConfigure_Click( object sender, EventArgs e )
         {
-            DSelectUsersAndGroups selector = new DSelectUsersAndGroups();
-
-            //copy selected users and groups to dialog
-            selector.SelectedUsers.Clear();
-            // The dialog gets copies of the current IDs, so cancelling it leaves these lists
-            // unchanged.
-            selector.SelectedUsers.AddRange( UserIds );
-            selector.SelectedGroups.Clear();
-            selector.SelectedGroups.AddRange( GroupIds );
-
-            //show dialog
-            if( selector.ShowDialog() == DialogResult.OK )
+            using( DSelectUsersAndGroups selector = new DSelectUsersAndGroups() )
             {
-                //save selected users and groups from dialog
-                UserIds.Clear();
-                UserIds.AddRange( selector.SelectedUsers );
-                GroupIds.Clear();
-                GroupIds.AddRange( selector.SelectedGroups );
+                //copy selected users and groups to dialog
+                selector.SelectedUsers.Clear();
+                // The dialog gets copies of the current IDs, so cancelling it leaves these lists
+                // unchanged.
+                selector.SelectedUsers.AddRange( UserIds );
+                selector.SelectedGroups.Clear();
+                selector.SelectedGroups.AddRange( GroupIds );
 
-                UpdateUI();
+                //show dialog
+                if( selector.ShowDialog() == DialogResult.OK )
+                {
+                    //save selected users and groups from dialog
+                    UserIds.Clear();
+                    UserIds.AddRange( selector.SelectedUsers );
+                    GroupIds.Clear();
+                    GroupIds.AddRange( selector.SelectedGroups );
+
+                    UpdateUI();
+                }
             }
         }
 
