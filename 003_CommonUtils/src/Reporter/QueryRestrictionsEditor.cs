@@ -124,13 +124,14 @@ namespace CommonUtils.Reporter {
         /// </summary>
         private void AddQueryRestriction() {
             try {
-                QueryRestrictionsPopup popup = new QueryRestrictionsPopup(oidTree, new FilterLine(cbOperator.SelectedItem.ToString().GetLineLinkOperatorFromName()));
-                if (popup.ShowDialog() == DialogResult.OK) {
-                    ConditionsList.Add(popup.Restriction);
-                    RefreshConditions();
-                    lvQuery.Items[lvQuery.Items.Count - 1].Selected = true;
-                    UpdateUI();
-                    DoOnChange();
+                using (QueryRestrictionsPopup popup = new QueryRestrictionsPopup(oidTree, new FilterLine(cbOperator.SelectedItem.ToString().GetLineLinkOperatorFromName()))) {
+                    if (popup.ShowDialog() == DialogResult.OK) {
+                        ConditionsList.Add(popup.Restriction);
+                        RefreshConditions();
+                        lvQuery.Items[lvQuery.Items.Count - 1].Selected = true;
+                        UpdateUI();
+                        DoOnChange();
+                    }
                 }
             }
             catch (Exception ex) {
@@ -146,12 +147,14 @@ namespace CommonUtils.Reporter {
         private void EditQueryRestriction() {
             try {
                 int index = lvQuery.SelectedIndices[0];
-                QueryRestrictionsPopup popup = new QueryRestrictionsPopup(oidTree, ConditionsList[index].Clone());
-                if (popup.ShowDialog() == DialogResult.OK) {
-                    ConditionsList[index] = popup.Restriction;
-                    RefreshConditions();
-                    UpdateUI();
-                    DoOnChange();
+                using (QueryRestrictionsPopup popup = new QueryRestrictionsPopup(oidTree, ConditionsList[index].Clone())) {
+                    if (popup.ShowDialog() == DialogResult.OK) {
+                        ConditionsList[index] = popup.Restriction;
+                        RefreshConditions();
+                        lvQuery.Items[index].Selected = true;
+                        UpdateUI();
+                        DoOnChange();
+                    }
                 }
             }
             catch (Exception ex) {
