@@ -384,6 +384,10 @@ namespace CommonUtils.Reporter
                         break;
                     }
                 case RecurrancePatternType.Monthly:
+                    if (!rdbMonthlyDay.Checked && (cbMonthlyDays.SelectedItem == null || cbMonthlyWeekDays.SelectedItem == null))
+                    {
+                        return false;
+                    }
                     // Days 29 to 31 only warn, because not every month has them. For example, 30
                     // shows the message, yet the method still returns true. The upper bound
                     // matches the control's maximum of 31.
@@ -433,8 +437,10 @@ namespace CommonUtils.Reporter
         {
             // Paints each header rectangle in the control's back color and draws no text, which
             // together with the shrunken ItemSize keeps the headers invisible.
-            Brush back = new SolidBrush(this.BackColor);
-            e.Graphics.FillRectangle(back, e.Bounds);
+            using (Brush back = new SolidBrush(this.BackColor))
+            {
+                e.Graphics.FillRectangle(back, e.Bounds);
+            }
         }
 
         /// <summary>
