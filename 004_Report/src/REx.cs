@@ -61,7 +61,10 @@ using ESMReport.Properties;
             {
                 var msg = string.Format("File not found: {0}", file);
                 Console.WriteLine(msg);
-                throw new FileNotFoundException(file);
+                if (throwIfNotFound)
+                {
+                    throw new FileNotFoundException(file);
+                }
             }
 
             return file;
