@@ -94,10 +94,12 @@ namespace Report
             {
                 LANDETROLog.LogInfo("Save report information to file");
 
-                StreamWriter writer = new StreamWriter(m_reportInfoFile);
-                XmlSerializer serializer = new XmlSerializer(typeof(Report));
-                serializer.Serialize(writer, reportInfo);
-                writer.Close();
+                using (StreamWriter writer = new StreamWriter(m_reportInfoFile))
+                {
+                    XmlSerializer serializer = new XmlSerializer(typeof(Report));
+                    serializer.Serialize(writer, reportInfo);
+                    writer.Close();
+                }
             }
             catch (System.Exception e)
             {
@@ -112,16 +114,18 @@ namespace Report
             {
                 LANDETROLog.LogInfo("Load " + "{0}", m_reportInfoFile);
 
-                StreamReader reader = new StreamReader(m_reportInfoFile);
-                XmlSerializer serializer = new XmlSerializer(typeof(Report));
-                XmlReaderSettings settings = new XmlReaderSettings();
-                settings.DtdProcessing = DtdProcessing.Prohibit;
-                settings.XmlResolver = null;
-                using (XmlReader xmlReader = XmlReader.Create(reader, settings))
+                using (StreamReader reader = new StreamReader(m_reportInfoFile))
                 {
-                    reportInfo = (Report)serializer.Deserialize(xmlReader);
+                    XmlSerializer serializer = new XmlSerializer(typeof(Report));
+                    XmlReaderSettings settings = new XmlReaderSettings();
+                    settings.DtdProcessing = DtdProcessing.Prohibit;
+                    settings.XmlResolver = null;
+                    using (XmlReader xmlReader = XmlReader.Create(reader, settings))
+                    {
+                        reportInfo = (Report)serializer.Deserialize(xmlReader);
+                    }
+                    reader.Close();
                 }
-                reader.Close();
             }
             catch (System.Exception e)
             {
