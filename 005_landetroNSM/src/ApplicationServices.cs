@@ -82,9 +82,10 @@ namespace landetro.NSM
             {
                 // Checked inside the background action, so a handler removed after the call but
                 // before execution is not invoked, and with no subscribers ToString is skipped.
-                if (_newMessageHandler == null) return;
+                var handler = _newMessageHandler;
+                if (handler == null) return;
 
-                _newMessageHandler(this, new MessagesEventArgs(message.ToString()));
+                handler(this, new MessagesEventArgs(message.ToString()));
             })).BeginInvoke(null, null);
             
         }
