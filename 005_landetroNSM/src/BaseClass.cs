@@ -73,7 +73,7 @@ namespace landetro.NSM
                     oldvalue = (T)propertiesValue[propertyName];
             }
 
-            if (oldvalue == value)
+            if (Equals(oldvalue, value))
                 return;
 
             object defValue = default(T);
@@ -82,7 +82,7 @@ namespace landetro.NSM
                 if (value is IChild) { (value as IChild).Parent = this; };
                 lock (propertiesValue)
                 {
-                    if (value == defValue && propertiesValue.ContainsKey(propertyName))
+                    if (Equals(value, defValue) && propertiesValue.ContainsKey(propertyName))
                     {
                         propertiesValue.Remove(propertyName);
 
