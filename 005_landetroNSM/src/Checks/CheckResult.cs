@@ -32,7 +32,7 @@ namespace landetro.NSM.Checks
             else
             {
                 // computer not found
-                if (computerId == Guid.Empty)
+                if (computerId != Guid.Empty)
                 {
                     ComputerName = string.Format(Ex.Translate("Computer not found (id: {0})"), computerId.ToString());
                 }
