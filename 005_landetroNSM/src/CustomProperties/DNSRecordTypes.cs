@@ -6,7 +6,6 @@ using landetro.NSM.Attributes;
 
 namespace landetro.NSM.CustomProperties
 {
-    [System.Flags]
     public enum DNSRecordTypes
     {
         [FD("Address [A record]")]
