@@ -66,7 +66,7 @@ namespace landetro.NSM.CustomProperties
 				if (Disk.Length == 2 && Disk.EndsWith(":") == false)
 				{ return errorMessage; }
 
-				if (Disk.Length == 1)
+				if (Disk.Length == 1 || Disk.Length == 2)
 				{
 					char c = Disk.ToUpperInvariant().ToCharArray()[0];
 					if (c < 0x41 || c > 0x5A)
