@@ -16,6 +16,7 @@ namespace DNSLookupOP.DnsApiLib {
     internal IP4_Array ToIP4_Array() {
       ArrayList temp = new ArrayList();
       foreach ( IPAddress ip in base.InnerList ) {
+        if ( ip.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork ) continue;
         // IPAddress.Address holds an IPv4 address as a long, and the cast keeps its low 32 bits;
         // AddrCount is set to the array's length.
         temp.Add((int)ip.Address);
@@ -89,10 +90,10 @@ namespace DNSLookupOP.DnsApiLib {
       return base.Equals(obj);
     }
     /// <summary>
-    /// Combines the data and type hashes, so RecordData must not be null.
+    /// Combines the hashes of the data's runtime type and the record type, so RecordData must not be null.
     /// </summary>
     public override int GetHashCode() {
-      return ( this.RecordData.GetHashCode() ^ this.RecordType.GetHashCode() );
+      return ( this.RecordData.GetType().GetHashCode() ^ this.RecordType.GetHashCode() );
     }
     /// <summary>
     /// Compares only the runtime type of RecordData and the RecordType, not the data itself, so two
