@@ -16,16 +16,20 @@ namespace landetro.NSM
         private object SyncRoot = new object();
         private readonly List<DRow> rows = new List<DRow>();
 
+        private static readonly object __instanceLock = new object();
         private static DRowWriter __instance;
         public static DRowWriter Instance
         {
             get
             {
-                if (__instance == null)
+                lock (__instanceLock)
                 {
-                    __instance = new DRowWriter();
+                    if (__instance == null)
+                    {
+                        __instance = new DRowWriter();
+                    }
+                    return __instance;
                 }
-                return __instance;
             }
         }
 
