@@ -191,7 +191,7 @@ namespace landetro.NSM.Engine
         public string ReadLine(string notOKError)
         {
             string result = this.ReadLine();
-            if (result.Substring(0, 3) != "+OK")
+            if (result == null || result.Substring(0, 3) != "+OK")
                 throw new Pop3Exception(notOKError);
 
             return result;
