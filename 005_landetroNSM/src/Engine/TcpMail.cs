@@ -208,7 +208,7 @@ namespace landetro.NSM.Engine
             string message = string.Empty;
             // Every command carries the "$" tag, so the tagged completion starts with "$ "; a BAD
             // or NO completion becomes a TcpMailException carrying the server's line.
-            WriteLine("$ STATUS " + FolderName + " (MESSAGES)");
+            WriteLine("$ STATUS " + Quote(FolderName) + " (MESSAGES)");
 
             message = ReadLine();
 
@@ -221,12 +221,12 @@ namespace landetro.NSM.Engine
                 throw new TcpMailException(message);
             }
 
-            // Takes the first run of digits anywhere in the line, so "* STATUS INBOX (MESSAGES
-            // 17)" gives 17. A line with no digit gives an empty match, and Convert.ToInt32 throws
+            // Takes the digits after MESSAGES at the end of the line, so "* STATUS INBOX (MESSAGES
+            // 17)" gives 17. A line without them gives an empty value, and Convert.ToInt32 throws
             // FormatException.
-            var match = System.Text.RegularExpressions.Regex.Match(message, "[0-9]*[0-9]");
+            var match = System.Text.RegularExpressions.Regex.Match(message, @"\(MESSAGES\s+([0-9]+)\)\s*$");
 
-            return Convert.ToInt32( match.ToString());
+            return Convert.ToInt32( match.Groups[1].Value);
         }
 
         public override void Quit()
@@ -241,8 +241,8 @@ namespace landetro.NSM.Engine
             string message = string.Empty;
             string translateKey = Ex.Translate("Invalid user or password");
 
-            // Sends "$ LOGIN user password" as one line, with the parts joined as given.
-            WriteLine("$ LOGIN ", username, " ", password);
+            // Sends "$ LOGIN user password" as one line, quoting an argument that is no atom.
+            WriteLine("$ LOGIN ", Quote(username), " ", Quote(password));
 
             //Read remark
             message = ReadLine();
@@ -251,11 +251,23 @@ namespace landetro.NSM.Engine
                 throw new TcpMailException(translateKey);
             }
 
-            // The second line must be the tagged "$ OK", so this expects the server to send
-            // exactly one line before its tagged completion.
-            message = ReadLine();
+            // Untagged lines are skipped until the tagged completion, which must be "$ OK".
+            while (!message.StartsWith("$ "))
+                message = ReadLine();
             if (!message.StartsWith("$ OK"))
                 throw new TcpMailException(translateKey);
+        }
+
+        /// <summary>
+        /// An atom goes as it is; an empty value or one with a space, quote, backslash or other
+        /// special character goes as a quoted string.
+        /// </summary>
+        private static string Quote(string value)
+        {
+            value = value ?? string.Empty;
+            if (System.Text.RegularExpressions.Regex.IsMatch(value, @"^[^(){ %*""\\\x00-\x1F\x7F]+$"))
+                return value;
+            return "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
     }
 }
