@@ -151,7 +151,7 @@ namespace landetro.NSM.Engine
         {
         get
         {
-        return (ulong)values[FreeSpace_COL];
+        return values[FreeSpace_COL] == null ? 0UL : (ulong)values[FreeSpace_COL];
         }
         }
         
@@ -160,7 +160,7 @@ namespace landetro.NSM.Engine
         {
         get
         {
-        return (DateTime)values[InstallDate_COL];
+        return ManagementDateTimeConverter.ToDateTime((string)values[InstallDate_COL]);
         }
         }
         
@@ -286,7 +286,7 @@ namespace landetro.NSM.Engine
         {
         get
         {
-        return (ulong)values[Size_COL];
+        return values[Size_COL] == null ? 0UL : (ulong)values[Size_COL];
         }
         }
         
@@ -632,7 +632,7 @@ namespace landetro.NSM.Engine
         {
         get
         {
-        return (DateTime)values[CreationDate_COL];
+        return ManagementDateTimeConverter.ToDateTime((string)values[CreationDate_COL]);
         }
         }
         
@@ -767,7 +767,7 @@ namespace landetro.NSM.Engine
         {
         get
         {
-        return (DateTime)values[InstallDate_COL];
+        return ManagementDateTimeConverter.ToDateTime((string)values[InstallDate_COL]);
         }
         }
         
@@ -785,7 +785,7 @@ namespace landetro.NSM.Engine
         {
         get
         {
-        return (DateTime)values[LastAccessed_COL];
+        return ManagementDateTimeConverter.ToDateTime((string)values[LastAccessed_COL]);
         }
         }
         
@@ -794,7 +794,7 @@ namespace landetro.NSM.Engine
         {
         get
         {
-        return (DateTime)values[LastModified_COL];
+        return ManagementDateTimeConverter.ToDateTime((string)values[LastModified_COL]);
         }
         }
         
