@@ -498,7 +498,7 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return (DateTime)values[InstallDate_COL];
+                    return ManagementDateTimeConverter.ToDateTime((String)values[InstallDate_COL]);
                 }
             }
             /// <summary>
