@@ -609,7 +609,7 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return (string)values[CapabilityDescriptions_COL];
+                    return values[CapabilityDescriptions_COL] is string[] descriptions ? string.Join(", ", descriptions) : (string)values[CapabilityDescriptions_COL];
                 }
             }
 
@@ -627,7 +627,7 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return (string)values[CharSetsSupported_COL];
+                    return values[CharSetsSupported_COL] is string[] charSets ? string.Join(", ", charSets) : (string)values[CharSetsSupported_COL];
                 }
             }
 
