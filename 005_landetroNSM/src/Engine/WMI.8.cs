@@ -13,6 +13,12 @@ namespace landetro.NSM.Engine
 
     public partial class WMI
     {
+        private static DateTime DmtfToDateTime(object value)
+        {
+            if (value == null) return DateTime.MinValue;
+            return ManagementDateTimeConverter.ToDateTime((string)value);
+        }
+
         #region WMIInterfaces
 
         /// <summary>
@@ -259,7 +265,7 @@ namespace landetro.NSM.Engine
             }
             public UInt16 Availability
             {
-                get { return (UInt16)values[WMI.Win32_Volume_MOW.Availability_COL]; }
+                get { return Convert.ToUInt16(values[WMI.Win32_Volume_MOW.Availability_COL]); }
             }
             public UInt64 BlockSize
             {
@@ -267,7 +273,7 @@ namespace landetro.NSM.Engine
             }
             public UInt64 Capacity
             {
-                get { return (UInt64)values[WMI.Win32_Volume_MOW.Capacity_COL]; }
+                get { return Convert.ToUInt64(values[WMI.Win32_Volume_MOW.Capacity_COL]); }
             }
             public string Caption
             {
@@ -327,7 +333,7 @@ namespace landetro.NSM.Engine
             }
             public UInt64 FreeSpace
             {
-                get { return (UInt64)values[WMI.Win32_Volume_MOW.FreeSpace_COL]; }
+                get { return Convert.ToUInt64(values[WMI.Win32_Volume_MOW.FreeSpace_COL]); }
             }
             public bool IndexingEnabled
             {
@@ -335,7 +341,7 @@ namespace landetro.NSM.Engine
             }
             public DateTime InstallDate
             {
-                get { return (DateTime)values[WMI.Win32_Volume_MOW.InstallDate_COL]; }
+                get { return DmtfToDateTime(values[WMI.Win32_Volume_MOW.InstallDate_COL]); }
             }
             public string Label
             {
@@ -555,7 +561,7 @@ namespace landetro.NSM.Engine
             }
             public DateTime CreationDate
             {
-                get { return (DateTime)values[WMI.CIM_LogicalFile_MOW.CreationDate_COL]; }
+                get { return DmtfToDateTime(values[WMI.CIM_LogicalFile_MOW.CreationDate_COL]); }
             }
             public string CSCreationClassName
             {
@@ -615,7 +621,7 @@ namespace landetro.NSM.Engine
             }
             public DateTime InstallDate
             {
-                get { return (DateTime)values[WMI.CIM_LogicalFile_MOW.InstallDate_COL]; }
+                get { return DmtfToDateTime(values[WMI.CIM_LogicalFile_MOW.InstallDate_COL]); }
             }
             public UInt64 InUseCount
             {
@@ -623,11 +629,11 @@ namespace landetro.NSM.Engine
             }
             public DateTime LastAccessed
             {
-                get { return (DateTime)values[WMI.CIM_LogicalFile_MOW.LastAccessed_COL]; }
+                get { return DmtfToDateTime(values[WMI.CIM_LogicalFile_MOW.LastAccessed_COL]); }
             }
             public DateTime LastModified
             {
-                get { return (DateTime)values[WMI.CIM_LogicalFile_MOW.LastModified_COL]; }
+                get { return DmtfToDateTime(values[WMI.CIM_LogicalFile_MOW.LastModified_COL]); }
             }
             public string Name
             {
