@@ -566,6 +566,14 @@ namespace landetro.NSM.Engine
 			#endregion
 
 			/// <summary>
+			/// True when the given object carries a property with the given name.
+			/// </summary>
+			private static bool HasProperty(ManagementObject managementObject, string name)
+			{
+				return managementObject.Properties.Cast<PropertyData>().Any(p => p.Name == name);
+			}
+
+			/// <summary>
 			/// Same selection rule as the event wrapper; for example "Name,SID,Disabled" copies
 			/// three of the sixteen account properties and every other getter then throws
 			/// KeyNotFoundException.
@@ -605,7 +613,7 @@ namespace landetro.NSM.Engine
 					values[Description_COL] = managementObject[Description_COL];
 				}
 				// Disabled
-				if(fieldsArr.Length == 0 || fieldsArr.Contains(Disabled_COL))
+				if((fieldsArr.Length == 0 || fieldsArr.Contains(Disabled_COL)) && HasProperty(managementObject, Disabled_COL))
 				{
 					// Stored as returned; the Disabled getter later unboxes it to bool.
 					values[Disabled_COL] = managementObject[Disabled_COL];
@@ -616,7 +624,7 @@ namespace landetro.NSM.Engine
 					values[Domain_COL] = managementObject[Domain_COL];
 				}
 				// FullName
-				if(fieldsArr.Length == 0 || fieldsArr.Contains(FullName_COL))
+				if((fieldsArr.Length == 0 || fieldsArr.Contains(FullName_COL)) && HasProperty(managementObject, FullName_COL))
 				{
 					values[FullName_COL] = managementObject[FullName_COL];
 				}
@@ -633,7 +641,7 @@ namespace landetro.NSM.Engine
 					values[LocalAccount_COL] = managementObject[LocalAccount_COL];
 				}
 				// Lockout
-				if(fieldsArr.Length == 0 || fieldsArr.Contains(Lockout_COL))
+				if((fieldsArr.Length == 0 || fieldsArr.Contains(Lockout_COL)) && HasProperty(managementObject, Lockout_COL))
 				{
 					values[Lockout_COL] = managementObject[Lockout_COL];
 				}
@@ -643,17 +651,17 @@ namespace landetro.NSM.Engine
 					values[Name_COL] = managementObject[Name_COL];
 				}
 				// PasswordChangeable
-				if(fieldsArr.Length == 0 || fieldsArr.Contains(PasswordChangeable_COL))
+				if((fieldsArr.Length == 0 || fieldsArr.Contains(PasswordChangeable_COL)) && HasProperty(managementObject, PasswordChangeable_COL))
 				{
 					values[PasswordChangeable_COL] = managementObject[PasswordChangeable_COL];
 				}
 				// PasswordExpires
-				if(fieldsArr.Length == 0 || fieldsArr.Contains(PasswordExpires_COL))
+				if((fieldsArr.Length == 0 || fieldsArr.Contains(PasswordExpires_COL)) && HasProperty(managementObject, PasswordExpires_COL))
 				{
 					values[PasswordExpires_COL] = managementObject[PasswordExpires_COL];
 				}
 				// PasswordRequired
-				if(fieldsArr.Length == 0 || fieldsArr.Contains(PasswordRequired_COL))
+				if((fieldsArr.Length == 0 || fieldsArr.Contains(PasswordRequired_COL)) && HasProperty(managementObject, PasswordRequired_COL))
 				{
 					values[PasswordRequired_COL] = managementObject[PasswordRequired_COL];
 				}
