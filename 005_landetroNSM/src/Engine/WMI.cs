@@ -415,6 +415,7 @@ namespace landetro.NSM.Engine
             {
                 where += " AND Path='" + fullpath.Replace("'", "\\'") + "'";
             }
+            where += " AND Name='" + fileName.Replace("\\", "\\\\").Replace("'", "\\'") + "'";
             Instance.EnumerateWMI<CIM_DataFile_MOW>(scope, options, CIM_DataFile_MOW.FIELDS_ONE_MIN, WMI.ONE_MIN, where, handler);
 
             actualSize = Math.Round(actualSize, 2);
@@ -542,6 +543,7 @@ namespace landetro.NSM.Engine
                                 string localScriptFullpath = string.Empty;
                                 string localOutputfullpath = string.Empty;
                                 string resultFileContent = string.Empty;
+                                string readError = null;
                                 ConnectToFolderManager2 cf = new ConnectToFolderManager2();
                                 try
                                 {
@@ -572,7 +574,10 @@ namespace landetro.NSM.Engine
                                                 }
                                             }
                                         }
-                                        catch { }
+                                        catch (Exception ex)
+                                        {
+                                            readError = ex.Message;
+                                        }
                                         try
                                         {
                                             if (Directory.Exists(localScriptFullpath))
@@ -592,7 +597,13 @@ namespace landetro.NSM.Engine
                                         cf.Dispose();
                                 }
 
-                                if (resultFileContent.Contains(":"))
+                                if (readError != null)
+                                {
+                                    successfully = false;
+                                    message = readError;
+                                    result.SetErrorOcurred(readError);
+                                }
+                                else if (resultFileContent.Contains(":"))
                                 {
                                     var stringIndex = resultFileContent.Split(':');
                                     string dispCount = stringIndex[stringIndex.Length - 1];
