@@ -248,8 +248,17 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return (System.DateTime)this.values[CreationDate_COL];
+                    return ToDateTime(this.values[CreationDate_COL]);
                 }
+            }
+
+            private static System.DateTime ToDateTime(object value)
+            {
+                if (value == null)
+                {
+                    return System.DateTime.MinValue;
+                }
+                return ManagementDateTimeConverter.ToDateTime((string)value);
             }
 
             public string CSCreationClassName
@@ -312,7 +321,7 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return (System.DateTime)this.values[InstallDate_COL];
+                    return ToDateTime(this.values[InstallDate_COL]);
                 }
             }
 
@@ -520,7 +529,7 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return (System.DateTime)this.values[TerminationDate_COL];
+                    return ToDateTime(this.values[TerminationDate_COL]);
                 }
             }
 
