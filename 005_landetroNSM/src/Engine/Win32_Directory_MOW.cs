@@ -265,7 +265,7 @@ public string CreationClassName {
 }
 public DateTime CreationDate { 
     get {
-        return (DateTime)values[CreationDate_COL];
+        return ManagementDateTimeConverter.ToDateTime((string)values[CreationDate_COL]);
     }
 }
 public string CSCreationClassName { 
@@ -340,7 +340,8 @@ public bool Hidden {
 }
 public DateTime InstallDate { 
     get {
-        return (DateTime)values[InstallDate_COL];
+        object installDate = values[InstallDate_COL];
+        return installDate == null ? default(DateTime) : ManagementDateTimeConverter.ToDateTime((string)installDate);
     }
 }
 public ulong InUseCount { 
@@ -350,12 +351,12 @@ public ulong InUseCount {
 }
 public DateTime LastAccessed { 
     get {
-        return (DateTime)values[LastAccessed_COL];
+        return ManagementDateTimeConverter.ToDateTime((string)values[LastAccessed_COL]);
     }
 }
 public DateTime LastModified { 
     get {
-        return (DateTime)values[LastModified_COL];
+        return ManagementDateTimeConverter.ToDateTime((string)values[LastModified_COL]);
     }
 }
 public string Name { 
