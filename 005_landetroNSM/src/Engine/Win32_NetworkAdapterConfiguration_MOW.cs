@@ -160,7 +160,7 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.ArpUseEtherSNAP_COL];
+                    return values[Win32_NetworkAdapterConfiguration_MOW.ArpUseEtherSNAP_COL] as Boolean? ?? false;
                 }
             }
 
