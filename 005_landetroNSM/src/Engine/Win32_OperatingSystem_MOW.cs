@@ -178,7 +178,7 @@ namespace landetro.NSM.Engine
         {
             get
             {
-                return (int)values[CurrentTimeZone_COL];
+                return (short)values[CurrentTimeZone_COL];
             }
         }
         public const string DataExecutionPrevention_Available_COL = "DataExecutionPrevention_Available";
@@ -282,7 +282,7 @@ namespace landetro.NSM.Engine
         {
             get
             {
-                return (DateTime)values[InstallDate_COL];
+                return ManagementDateTimeConverter.ToDateTime((string)values[InstallDate_COL]);
             }
         }
         public const string LargeSystemCache_COL = "LargeSystemCache";
@@ -298,7 +298,7 @@ namespace landetro.NSM.Engine
         {
             get
             {
-                return (DateTime)values[LastBootUpTime_COL];
+                return ManagementDateTimeConverter.ToDateTime((string)values[LastBootUpTime_COL]);
             }
         }
         public const string LocalDateTime_COL = "LocalDateTime";
@@ -306,7 +306,7 @@ namespace landetro.NSM.Engine
         {
             get
             {
-                return (DateTime)values[LocalDateTime_COL];
+                return ManagementDateTimeConverter.ToDateTime((string)values[LocalDateTime_COL]);
             }
         }
         public const string Locale_COL = "Locale";
@@ -346,7 +346,9 @@ namespace landetro.NSM.Engine
         {
             get
             {
-                return (string)values[MUILanguages_COL];
+                object value = values[MUILanguages_COL];
+                string[] languages = value as string[];
+                return languages != null ? string.Join(",", languages) : (string)value;
             }
         }
         public const string Name_COL = "Name";
