@@ -78,6 +78,14 @@ namespace landetro.NSM.Properties
                     catch (Exception e)
                     {
                         e.LogException();
+                        try
+                        {
+                            File.Copy(OUTPUT_FILE_NAME, OUTPUT_FILE_NAME + ".bak", true);
+                        }
+                        catch (Exception copyError)
+                        {
+                            copyError.LogException();
+                        }
                     }
                 }
                 if (null == __instance)
