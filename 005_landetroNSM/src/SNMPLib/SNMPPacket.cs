@@ -120,18 +120,18 @@ namespace landetro.NSM.SNMPLib
 			byte[] o=SNMPObjectID(ObjectID);
 			byte[] n=SNMPNull();
 
-			// Calculate packet length
-			byte[] Data=new Byte[8+v.Length+c.Length+r.Length+e.Length+i.Length+o.Length+n.Length];
-
 			// Encode packet
-			byte[] s1=SNMPSequence(0x30,Data.Length-2);
-			int L=6+r.Length+e.Length+i.Length+o.Length;
-			byte[] s2=SNMPSequence((long)(this.PacketType),L);
-
-			int L3=4+o.Length;
-			byte[] s3=SNMPSequence(0x30,L3);
 			int L4=2+o.Length;
 			byte[] s4=SNMPSequence(0x30,L4);
+			int L3=s4.Length+L4;
+			byte[] s3=SNMPSequence(0x30,L3);
+			int L=r.Length+e.Length+i.Length+s3.Length+L3;
+			byte[] s2=SNMPSequence((long)(this.PacketType),L);
+			int L1=v.Length+c.Length+s2.Length+L;
+			byte[] s1=SNMPSequence(0x30,L1);
+
+			// Calculate packet length
+			byte[] Data=new Byte[s1.Length+L1];
 
 			// Append data
 			int n2=0;
@@ -158,16 +158,16 @@ namespace landetro.NSM.SNMPLib
 		{
 			// Save length
 			int p=0;
-			B.Insert(p++,(byte)(Len & 0xFF));
+			B.Insert(0,(byte)(Len & 0xFF));p++;
 			Len=Len >> 8;
 			// Append length
 			while(Len != 0)
 			{
-				B.Insert(p++,(byte)(Len & 0xFF));
+				B.Insert(0,(byte)(Len & 0xFF));p++;
 				Len=Len >> 8;
 			}
 			// Tag
-			if(p>1) B.Insert(0,(byte)(B.Count | (0x80)));
+			if(p>1 || (byte)B[0]>0x7F) B.Insert(0,(byte)(p | (0x80)));
 		}
 		// ---------------------------------------------------------
 		/// <summary>
@@ -183,7 +183,7 @@ namespace landetro.NSM.SNMPLib
 				B.Insert(0,(byte)(Val & 0xFF));
 				Val=Val >> 8;
 			}
-			while(Val!=0);
+			while(!((Val==0 && ((byte)B[0] & 0x80)==0) || (Val==-1 && ((byte)B[0] & 0x80)!=0)));
 			AddSNMPLength(ref B,B.Count);
 			// Create packet
 			byte[] Pack=new Byte[1+B.Count];
@@ -341,7 +341,7 @@ namespace landetro.NSM.SNMPLib
 				int year=Packet[Pos]*256+Packet[Pos+1];
 				int month=Packet[Pos+2];
 				int day=Packet[Pos+3];
-				if(year<2020 && year>1990 && month<13 && day<32)
+				if(year<=DateTime.Now.Year+1 && year>1990 && month<13 && day<32)
 				{
 					int h=Packet[Pos+4];
 					int m=Packet[Pos+5];
