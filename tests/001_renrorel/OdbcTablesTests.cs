@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Threading;
+using System.Xml.Serialization;
 using renrorel;
+using renrorel.ChangeTracking;
 using renrorel.DatabaseCaching;
 using renrorel.PannelSettings;
 using Xunit;
@@ -62,6 +67,47 @@ namespace Tests.Renrorel
             Assert.Equal(2, manager.GetViewInfo(name).Rows);
             Assert.Equal(2, new TableCache("PannelInfo").Select(string.Format("viewId={0}", viewId))[0]["column"]);
             Assert.Equal("open", manager.GetPannelInfo("pannel of " + name).Status);
+        }
+
+        [Fact]
+        public void SelectOfACachedFilterSeesRowsInsertedAndDeletedSince()
+        {
+            string module = "cacheTest_" + Guid.NewGuid().ToString("N"), filter = string.Format("module='{0}'", module);
+            TableCache table = new TableCache("ConfigNVPs");
+            Assert.Empty(table.Select(filter));
+            DataRow row = table.CreateRow();
+            row["id"] = DatabaseCache.AutoNumbers["ConfigNVPs"].Generate();
+            row["module"] = module;
+            row["name"] = "color";
+            table.Insert(row);
+            Assert.Single(table.Select(filter));
+            table.Delete(filter);
+            Assert.Empty(table.Select(filter));
+        }
+
+        [Fact]
+        public void ChangeMarkedByAnotherProcessIsKeptWhenThisOneMarksItsOwn()
+        {
+            string name = "table_" + Guid.NewGuid().ToString("N");
+            ChangeInfoMgr.MarkAsChanged(name + "_a", ChangeType.TableAltered);
+            string file = (Config.DataFolder_Operational + "/changeTracking.xml").Replace('\\', '/');
+            XmlSerializer serializer = new XmlSerializer(typeof(List<ChangeInfo>));
+            // the other process writes the file under the same named mutex
+            using (Mutex mutex = new Mutex(false, "EventsManager_CRMI_CHANGE-TRACK-FILE_{7ADC6677-1BCC-4d2a-9C15-FEF87032378E}"))
+            {
+                mutex.WaitOne();
+                List<ChangeInfo> list;
+                using (StreamReader reader = new StreamReader(file))
+                    list = (List<ChangeInfo>)serializer.Deserialize(reader);
+                list.Add(new ChangeInfo { ObjectName = name + "_other", ChangeType = ChangeType.TableAltered, TimeStamp = DateTime.Now });
+                using (StreamWriter writer = new StreamWriter(file))
+                    serializer.Serialize(writer, list);
+                mutex.ReleaseMutex();
+            }
+
+            ChangeInfoMgr.MarkAsChanged(name + "_b", ChangeType.TableAltered);
+            using (StreamReader reader = new StreamReader(file))
+                Assert.Contains((List<ChangeInfo>)serializer.Deserialize(reader), c => c.ObjectName == name + "_other");
         }
 
         [Fact]
