@@ -77,6 +77,35 @@ namespace Tests.Renrorel
         }
 
         [Fact]
+        public void ARuleIsKeptWhenItsNewNameOrItsDestinationIsTaken()
+        {
+            DObj folder = ConfigMgr.LocObj("ESM Settings.Processing.Rule Sets.Windows").LookupOrCreateTLObjectByName(Guid.NewGuid().ToString());
+            ProfilesManager profiles = new ProfilesManager();
+            Profile source = AddRuleSet(profiles, folder, "Source", 1, ProfileType.WindowsEvents);
+            Profile destination = AddRuleSet(profiles, folder, "Destination", 2, ProfileType.WindowsEvents);
+            string p = Guid.NewGuid().ToString("N");
+            RulesManager rules = new RulesManager();
+            rules.AddRule(new RuleInfo { Name = p + "a.b", ProfileId = source.Id, Enabled = true, Priority = 1 });
+            rules.AddRule(new RuleInfo { Name = p + "kept", ProfileId = source.Id, Enabled = true, Priority = 2 });
+            rules.AddRule(new RuleInfo { Name = p + "kept", ProfileId = destination.Id, Enabled = true, Priority = 1 });
+            try
+            {
+                // "a-b" is stored under the same key as "a.b"
+                Assert.True(rules.CheckIfRuleExists(RuleType.AllTypes, p + "a-b"));
+                RuleInfo kept = rules.GetRulesForProfile(source.Id).Single(r => r.Name == p + "kept");
+                kept.Name = p + "a.b";
+                rules.UpdateRule(kept);
+                rules.MoveRule(kept.Id, destination.Id);
+                Assert.Equal(new[] { p + "a.b", p + "kept" }, rules.GetRulesForProfile(source.Id).Select(r => r.Name));
+                Assert.Single(rules.GetRulesForProfile(destination.Id));
+            }
+            finally
+            {
+                folder.Parent.DeleteObjectById(folder.Id);
+            }
+        }
+
+        [Fact]
         public void RuleTakesTheDefaultActionProfileOfItsClassificationOrItsOwnAndTheDefaultThresholdMode()
         {
             DObj actionProfiles = O_ActionProfiles._DObj;
