@@ -220,6 +220,8 @@ namespace renrorel.UsersSettings
                 if (filter.Name != Utils.SanitizeString(group.Name))
                 {
                     renrorel.ESMSettings.Data.DObj filterParent = filter.Parent;
+                    if (filterParent.Objs.ContainsKey(Utils.SanitizeString(group.Name)))
+                        throw new ArgumentException("A group named '" + group.Name + "' already exists.");
                     filterParent.Objs.Remove(filter.Name);
                     filter.Name = Utils.SanitizeString(group.Name);
                     filterParent.Objs.Add(filter.Name, filter);
@@ -377,6 +379,8 @@ namespace renrorel.UsersSettings
                 if (filter.Name != Utils.SanitizeString(user.Name))
                 {
                     renrorel.ESMSettings.Data.DObj filterParent = filter.Parent;
+                    if (filterParent.Objs.ContainsKey(Utils.SanitizeString(user.Name)))
+                        throw new ArgumentException("A user named '" + user.Name + "' already exists.");
                     filterParent.Objs.Remove(filter.Name);
                     filter.Name = Utils.SanitizeString(user.Name);
                     filterParent.Objs.Add(filter.Name, filter);
