@@ -250,6 +250,8 @@ namespace renrorel.ComputersSettings
                 if (grpObj.Name != Utils.SanitizeString(group.Name))
                 {
                     ESMSettings.Data.DObj parent = grpObj.Parent;
+                    if (parent.Objs.ContainsKey(Utils.SanitizeString(group.Name)))
+                        throw new ArgumentException("A group named '" + group.Name + "' already exists.");
                     parent.Objs.Remove(grpObj.Name);
                     grpObj.Name = Utils.SanitizeString(group.Name);
                     parent.Objs.Add(grpObj.Name, grpObj);
@@ -732,6 +734,8 @@ namespace renrorel.ComputersSettings
                 if (compObj.Name != Utils.SanitizeString(info.Name))
                 {
                     ESMSettings.Data.DObj parent = compObj.Parent;
+                    if (parent.Objs.ContainsKey(Utils.SanitizeString(info.Name)))
+                        throw new ArgumentException("A computer named '" + info.Name + "' already exists.");
                     parent.Objs.Remove(compObj.Name);
                     compObj.Name = Utils.SanitizeString(info.Name);
                     parent.Objs.Add(compObj.Name, compObj);
