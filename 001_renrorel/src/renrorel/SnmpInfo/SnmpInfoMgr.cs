@@ -150,10 +150,12 @@ namespace renrorel.SnmpInfo
                 try
                 {
                     BinaryFormatter binFormat = new BinaryFormatter();
-                    FileStream fs = new FileStream(Config.DataFolder + @"\toolcfg_snmpTrapTypes.bin.gz", FileMode.Create);
-                    GZipStream gzComp = new GZipStream(fs, CompressionMode.Compress);
-                    binFormat.Serialize(gzComp, trapTypes);
-                    gzComp.Close();
+                    using (FileStream fs = new FileStream(Config.DataFolder + @"\toolcfg_snmpTrapTypes.bin.gz", FileMode.Create))
+                    using (GZipStream gzComp = new GZipStream(fs, CompressionMode.Compress))
+                    {
+                        binFormat.Serialize(gzComp, trapTypes);
+                        gzComp.Close();
+                    }
                 }
                 catch (Exception ex)
                 {
