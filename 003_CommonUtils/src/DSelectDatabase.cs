@@ -329,7 +329,7 @@ namespace CommonUtils
 
             comboBoxDlibName.Items.Clear();
             comboBoxDlibName.Text = string.Empty;
-            var currentName = fileConnection.DbName.ToLowerInvariant();
+            var currentName = (fileConnection.DbName ?? string.Empty).ToLowerInvariant();
 
             //must add already existing name in db location 
             if (!string.IsNullOrEmpty(newDbName))
