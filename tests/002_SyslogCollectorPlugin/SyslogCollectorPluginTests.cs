@@ -145,7 +145,8 @@ namespace Tests.SyslogCollector
             ConfigurationObject config = new ConfigurationObject();
             plugin.Initialize(config);
             Assert.Equal(new[] { "SyslogStartServer", "SyslogStopServer" }, config.DataProtocols);
-            plugin.ProcessData("SyslogStartServer", null, false, "tests", true);
+            // 0 tells the host the server started
+            Assert.Equal(0UL, plugin.ProcessData("SyslogStartServer", null, false, "tests", true));
             // the server binds its ports on threads of its own: a message sent before would be lost
             IPGlobalProperties ip = IPGlobalProperties.GetIPGlobalProperties();
             Assert.True(SpinWait.SpinUntil(() => ip.GetActiveUdpListeners().Any(e => e.Port == int.Parse(O_SyslogSettings.Port))

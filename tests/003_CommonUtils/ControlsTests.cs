@@ -92,6 +92,27 @@ namespace Tests.CommonUtils
         }
 
         [Fact]
+        public void FoldersTreeKeepsTheCheckedFoldersWhenRefreshed()
+        {
+            Ui.Run(() =>
+            {
+                CheckFoldersTreeView tree = Ui.Show(new CheckFoldersTreeView());
+                Guid reports = Guid.NewGuid(), security = Guid.NewGuid(), health = Guid.NewGuid();
+                tree.AddTreeData(Guid.Empty, reports, "Reports");
+                tree.AddTreeData(reports, security, "Security");
+                tree.AddTreeData(reports, health, "System health");
+                tree.SelectedIds = new[] { security };
+
+                tree.RefreshAll();
+                Assert.Equal(new[] { security }, tree.SelectedIds);
+                Assert.Equal(2, tree.Nodes[0].StateImageIndex);
+                // a folder added again under its id shows its new name
+                tree.AddTreeData(reports, health, "Health");
+                Assert.Equal("Health", tree.Nodes[0].Nodes[1].Text);
+            });
+        }
+
+        [Fact]
         public void MultiCheckListTogglesEachColumnOfARow()
         {
             Ui.Run(() =>

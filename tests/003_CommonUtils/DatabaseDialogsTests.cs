@@ -79,6 +79,53 @@ namespace Tests.CommonUtils
         }
 
         [Fact]
+        public void DatabaseDialogsOpenForAMissingFolderAndAConnectionWithoutName()
+        {
+            string missing = Path.Combine(Config.DataFolder, "Archive " + Guid.NewGuid().ToString("N"));
+            Ui.Run(() =>
+            {
+                DArchiveFolder archive = new DArchiveFolder { FileConnection = new DbConnInfo { Path = missing, DbName = null } };
+                Ui.WithDialogs(() => archive.ShowDialog(), form =>
+                {
+                    Assert.Equal("esmstg", Ui.Find<ComboBox>(form, "comboBoxDlibName").Text);
+                    Ui.Find<Button>(form, "btnCancel").PerformClick();
+                });
+                DSelectDatabase select = new DSelectDatabase { FileConnection = new DbConnInfo { Path = NewFolder(), DbName = null } };
+                Ui.WithDialogs(() => select.ShowDialog(), form =>
+                {
+                    Assert.Equal("esmstg", Ui.Find<ComboBox>(form, "comboBoxDlibName").Text);
+                    Ui.Find<Button>(form, "btnCancel").PerformClick();
+                });
+            });
+        }
+
+        [Fact]
+        public void DatabaseDialogsEncryptWhenTheConfirmationDiffersOnlyBySpaces()
+        {
+            Ui.Run(() =>
+            {
+                Func<DbConnInfo, Form>[] dialogs = { c => new DArchiveFolder { FileConnection = c }, c => new DSelectDatabase { FileConnection = c } };
+                foreach (Func<DbConnInfo, Form> open in dialogs)
+                {
+                    DbConnInfo connection = new DbConnInfo { Path = NewFolder(), DbName = "fresh" };
+                    Form dialog = open(connection);
+                    DialogResult result = DialogResult.None;
+                    Ui.WithDialogs(() => result = dialog.ShowDialog(), form =>
+                    {
+                        Ui.Find<CheckBox>(form, "chkEncryptData").Checked = true;
+                        Ui.Find<TextBox>(form, "edPassword").Text = "s3cret";
+                        Ui.Find<TextBox>(form, "edConfirmPassword").Text = "s3cret ";
+                        Ui.Find<Button>(form, "btnOK").PerformClick();
+                    });
+
+                    Assert.Equal(DialogResult.OK, result);
+                    Assert.True(connection.EncryptDb);
+                    Assert.Equal("s3cret", connection.EncryptionPassword);
+                }
+            });
+        }
+
+        [Fact]
         public void SelectDatabaseDialogMakesANewDatabaseAndRefusesAWrongPassword()
         {
             string folder = NewFolder();

@@ -68,6 +68,20 @@ namespace Tests.CommonUtils
         }
 
         [Fact]
+        public void DateRangeEditorGivesBackAStoredMonthOfAYearOutsideItsList()
+        {
+            Ui.Run(() =>
+            {
+                DateRangeEditor editor = Ui.Show(new DateRangeEditor());
+                foreach (int year in new[] { DateTime.Now.Year - 12, DateTime.Now.Year + 1 })
+                {
+                    editor.PopulateUI(new ReportGenerate(DateRangePatternType.Month) { MonthMonth = MonthType.May, MonthYear = year });
+                    Assert.Equal(year, editor.GetReportGenerate().MonthYear);
+                }
+            });
+        }
+
+        [Fact]
         public void DateRangeEditorRefusesARangeThatEndsBeforeItStarts()
         {
             Ui.Run(() =>
