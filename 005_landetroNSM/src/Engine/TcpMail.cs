@@ -160,9 +160,9 @@ namespace landetro.NSM.Engine
             this.Writer = new StreamWriter(stream);
             this.Reader = new StreamReader(stream);
             connectStatus = ReadLine();
-            // Any other greeting, a POP3 "+OK" greeting included, throws TcpMailException with the
+            // No greeting or any other, a POP3 "+OK" greeting included, throws TcpMailException with the
             // text "M_ConnectedFailed".
-            if (!connectStatus.StartsWith("* OK"))
+            if (connectStatus == null || !connectStatus.StartsWith("* OK"))
                 throw new TcpMailException("M_ConnectedFailed");
 
         }
