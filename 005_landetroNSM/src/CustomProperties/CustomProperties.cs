@@ -142,7 +142,7 @@ namespace landetro.NSM.CustomProperties
                 {
                     return wrongDiskK;
                 }
-                else if (this.Disk.Length == 1)
+                else if (this.Disk.Length == 1 || this.Disk.Length == 2)
                 {
                     char c = this.Disk.ToUpperInvariant().ToCharArray()[0];
                     if ((int)c < 65 || (int)c > 90)
@@ -327,7 +327,7 @@ namespace landetro.NSM.CustomProperties
                 {
                     return wrongDiskK;
                 }
-                else if (this.Disk.Length == 1)
+                else if (this.Disk.Length == 1 || this.Disk.Length == 2)
                 {
                     char c = this.Disk.ToUpperInvariant().ToCharArray()[0];
                     if ((int)c < 65 || (int)c > 90)
