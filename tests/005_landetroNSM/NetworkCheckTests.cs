@@ -104,6 +104,30 @@ namespace Tests.LandetroNSM
         }
 
         [Fact]
+        public void ImapCheckQuotesNamesWithSpacesAndTakesATaggedOnlyLogOnReply()
+        {
+            Func<string, string> imap = line =>
+                line == "$ LOGIN mailbox \"se cret\"" ? "$ OK LOGIN completed" :
+                line == "$ STATUS \"Sent 2024\" (MESSAGES)" ? "* STATUS \"Sent 2024\" (MESSAGES 5)\r\n$ OK STATUS completed" : "$ BAD";
+            using (var peer = new LinePeer("* OK IMAP ready", imap))
+            {
+                var check = new IMAPMailServer_AllProperties().CustomProperties;
+                check.TestHostName = "127.0.0.1";
+                check.TestUserName = "mailbox";
+                check.TestPassword = "se cret";
+                check.Port = peer.Port;
+                check.TimeoutMs = 2000;
+                check.EncryptedConnection = false;
+                check.FolderName = "Sent 2024";
+                check.PerformMailCount = true;
+                check.Operator = Equality_Operators.EqualTo;
+                check.MailCountValue = 5;
+                TestOutcome outcome = TestOutcome.Of(check);
+                Assert.True(outcome.Succeeded, outcome.Message);
+            }
+        }
+
+        [Fact]
         public void SmtpCheckConnectsOrSendsTheTestMail()
         {
             bool inData = false;

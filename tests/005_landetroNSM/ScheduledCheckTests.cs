@@ -132,6 +132,7 @@ namespace Tests.LandetroNSM
 
             Assert.True(SpinWait.SpinUntil(() => EventRows(check).Count > 0, 10000), "no events row");
             Assert.Equal("Computer not found " + removed, Text(EventRows(check).Single(), "check message"));
+            Assert.Equal("Computer not found (id: " + removed + ")", EventRows(check).Single().GetValue("monitored machine"));
         }
 
         static TCPIP_AllProperties TcpCheck(string name, int port)
