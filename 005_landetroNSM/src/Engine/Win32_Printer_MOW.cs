@@ -131,7 +131,7 @@ public uint HorizontalResolution {
 }
 public DateTime InstallDate { 
     get {
-        return (DateTime)values[InstallDate_COL];
+        return values[InstallDate_COL] == null ? DateTime.MinValue : ManagementDateTimeConverter.ToDateTime((string)values[InstallDate_COL]);
     }
 }
 public uint JobCountSinceLastReset { 
@@ -336,7 +336,7 @@ public string SystemName {
 }
 public DateTime TimeOfLastReset { 
     get {
-        return (DateTime)values[TimeOfLastReset_COL];
+        return values[TimeOfLastReset_COL] == null ? DateTime.MinValue : ManagementDateTimeConverter.ToDateTime((string)values[TimeOfLastReset_COL]);
     }
 }
 public DateTime UntilTime { 
