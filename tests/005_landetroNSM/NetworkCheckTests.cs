@@ -297,6 +297,31 @@ namespace Tests.LandetroNSM
         }
 
         [Fact]
+        public void SnmpCheckSendsALongCommunityAndReadsADateValue()
+        {
+            const string oid = "1.3.6.1.2.1.25.1.2.0";
+            byte[] oidBytes = new byte[] { 43 }.Concat(oid.Split('.').Skip(2).Select(byte.Parse)).ToArray();
+            byte[] asked = null;
+            byte[] date = { 0x07, 0xE8, 5, 17, 10, 30, 0, 0 };
+            byte[] reply = Ber.Tlv(0x30, Ber.Integer(0), Ber.Text("x"), Ber.Tlv(0xA2, Ber.Integer(1), Ber.Integer(0), Ber.Integer(0),
+                Ber.Tlv(0x30, Ber.Tlv(0x30, Ber.Tlv(0x06, oidBytes), Ber.Tlv(0x04, date)))));
+            using (var peer = new DatagramPeer(request => { asked = request; return reply; }))
+            {
+                var check = new SNMP_AllProperties().CustomProperties;
+                check.TestHostName = "127.0.0.1";
+                check.Port = peer.Port;
+                check.CommunityString = new string('c', 100);
+                check.ObjectID = oid;
+                check.Value = "2024";
+                TestOutcome outcome = TestOutcome.Of(check);
+                // a request of 128 bytes or more carries its length in a second byte after 0x81
+                Assert.Equal(new byte[] { 0x30, 0x81, (byte)(asked.Length - 3) }, asked.Take(3));
+                Assert.True(outcome.Succeeded, outcome.Message);
+                Assert.Equal("2024-05-17 10:30:00.0", outcome.Message);
+            }
+        }
+
+        [Fact]
         public void LdapCheckReadsTheDefaultNamingContextOfTheRootEntry()
         {
             byte[] bind = null;
