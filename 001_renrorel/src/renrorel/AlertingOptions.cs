@@ -78,6 +78,8 @@ namespace renrorel
 					confNode.AppendChild(node);
 				}
 
+				if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				node.ChildNodes[0].InnerText = val;												
 			}
 			catch(Exception ex)
@@ -224,6 +226,8 @@ namespace renrorel
 					this.curMailServer.AppendChild(node);
 				}
 				
+				if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				node.ChildNodes[0].InnerText = val;				
 			}
 			catch(Exception ex)
