@@ -100,6 +100,8 @@ namespace renrorel
 					this.moduleNode.AppendChild(node);
 				}
 
+				if (node.ChildNodes.Count == 0)
+					node.AppendChild(doc.CreateCDataSection(""));
 				node.ChildNodes[0].InnerText = val;				
 			}
 			catch(Exception ex)
