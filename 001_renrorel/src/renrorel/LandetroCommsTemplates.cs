@@ -118,6 +118,8 @@ namespace renrorel
 					xmlElem.AppendChild(m_xmlDoc.CreateCDataSection(""));
 					m_xmlCurrentTemplateNode.AppendChild(xmlElem);
 				}
+				if( xmlElem.ChildNodes.Count == 0 )
+					xmlElem.AppendChild(m_xmlDoc.CreateCDataSection(""));
 				xmlElem.ChildNodes[0].InnerText = val;
 			}
 			catch( Exception e )
