@@ -129,6 +129,10 @@ namespace renrorel
                     _CurNode.AppendChild(node);
                 }
 
+                if (node.ChildNodes.Count == 0)
+                {
+                    node.AppendChild(_XmlDoc.CreateCDataSection(""));
+                }
                 node.ChildNodes[0].InnerText = val;
             }
             catch (Exception e)
