@@ -77,6 +77,15 @@ namespace Tests.Renrorel
         }
 
         [Fact]
+        public void JobRunnerLogKeepsAMessageWithSemicolons()
+        {
+            Guid job = Guid.NewGuid();
+            JobRunnerLog.AddLogEntry(job, true, "3 events imported; 1 skipped");
+            Assert.Equal("3 events imported; 1 skipped", JobRunnerLog.GetLatestLogEntries()[job].Message);
+            Assert.Equal("3 events imported; 1 skipped", JobRunnerLog.GetLogEntries().Single(e => e.JobId == job).Message);
+        }
+
+        [Fact]
         public void MaintenanceJobStatusAndRotationSettingsAreKept()
         {
             Guid job = Guid.NewGuid();

@@ -44,6 +44,41 @@ namespace Tests.Renrorel
         }
 
         [Fact]
+        public void ObjectsAfterATextualConventionAreImported()
+        {
+            int n = new Random().Next(1, int.MaxValue);
+            string level = "epsilonLevel" + n;
+            string folder = Path.Combine(Path.GetTempPath(), level);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "TEST-EPSILON-MIB.mib"), string.Join("\n",
+                "TEST-EPSILON-MIB DEFINITIONS ::= BEGIN",
+                "IMPORTS",
+                "    OBJECT-TYPE, Integer32, enterprises FROM SNMPv2-SMI",
+                "    TEXTUAL-CONVENTION FROM SNMPv2-TC;",
+                "EpsilonLevel ::= TEXTUAL-CONVENTION",
+                "    STATUS      current",
+                "    DESCRIPTION \"A level.\"",
+                "    SYNTAX      Integer32 (0..9)",
+                "epsilonObjects OBJECT IDENTIFIER ::= { enterprises 64005 }",
+                level + " OBJECT-TYPE",
+                "    SYNTAX      EpsilonLevel",
+                "    MAX-ACCESS  read-only",
+                "    STATUS      current",
+                "    DESCRIPTION \"The level.\"",
+                "    ::= { epsilonObjects " + n + " }",
+                "END", ""));
+            using (ProgressForm form = new ProgressForm())
+            {
+                IntPtr handle = form.Handle;
+                KeyValuePair<bool, string> result = new MIBLoader().ImportFolder(folder, form.ReportProgress);
+                Assert.True(result.Key, result.Value);
+            }
+            Directory.Delete(folder, true);
+
+            Assert.Equal("43.6.1.4.1.64005." + n, SnmpInfoMgr.LoadSnmpInfo().LookupOidByName(level).Oid);
+        }
+
+        [Fact]
         public void FolderWithAMibOfAMissingImportEndsWithAnErrorNamingTheFile()
         {
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibs", "Bad");
