@@ -76,7 +76,7 @@ namespace NSESMSettings.NSAuthentication.NSGroups
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("Rights")))
 				{

@@ -307,7 +307,7 @@ namespace NSESMSettings.NSAuthentication.NSUsers
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("Rights")))
 				{

@@ -221,7 +221,7 @@ namespace NSESMSettings.NSEventSources.NSComputerGroups
         {
             get
             {
-                int data = (int)0;
+                int data = 0;
 
                 if (!this._DObj.Vals.ContainsKey("TextLogParseSchema"))
                 {
@@ -316,7 +316,7 @@ namespace NSESMSettings.NSEventSources.NSComputerGroups
         {
             get
             {
-                int data = (int)0;
+                int data = 0;
 
                 if (!this._DObj.Vals.ContainsKey("SyslogParseSchema"))
                 {
@@ -715,7 +715,7 @@ namespace NSESMSettings.NSEventSources.NSComputerGroups
         {
             get
             {
-                int data = (int)43200;
+                int data = 43200;
 
                 if (!this._DObj.Vals.ContainsKey("AuditThresholdInterval"))
                 {
@@ -734,7 +734,7 @@ namespace NSESMSettings.NSEventSources.NSComputerGroups
         {
             get
             {
-                int data = (int)0;
+                int data = 0;
 
                 if (!this._DObj.Vals.ContainsKey("MachineFunctionalType"))
                 {

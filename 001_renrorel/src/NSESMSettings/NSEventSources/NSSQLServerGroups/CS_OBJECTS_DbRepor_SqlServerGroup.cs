@@ -139,7 +139,7 @@ namespace NSESMSettings.NSEventSources.NSSQLServerGroups
         {
             get
             {
-                int data = (int)0;
+                int data = 0;
 
                 if (!this._DObj.Vals.ContainsKey("SqlServerType"))
                 {
@@ -158,7 +158,7 @@ namespace NSESMSettings.NSEventSources.NSSQLServerGroups
         {
             get
             {
-                int data = (int)15;
+                int data = 15;
 
                 if (!this._DObj.Vals.ContainsKey("ScanIntervalInMinutes"))
                 {
@@ -177,7 +177,7 @@ namespace NSESMSettings.NSEventSources.NSSQLServerGroups
         {
             get
             {
-                int data = (int)720;
+                int data = 720;
 
                 if (!this._DObj.Vals.ContainsKey("MaintenanceIntervalInMinutes"))
                 {

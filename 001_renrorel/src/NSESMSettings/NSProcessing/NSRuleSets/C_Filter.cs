@@ -173,7 +173,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("Color")))
 				{

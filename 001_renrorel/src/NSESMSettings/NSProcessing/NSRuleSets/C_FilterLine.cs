@@ -40,7 +40,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("IdFilter")))
 				{
@@ -59,7 +59,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get
 			{
-				int VAL							= (int)0;
+				int VAL							= 0;
 			
 				if(!_DObj.Vals.ContainsKey("Index"))
 				{
@@ -78,7 +78,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get
 			{
-				int VAL							= (int)0;
+				int VAL							= 0;
 			
 				if(!_DObj.Vals.ContainsKey("OpenBracketsCount"))
 				{
@@ -97,7 +97,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get
 			{
-				int VAL							= (int)0;
+				int VAL							= 0;
 			
 				if(!_DObj.Vals.ContainsKey("ClosedBracketsCount"))
 				{
@@ -154,7 +154,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("FieldOperator")))
 				{
@@ -173,7 +173,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("FieldType")))
 				{
@@ -249,7 +249,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("LineLinkOperator")))
 				{

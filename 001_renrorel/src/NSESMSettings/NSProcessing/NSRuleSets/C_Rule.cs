@@ -155,7 +155,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("Importance")))
 				{
@@ -193,7 +193,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("Priority")))
 				{
@@ -212,7 +212,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("ProfileId")))
 				{
@@ -231,7 +231,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("ThresholdInterval")))
 				{
@@ -250,7 +250,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("ThresholdOccurrences")))
 				{
@@ -269,7 +269,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("Type")))
 				{
@@ -288,7 +288,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				int VAL						    = (int)0;
+				int VAL						    = 0;
 			
 				if (!(_DObj.Vals.ContainsKey("NormalOperationalTime")))
 				{
@@ -307,7 +307,7 @@ namespace NSESMSettings.NSProcessing.NSRuleSets
 		{
 			get					
 			{
-				string VAL						    = (string)"";
+				string VAL						    = "";
 			
 				if (!(_DObj.Vals.ContainsKey("Tag")))
 				{
