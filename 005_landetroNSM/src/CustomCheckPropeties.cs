@@ -34,8 +34,7 @@ namespace landetro.NSM
         public string DumpProperties()
         {
             BaseClass obj = this as BaseClass;
-            var sb = Ex.DumpProperties(obj, "", null);
-            return sb;
+            return Ex.DumpProperties(obj, "", null);
         }
 
         public ComputerInfoWrapper GetComputerInfo(Guid id)

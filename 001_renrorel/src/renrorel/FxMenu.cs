@@ -63,8 +63,7 @@ namespace renrorel
 				if(ChildMenusCount<1)
 					return null;
 				index = 0;
-				FxMenu fxm = new FxMenu(nodes[0]);
-				return fxm;
+				return new FxMenu(nodes[0]);
 			}
 			catch(Exception ex)
 			{
@@ -79,8 +78,7 @@ namespace renrorel
 			{
 				if( (++index) >= ChildMenusCount)
 					return null;
-				FxMenu fxm = new FxMenu(nodes[index]);
-				return fxm;
+				return new FxMenu(nodes[index]);
 			}
 			catch(Exception ex)
 			{

@@ -330,8 +330,7 @@ namespace CommonUtils.Reporter
             }
             // The generation time is taken as the picker's full DateTime; the picker only shows
             // hours, minutes and seconds.
-            ReportSchedule schedule = new ReportSchedule(dtpGenerationTime.Value, SelectedPatternType, recurrancePattern);
-            return schedule;
+            return new ReportSchedule(dtpGenerationTime.Value, SelectedPatternType, recurrancePattern);
         }
 
         /// <summary>

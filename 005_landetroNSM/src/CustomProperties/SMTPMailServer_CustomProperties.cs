@@ -84,8 +84,7 @@ namespace landetro.NSM.CustomProperties
 				if (SendAnEmailToOneOrMoreRecipients == false)
 					return string.Empty;
 
-				string recipient = this.SMTPEMailRecipient.To;
-				return recipient;
+				return this.SMTPEMailRecipient.To;
 			}
 		}
 	}

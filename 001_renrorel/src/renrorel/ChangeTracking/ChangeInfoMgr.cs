@@ -39,8 +39,7 @@ namespace renrorel.ChangeTracking
         }
         public static bool ConfigDatabaseChanged()
         {
-            bool res = m_dbTimeStamp < GetDbTimeStamp();
-            return res;
+            return m_dbTimeStamp < GetDbTimeStamp();
         }
         public static void ResetDatabaseChange()
         {

@@ -177,8 +177,7 @@ namespace renrorel.DatabaseCaching
             {
                 loadData();
             }
-            DataRow newRow = m_ds.Tables[TableName].NewRow();
-            return newRow;
+            return m_ds.Tables[TableName].NewRow();
         }
 
         public void Insert(DataRow row)

@@ -150,8 +150,7 @@ namespace renrorel.Reporting
         public static string GetThumbPath(string outputPath)
         {
             string ofname = Path.GetFileNameWithoutExtension(outputPath);
-            string thmFile = Path.Combine(Path.GetDirectoryName(outputPath), ofname + "_preview" + Path.GetExtension(outputPath));
-            return thmFile;
+            return Path.Combine(Path.GetDirectoryName(outputPath), ofname + "_preview" + Path.GetExtension(outputPath));
         }
     } //--- class ends
 }
