@@ -439,7 +439,7 @@ namespace landetro.NSM.SNMPLib
 		/// <returns>IP address</returns>
 		private string GetSNMPIPAddress(ref byte[] Packet,ref int Pos)
 		{
-			if(Packet[Pos++]!=0x40) throw (new Exception("ASN.1 IPAddress expected."));
+			if(Packet[Pos++] != (byte)SnmpType.IPAddress) throw (new Exception("ASN.1 IPAddress expected."));
 			int L=GetSNMPLength(ref Packet,ref Pos);
 			string RetVal="";
 			for(int i=0;i<L;i++)

@@ -28,7 +28,7 @@ namespace renrorel.FilteringConfig
                 var recurrancePatternType = (RecurrancePatternType)System.Enum.Parse(typeof(RecurrancePatternType), ptnTypeNames[ndx]);
 
                 // Skip the zero value
-                if ((int)recurrancePatternType != 0)
+                if (recurrancePatternType != RecurrancePatternType.None)
                 {
                     recurrancePatternTypeNames.Add(recurrancePatternType.GetDictionaryValue());
                 }
@@ -94,7 +94,7 @@ namespace renrorel.FilteringConfig
                 var monthType = (MonthType)System.Enum.Parse(typeof(MonthType), ptnTypeNames[ndx]);
 
                 // Skip the zero value
-                if ((int)monthType != 0)
+                if (monthType != MonthType.None)
                     monthTypeNames.Add(monthType.GetDictionaryValue());
             }
 
@@ -126,7 +126,7 @@ namespace renrorel.FilteringConfig
                 var dayOfWeekType = (DayOfWeekType)System.Enum.Parse(typeof(DayOfWeekType), ptnTypeNames[ndx]);
 
                 // Skip the zero value
-                if ((int)dayOfWeekType != 0)
+                if (dayOfWeekType != DayOfWeekType.None)
                     dayOfWeekTypeNames.Add(dayOfWeekType.GetDictionaryValue());
             }
 
