@@ -454,9 +454,9 @@ namespace CollectorEngine
                     {
                         if (udpSocket.Available > receivedData.Length)
                         {
-                            byte[] evenbiggaderRec = new byte[udpSocket.Available];
-                            szReceived = udpSocket.ReceiveFrom(evenbiggaderRec, ref endPoint);
-                            System.Buffer.BlockCopy(evenbiggaderRec, 0, receivedData, 0, 1024);
+                            byte[] largeDatagram = new byte[udpSocket.Available];
+                            szReceived = udpSocket.ReceiveFrom(largeDatagram, ref endPoint);
+                            System.Buffer.BlockCopy(largeDatagram, 0, receivedData, 0, 1024);
                             szReceived = 1024;
                         }
                         else

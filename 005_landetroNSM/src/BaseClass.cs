@@ -284,8 +284,8 @@ namespace landetro.NSM
                 IExDataErrorInfo valueAsExDataErrorInfo = value as IExDataErrorInfo;
                 if (valueAsExDataErrorInfo != null)
                 {
-                    var skupIfError = prop.FindFirstAttribute<SkipDataErrorVerifyAttribute>(true);
-                    if (skupIfError != null)
+                    var skipIfError = prop.FindFirstAttribute<SkipDataErrorVerifyAttribute>(true);
+                    if (skipIfError != null)
                         return null;
                     else if (valueAsExDataErrorInfo.NoError)
                         return null;

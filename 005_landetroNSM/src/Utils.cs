@@ -59,7 +59,7 @@ namespace landetro.NSM
 
 
 
-            List<PropertyInfo> spis = new List<PropertyInfo>();
+            List<PropertyInfo> undeclaredMembers = new List<PropertyInfo>();
 
             foreach (PropertyInfo pi in type.GetProperties())
             {
@@ -84,19 +84,19 @@ namespace landetro.NSM
                 {
                     continue;
                 }
-                    spis.Add(pi);
+                    undeclaredMembers.Add(pi);
                 
                 
                 
             }
-            if (spis.Count == 0)
+            if (undeclaredMembers.Count == 0)
             {
                 return sb.ToString();
             }
             if (sb.Length == 0) { sb.AppendLine(type.Name); }
             sb.AppendLine("** DataMemberAttribute missing");
             sb.Append("          ");
-            foreach (var pi in spis)
+            foreach (var pi in undeclaredMembers)
             {
                 sb.Append(pi.Name + " ");
             }

@@ -12,7 +12,7 @@ namespace landetro.NSM.Checks
         private readonly List<string> _messages = new List<string>();
 
         #region .ctor
-        public CheckResult(AllProperties detachedClone, Guid computerId, int runrNr, bool isTest)
+        public CheckResult(AllProperties detachedClone, Guid computerId, int runNr, bool isTest)
         {
             IsTest = isTest;
             RaiseMessage(Ex.Translate("Check: '{0}'", detachedClone.GeneralPropeties.Name));
@@ -21,7 +21,7 @@ namespace landetro.NSM.Checks
             AddMessage(s);
             DetachedClone = detachedClone;
             StartRun = DateTime.UtcNow;
-            RunNr = runrNr;
+            RunNr = runNr;
             ComputerId = computerId;
 
             var c = ComputersManagerWrapper.GetComputerById(computerId);

@@ -428,9 +428,9 @@ namespace landetro.NSM.Checks
         /// </summary>
         /// <param name="allPropertiesId">Id</param>
         /// <param name="computerName">The computer Name</param>
-        /// <param name="sussceded">True for success check</param>
+        /// <param name="succeeded">True for success check</param>
         /// <param name="generateAudit">True if NSM should generate audit event</param>
-        private static void UpdateLastRun(Guid allPropertiesId, string computerName, bool sussceded,
+        private static void UpdateLastRun(Guid allPropertiesId, string computerName, bool succeeded,
             bool generateAudit)
         {
             NSMLog.LogInfo("Update Last Run");
@@ -456,7 +456,7 @@ namespace landetro.NSM.Checks
                 if (generateAudit)
                     lr.LastGenerateDate = DateTime.UtcNow;
                 // save last succeded value
-                lr.Succeeded = sussceded;
+                lr.Succeeded = succeeded;
                 lr.Nr = lr.Nr + 1;
             }
             finally

@@ -549,9 +549,9 @@ namespace renrorel.DbStructure
         }
         static public Dictionary<string, LogTableInfo> GetVistaLogTree()
         {
-            Dictionary<string, LogTableInfo> mytemp;
+            Dictionary<string, LogTableInfo> tree;
             Dictionary<string, LogTableInfo> retVal = new Dictionary<string, LogTableInfo>();
-            mytemp = null;
+            tree = null;
 
             try
             {
@@ -563,13 +563,13 @@ namespace renrorel.DbStructure
                     retVal[info.TreeName] = info;
                 }
 
-                mytemp = ListToTree(retVal);
+                tree = ListToTree(retVal);
             }
             catch (Exception ex)
             {
                 LANDETROLog.LogException( ex);
             }
-            return mytemp;
+            return tree;
         }
         static public Dictionary<string, LogTableInfo> ListToTree(Dictionary<string, LogTableInfo> list)
         {

@@ -381,11 +381,11 @@ namespace renrorel.ImportExportSettings
             jobInfo._DObj["TimeAmount"] = job.TimeAmount;
             jobInfo._DObj["Occurrence"] = job.Occurrence;
 
-            DObj db = jobInfo._DObj.LookupOrCreateTLObjectByName("PeriodFilter");
-            FilteringConfig.FilteringConfig.SaveFilterToObj(job.PeriodFilter, db);
+            DObj periodFilterObj = jobInfo._DObj.LookupOrCreateTLObjectByName("PeriodFilter");
+            FilteringConfig.FilteringConfig.SaveFilterToObj(job.PeriodFilter, periodFilterObj);
 
-            DObj db2 = jobInfo._DObj.LookupOrCreateTLObjectByName("Filter");
-            FilteringConfig.FilteringConfig.SaveFilterToObj(job.Filter, db2);
+            DObj filterObj = jobInfo._DObj.LookupOrCreateTLObjectByName("Filter");
+            FilteringConfig.FilteringConfig.SaveFilterToObj(job.Filter, filterObj);
 
             jobInfo._DObj.IsModified = true;
         }

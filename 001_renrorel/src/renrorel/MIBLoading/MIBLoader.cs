@@ -91,11 +91,11 @@ namespace renrorel.MIBLoading
                 {
 
 
-                    foreach (SnmpOid oncho in rootOid.SubItems)
+                    foreach (SnmpOid child in rootOid.SubItems)
                     {
-                        if (oncho.Name == "org")
+                        if (child.Name == "org")
                         {
-                            rootOid = oncho;
+                            rootOid = child;
                         }
                     }
                     rootOid.Name = "iso.org";

@@ -105,9 +105,9 @@ namespace renrorel.Reporting
 
         private void AdjustNextDateForWeeklyPattern(ref DateTime currentDate, ref DateTime nextDate)
         {
-            DateTime pocetakTjedna = currentDate;
-            while (pocetakTjedna.DayOfWeek != DayOfWeek.Sunday)
-                pocetakTjedna = pocetakTjedna.AddDays(-1);
+            DateTime weekStart = currentDate;
+            while (weekStart.DayOfWeek != DayOfWeek.Sunday)
+                weekStart = weekStart.AddDays(-1);
 
             BitArray ba = new BitArray(7);
             foreach (DayOfWeek dow in this.WeeklyPattern.SelectedWeekDays)
@@ -115,7 +115,7 @@ namespace renrorel.Reporting
 
             for (int i = 0; i < 7; i++)
             {
-                DateTime theDate = pocetakTjedna.AddDays(i);
+                DateTime theDate = weekStart.AddDays(i);
                 if (ba[i])
                 {
                     DateTime da = new DateTime(theDate.Year, theDate.Month, theDate.Day, nextDate.Hour, nextDate.Minute, nextDate.Second);
@@ -130,7 +130,7 @@ namespace renrorel.Reporting
             {
                 if (ba[i])
                 {
-                    DateTime theDate = pocetakTjedna.AddDays(i + 7);
+                    DateTime theDate = weekStart.AddDays(i + 7);
                     nextDate = new DateTime(theDate.Year, theDate.Month, theDate.Day, nextDate.Hour, nextDate.Minute, nextDate.Second);
                     return;
                 }
