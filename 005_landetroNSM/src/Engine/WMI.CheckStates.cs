@@ -1,6 +1,7 @@
 /*
- * What the WMI checks of WMI.2.cs collect while WMI enumerates the objects of a class: each handler
- * looks for the process, printer or group the check names and keeps the values it needs.
+ * What the WMI checks of WMI.ProcessPrinterGroupAndCommandChecks.cs collect while WMI enumerates the
+ * objects of a class: each handler looks for the process, printer or group the check names and keeps
+ * the values it needs.
  */
 using System;
 using System.Collections.Generic;
