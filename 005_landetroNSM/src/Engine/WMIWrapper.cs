@@ -304,7 +304,7 @@ namespace landetro.NSM.Engine
             public string ErrorMethodology { get { return (String) values[ErrorMethodology_COL]; } }
             public string FirmwareRevision { get { return (String) values[FirmwareRevision_COL]; } }
             public UInt32 Index { get { return (UInt32) values[Index_COL]; } }
-            public DateTime InstallDate { get { return values[InstallDate_COL] == null ? DateTime.MinValue : ManagementDateTimeConverter.ToDateTime((String) values[InstallDate_COL]); } }
+            public DateTime InstallDate { get { return DmtfToDateTime(values[InstallDate_COL]); } }
             public string InterfaceType { get { return (String) values[InterfaceType_COL]; } }
             public UInt32 LastErrorCode { get { return (UInt32) values[LastErrorCode_COL]; } }
             public string Manufacturer { get { return (String) values[Manufacturer_COL]; } }
@@ -505,7 +505,7 @@ namespace landetro.NSM.Engine
             public string DisplayName { get { return (String) values[DisplayName_COL]; } }
             public string ErrorControl { get { return (String) values[ErrorControl_COL]; } }
             public UInt32 ExitCode { get { return (UInt32) values[ExitCode_COL]; } }
-            public DateTime InstallDate { get { return values[InstallDate_COL] == null ? DateTime.MinValue : ManagementDateTimeConverter.ToDateTime((String) values[InstallDate_COL]); } }
+            public DateTime InstallDate { get { return DmtfToDateTime(values[InstallDate_COL]); } }
             public string Name { get { return (String) values[Name_COL]; } }
             public string PathName { get { return (String) values[PathName_COL]; } }
             public UInt32 ProcessId { get { return (UInt32) values[ProcessId_COL]; } }

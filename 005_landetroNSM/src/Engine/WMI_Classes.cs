@@ -248,17 +248,8 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return ToDateTime(this.values[CreationDate_COL]);
+                    return DmtfToDateTime(this.values[CreationDate_COL]);
                 }
-            }
-
-            private static System.DateTime ToDateTime(object value)
-            {
-                if (value == null)
-                {
-                    return System.DateTime.MinValue;
-                }
-                return ManagementDateTimeConverter.ToDateTime((string)value);
             }
 
             public string CSCreationClassName
@@ -321,7 +312,7 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return ToDateTime(this.values[InstallDate_COL]);
+                    return DmtfToDateTime(this.values[InstallDate_COL]);
                 }
             }
 
@@ -529,7 +520,7 @@ namespace landetro.NSM.Engine
             {
                 get
                 {
-                    return ToDateTime(this.values[TerminationDate_COL]);
+                    return DmtfToDateTime(this.values[TerminationDate_COL]);
                 }
             }
 

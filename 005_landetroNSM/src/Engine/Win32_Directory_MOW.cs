@@ -340,8 +340,7 @@ public bool Hidden {
 }
 public DateTime InstallDate { 
     get {
-        object installDate = values[InstallDate_COL];
-        return installDate == null ? default(DateTime) : ManagementDateTimeConverter.ToDateTime((string)installDate);
+        return DmtfToDateTime(values[InstallDate_COL]);
     }
 }
 public ulong InUseCount { 

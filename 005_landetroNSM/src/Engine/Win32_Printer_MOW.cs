@@ -131,7 +131,7 @@ public uint HorizontalResolution {
 }
 public DateTime InstallDate { 
     get {
-        return values[InstallDate_COL] == null ? DateTime.MinValue : ManagementDateTimeConverter.ToDateTime((string)values[InstallDate_COL]);
+        return DmtfToDateTime(values[InstallDate_COL]);
     }
 }
 public uint JobCountSinceLastReset { 
@@ -336,7 +336,7 @@ public string SystemName {
 }
 public DateTime TimeOfLastReset { 
     get {
-        return values[TimeOfLastReset_COL] == null ? DateTime.MinValue : ManagementDateTimeConverter.ToDateTime((string)values[TimeOfLastReset_COL]);
+        return DmtfToDateTime(values[TimeOfLastReset_COL]);
     }
 }
 public DateTime UntilTime { 
