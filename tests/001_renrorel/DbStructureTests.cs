@@ -38,6 +38,9 @@ namespace Tests.Renrorel
             Assert.Equal(3, DbStructureInfo.GetLogTableInfoByName(table).Index);
             Assert.Equal(LogType.CustomTextLog, DbStructureInfo.GetLogTypeFromTableName(table));
             Assert.True(DbStructureInfo.GetWindowsLogTree().ContainsKey(table + " log"));
+            info.LogName = "IDS_LOG_" + table;
+            DbStructureInfo.UpdateLogTableInfo(info);
+            Assert.Equal(table, DbStructureInfo.GetLogNameFromId(info.Id));
 
             DbStructureInfo.DeleteLogTableInfo(info);
             Assert.Null(DbStructureInfo.GetLogTableInfoById(info.Id));

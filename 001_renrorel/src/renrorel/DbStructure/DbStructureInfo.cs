@@ -373,7 +373,7 @@ namespace renrorel.DbStructure
                     retVal = (string)foundObj["LogName"];
                 }
 
-                retVal.Replace("IDS_LOG_", "");
+                retVal = retVal.Replace("IDS_LOG_", "");
                 LANDETROLog.LogInfo("Log name retreived is: '{0}'", retVal);
             }
             catch (Exception ex)
