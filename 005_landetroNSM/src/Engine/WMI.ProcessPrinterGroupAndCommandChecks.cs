@@ -175,7 +175,7 @@ namespace landetro.NSM.Engine
                     return;
                 }
 
-                if (props.ProcessCheckType == ProcessCheckTypes.VirtualMemory)
+                if (props.ProcessCheckType == ProcessCheckTypes.PhysicalMemory)
                 {
                     if (props.Operator == ProcessPropertiesOperators.Greater)
                         isFinalResuktSuccess = column.workingSet1 > props.Value;
@@ -186,7 +186,7 @@ namespace landetro.NSM.Engine
                     return;
                 }
 
-                if (props.ProcessCheckType == ProcessCheckTypes.PhysicalMemory)
+                if (props.ProcessCheckType == ProcessCheckTypes.VirtualMemory)
                 {
                     if (props.Operator == ProcessPropertiesOperators.Greater)
                         isFinalResuktSuccess = column.virtualBytes1 > props.Value;
