@@ -596,11 +596,11 @@ namespace landetro.NSM.Engine
             }
 
             public const string Capabilities_COL = nameof(Capabilities);
-            public ushort Capabilities
+            public ushort[] Capabilities
             {
                 get
                 {
-                    return (ushort)values[Capabilities_COL];
+                    return (ushort[])values[Capabilities_COL];
                 }
             }
 
@@ -668,11 +668,11 @@ namespace landetro.NSM.Engine
             }
 
             public const string CurrentCapabilities_COL = nameof(CurrentCapabilities);
-            public ushort CurrentCapabilities
+            public ushort[] CurrentCapabilities
             {
                 get
                 {
-                    return (ushort)values[CurrentCapabilities_COL];
+                    return (ushort[])values[CurrentCapabilities_COL];
                 }
             }
 

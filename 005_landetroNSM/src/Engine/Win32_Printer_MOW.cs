@@ -19,9 +19,9 @@ public bool Default {
         return (bool)values[Default_COL];
     }
 }
-public ushort DefaultCapabilities { 
+public ushort[] DefaultCapabilities { 
     get {
-        return (ushort)values[DefaultCapabilities_COL];
+        return (ushort[])values[DefaultCapabilities_COL];
     }
 }
 public uint DefaultCopies { 
@@ -144,9 +144,9 @@ public bool KeepPrintedJobs {
         return (bool)values[KeepPrintedJobs_COL];
     }
 }
-public ushort LanguagesSupported { 
+public ushort[] LanguagesSupported { 
     get {
-        return (ushort)values[LanguagesSupported_COL];
+        return (ushort[])values[LanguagesSupported_COL];
     }
 }
 public uint LastErrorCode { 
@@ -186,7 +186,7 @@ public uint MaxSizeSupported {
 }
 public string MimeTypesSupported { 
     get {
-        return (string)values[MimeTypesSupported_COL];
+        return values[MimeTypesSupported_COL] is string[] mimeTypes ? string.Join(", ", mimeTypes) : (string)values[MimeTypesSupported_COL];
     }
 }
 public string Name { 
@@ -196,7 +196,7 @@ public string Name {
 }
 public string NaturalLanguagesSupported { 
     get {
-        return (string)values[NaturalLanguagesSupported_COL];
+        return values[NaturalLanguagesSupported_COL] is string[] languages ? string.Join(", ", languages) : (string)values[NaturalLanguagesSupported_COL];
     }
 }
 public bool Network { 
@@ -204,14 +204,14 @@ public bool Network {
         return (bool)values[Network_COL];
     }
 }
-public ushort PaperSizesSupported { 
+public ushort[] PaperSizesSupported { 
     get {
-        return (ushort)values[PaperSizesSupported_COL];
+        return (ushort[])values[PaperSizesSupported_COL];
     }
 }
 public string PaperTypesAvailable { 
     get {
-        return (string)values[PaperTypesAvailable_COL];
+        return values[PaperTypesAvailable_COL] is string[] paperTypes ? string.Join(", ", paperTypes) : (string)values[PaperTypesAvailable_COL];
     }
 }
 public string Parameters { 
@@ -229,9 +229,9 @@ public string PortName {
         return (string)values[PortName_COL];
     }
 }
-public ushort PowerManagementCapabilities { 
+public ushort[] PowerManagementCapabilities { 
     get {
-        return (ushort)values[PowerManagementCapabilities_COL];
+        return (ushort[])values[PowerManagementCapabilities_COL];
     }
 }
 public bool PowerManagementSupported { 
@@ -241,7 +241,7 @@ public bool PowerManagementSupported {
 }
 public string PrinterPaperNames { 
     get {
-        return (string)values[PrinterPaperNames_COL];
+        return values[PrinterPaperNames_COL] is string[] paperNames ? string.Join(", ", paperNames) : (string)values[PrinterPaperNames_COL];
     }
 }
 public uint PrinterState { 
