@@ -367,9 +367,9 @@ namespace landetro.NSM.Engine
             {
                 get { return (string)values[WMI.Win32_Volume_MOW.PNPDeviceID_COL]; }
             }
-            public UInt16 PowerManagementCapabilities
+            public UInt16[] PowerManagementCapabilities
             {
-                get { return (UInt16)values[WMI.Win32_Volume_MOW.PowerManagementCapabilities_COL]; }
+                get { return (UInt16[])values[WMI.Win32_Volume_MOW.PowerManagementCapabilities_COL]; }
             }
             public bool PowerManagementSupported
             {
