@@ -141,15 +141,20 @@ namespace landetro.NSM.Engine
                 
                 Action<Win32_EncryptableVolume_MOW> onRead = delegate(Win32_EncryptableVolume_MOW s)
                 {
-                    found = true;
                     if (!disk.Equals(s.DriveLetter, StringComparison.InvariantCultureIgnoreCase))
                     {
+                        return;
+                    }
+                    found = true;
+                    string method = s.getEncryptionAlgorithmText();
+                    if (method == Ex.Translate("none"))
+                    {
                         successfully = false;
-                        endMessge = Ex.Translate("The volume for drive {0} uses {1} : encryption method", s.DriveLetter, s.getEncryptionAlgorithmText());
+                        endMessge = Ex.Translate("The volume for drive {0} uses {1} : encryption method", s.DriveLetter, method);
                     }
                     else
                     {
-                        Ex.Log("Encryption algorirthm found for {0} : {1}", disk, s.getEncryptionAlgorithmText());
+                        Ex.Log("Encryption algorirthm found for {0} : {1}", disk, method);
                     }
                 };
 
