@@ -289,7 +289,7 @@ namespace landetro.NSM.Engine
             }
 
             public UInt32 BytesPerSector { get { return (UInt32) values[BytesPerSector_COL]; } }
-            public UInt16 Capabilities { get { return (UInt16) values[Capabilities_COL]; } }
+            public UInt16[] Capabilities { get { return (UInt16[]) values[Capabilities_COL]; } }
             public string CapabilityDescriptions { get { string[] descriptions = (string[]) values[CapabilityDescriptions_COL]; return descriptions == null ? null : String.Join(", ", descriptions); } }
             public string Caption { get { return (String) values[Caption_COL]; } }
             public string CompressionMethod { get { return (String) values[CompressionMethod_COL]; } }
@@ -319,7 +319,7 @@ namespace landetro.NSM.Engine
             public UInt32 NumberOfMediaSupported { get { return (UInt32) values[NumberOfMediaSupported_COL]; } }
             public UInt32 Partitions { get { return (UInt32) values[Partitions_COL]; } }
             public string PNPDeviceID { get { return (String) values[PNPDeviceID_COL]; } }
-            public UInt16 PowerManagementCapabilities { get { return (UInt16) values[PowerManagementCapabilities_COL]; } }
+            public UInt16[] PowerManagementCapabilities { get { return (UInt16[]) values[PowerManagementCapabilities_COL]; } }
             public bool PowerManagementSupported { get { return (Boolean) values[PowerManagementSupported_COL]; } }
             public UInt32 SCSIBus { get { return (UInt32) values[SCSIBus_COL]; } }
             public UInt16 SCSILogicalUnit { get { return (UInt16) values[SCSILogicalUnit_COL]; } }
