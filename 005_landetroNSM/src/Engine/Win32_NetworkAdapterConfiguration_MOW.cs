@@ -183,11 +183,11 @@ namespace landetro.NSM.Engine
             }
 
 
-            public Boolean DeadGWDetectEnabled
+            public Boolean? DeadGWDetectEnabled
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.DeadGWDetectEnabled_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.DeadGWDetectEnabled_COL];
                 }
             }
 
@@ -201,20 +201,20 @@ namespace landetro.NSM.Engine
             }
 
 
-            public byte DefaultTOS
+            public byte? DefaultTOS
             {
                 get
                 {
-                    return (byte)values[Win32_NetworkAdapterConfiguration_MOW.DefaultTOS_COL];
+                    return (byte?)values[Win32_NetworkAdapterConfiguration_MOW.DefaultTOS_COL];
                 }
             }
 
 
-            public byte DefaultTTL
+            public byte? DefaultTTL
             {
                 get
                 {
-                    return (byte)values[Win32_NetworkAdapterConfiguration_MOW.DefaultTTL_COL];
+                    return (byte?)values[Win32_NetworkAdapterConfiguration_MOW.DefaultTTL_COL];
                 }
             }
 
@@ -282,11 +282,11 @@ namespace landetro.NSM.Engine
             }
 
 
-            public Boolean DNSEnabledForWINSResolution
+            public Boolean? DNSEnabledForWINSResolution
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.DNSEnabledForWINSResolution_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.DNSEnabledForWINSResolution_COL];
                 }
             }
 
@@ -309,29 +309,29 @@ namespace landetro.NSM.Engine
             }
 
 
-            public Boolean DomainDNSRegistrationEnabled
+            public Boolean? DomainDNSRegistrationEnabled
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.DomainDNSRegistrationEnabled_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.DomainDNSRegistrationEnabled_COL];
                 }
             }
 
 
-            public UInt32 ForwardBufferMemory
+            public UInt32? ForwardBufferMemory
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.ForwardBufferMemory_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.ForwardBufferMemory_COL];
                 }
             }
 
 
-            public Boolean FullDNSRegistrationEnabled
+            public Boolean? FullDNSRegistrationEnabled
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.FullDNSRegistrationEnabled_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.FullDNSRegistrationEnabled_COL];
                 }
             }
 
@@ -345,11 +345,11 @@ namespace landetro.NSM.Engine
             }
 
 
-            public byte IGMPLevel
+            public byte? IGMPLevel
             {
                 get
                 {
-                    return (byte)values[Win32_NetworkAdapterConfiguration_MOW.IGMPLevel_COL];
+                    return (byte?)values[Win32_NetworkAdapterConfiguration_MOW.IGMPLevel_COL];
                 }
             }
 
@@ -381,11 +381,11 @@ namespace landetro.NSM.Engine
             }
 
 
-            public UInt32 IPConnectionMetric
+            public UInt32? IPConnectionMetric
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.IPConnectionMetric_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.IPConnectionMetric_COL];
                 }
             }
 
@@ -399,20 +399,20 @@ namespace landetro.NSM.Engine
             }
 
 
-            public Boolean IPFilterSecurityEnabled
+            public Boolean? IPFilterSecurityEnabled
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.IPFilterSecurityEnabled_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.IPFilterSecurityEnabled_COL];
                 }
             }
 
 
-            public Boolean IPPortSecurityEnabled
+            public Boolean? IPPortSecurityEnabled
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.IPPortSecurityEnabled_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.IPPortSecurityEnabled_COL];
                 }
             }
 
@@ -453,11 +453,11 @@ namespace landetro.NSM.Engine
             }
 
 
-            public Boolean IPUseZeroBroadcast
+            public Boolean? IPUseZeroBroadcast
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.IPUseZeroBroadcast_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.IPUseZeroBroadcast_COL];
                 }
             }
 
@@ -471,11 +471,11 @@ namespace landetro.NSM.Engine
             }
 
 
-            public Boolean IPXEnabled
+            public Boolean? IPXEnabled
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.IPXEnabled_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.IPXEnabled_COL];
                 }
             }
 
@@ -489,11 +489,11 @@ namespace landetro.NSM.Engine
             }
 
 
-            public UInt32 IPXMediaType
+            public UInt32? IPXMediaType
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.IPXMediaType_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.IPXMediaType_COL];
                 }
             }
 
@@ -516,20 +516,20 @@ namespace landetro.NSM.Engine
             }
 
 
-            public UInt32 KeepAliveInterval
+            public UInt32? KeepAliveInterval
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.KeepAliveInterval_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.KeepAliveInterval_COL];
                 }
             }
 
 
-            public UInt32 KeepAliveTime
+            public UInt32? KeepAliveTime
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.KeepAliveTime_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.KeepAliveTime_COL];
                 }
             }
 
@@ -543,38 +543,38 @@ namespace landetro.NSM.Engine
             }
 
 
-            public UInt32 MTU
+            public UInt32? MTU
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.MTU_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.MTU_COL];
                 }
             }
 
 
-            public UInt32 NumForwardPackets
+            public UInt32? NumForwardPackets
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.NumForwardPackets_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.NumForwardPackets_COL];
                 }
             }
 
 
-            public Boolean PMTUBHDetectEnabled
+            public Boolean? PMTUBHDetectEnabled
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.PMTUBHDetectEnabled_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.PMTUBHDetectEnabled_COL];
                 }
             }
 
 
-            public Boolean PMTUDiscoveryEnabled
+            public Boolean? PMTUDiscoveryEnabled
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.PMTUDiscoveryEnabled_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.PMTUDiscoveryEnabled_COL];
                 }
             }
 
@@ -597,65 +597,65 @@ namespace landetro.NSM.Engine
             }
 
 
-            public UInt32 TcpipNetbiosOptions
+            public UInt32? TcpipNetbiosOptions
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.TcpipNetbiosOptions_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.TcpipNetbiosOptions_COL];
                 }
             }
 
 
-            public UInt32 TcpMaxConnectRetransmissions
+            public UInt32? TcpMaxConnectRetransmissions
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.TcpMaxConnectRetransmissions_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.TcpMaxConnectRetransmissions_COL];
                 }
             }
 
 
-            public UInt32 TcpMaxDataRetransmissions
+            public UInt32? TcpMaxDataRetransmissions
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.TcpMaxDataRetransmissions_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.TcpMaxDataRetransmissions_COL];
                 }
             }
 
 
-            public UInt32 TcpNumConnections
+            public UInt32? TcpNumConnections
             {
                 get
                 {
-                    return (UInt32)values[Win32_NetworkAdapterConfiguration_MOW.TcpNumConnections_COL];
+                    return (UInt32?)values[Win32_NetworkAdapterConfiguration_MOW.TcpNumConnections_COL];
                 }
             }
 
 
-            public Boolean TcpUseRFC1122UrgentPointer
+            public Boolean? TcpUseRFC1122UrgentPointer
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.TcpUseRFC1122UrgentPointer_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.TcpUseRFC1122UrgentPointer_COL];
                 }
             }
 
 
-            public UInt16 TcpWindowSize
+            public UInt16? TcpWindowSize
             {
                 get
                 {
-                    return (UInt16)values[Win32_NetworkAdapterConfiguration_MOW.TcpWindowSize_COL];
+                    return (UInt16?)values[Win32_NetworkAdapterConfiguration_MOW.TcpWindowSize_COL];
                 }
             }
 
 
-            public Boolean WINSEnableLMHostsLookup
+            public Boolean? WINSEnableLMHostsLookup
             {
                 get
                 {
-                    return (Boolean)values[Win32_NetworkAdapterConfiguration_MOW.WINSEnableLMHostsLookup_COL];
+                    return (Boolean?)values[Win32_NetworkAdapterConfiguration_MOW.WINSEnableLMHostsLookup_COL];
                 }
             }
 
