@@ -135,6 +135,34 @@ namespace Tests.LandetroNSM
             Assert.Equal("Computer not found (id: " + removed + ")", EventRows(check).Single().GetValue("monitored machine"));
         }
 
+        [Fact]
+        public void CheckThatFailsOnlyAfterThreeRunsStopsAtItsFirstSuccess()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                using (var computer = new MonitoredComputer())
+                {
+                    TCPIP_AllProperties check = TcpCheck("Fail after three " + Guid.NewGuid(), ((IPEndPoint)listener.LocalEndpoint).Port);
+                    check.GeneralPropeties.FailAfter = 3;
+                    SaveTree(computer.Id, ScheduleEvery.Minutes, check);
+
+                    check.CreateCheck(computer.Id).Run();
+
+                    Assert.True(SpinWait.SpinUntil(() => EventRows(check).Count > 0, 10000), "no events row");
+                    int connections = 0;
+                    for (; listener.Pending(); connections++)
+                        listener.AcceptTcpClient().Close();
+                    Assert.Equal(1, connections);
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
         static TCPIP_AllProperties TcpCheck(string name, int port)
         {
             var check = new TCPIP_AllProperties();

@@ -75,7 +75,7 @@ namespace landetro.NSM.Checks
             var allPropertiesForRunOnly = allProperties.GetDetachedClone();
             int runNumber = 0;
             CheckResult checkResult = null;
-            while (runNumber < failAfter)
+            while (runNumber < failAfter && (checkResult == null || !checkResult.Succeeded))
             {
                 NSMLog.LogInfo("(2) Running check: {0}, run nr {1}", GetType().ToString(), runNumber + 1);
                 runNumber++;
