@@ -251,8 +251,7 @@ namespace CommonUtils
 			{
 				_Text		= text;
 				// New CheckState elements default to Unchecked (value 0), so every column starts
-				// unchecked. The array length is fixed here and does not follow later ColumnsCount
-				// changes.
+				// unchecked. A later ColumnsCount change resizes the array.
 				_Checks		= new CheckState[columns];
 			}
 
@@ -266,7 +265,7 @@ namespace CommonUtils
 
 			// fields
 			string			_Text;
-			CheckState[]	_Checks;
+			internal CheckState[]	_Checks;
 
 			/// <summary>
 			///		The text associated to this item
@@ -383,8 +382,8 @@ namespace CommonUtils
 		//  custom wrapper for adding to items collection
 		public void Add(string itemText)
 		{
-			// Uses the column count in force at this call; a later ColumnsCount change does not
-			// resize this item.
+			// Uses the column count in force at this call; a later ColumnsCount change resizes
+			// this item.
 			CheckItem item = new CheckItem(itemText, this._ColumnsCout);
 			Items.Add(item);
 		}
@@ -396,9 +395,15 @@ namespace CommonUtils
 		public int ColumnsCount
 		{
 			get {return _ColumnsCout;}
-			// The number is stored, and a selected column outside the new count goes back to 0.
-			// Nothing is repainted here, and drawing and hit tests use the new count from then on.
-			set {_ColumnsCout = value; if (_SelectedColumn >= value) _SelectedColumn = 0;}
+			// The number is stored, each row's checks are resized to it (new columns unchecked), and
+			// a selected column outside the new count goes back to 0. Nothing is repainted here, and
+			// drawing and hit tests use the new count from then on.
+			set
+			{
+				_ColumnsCout = value; if (_SelectedColumn >= value) _SelectedColumn = 0;
+				foreach (object Row in base.Items)
+					if (Row is CheckItem) Array.Resize(ref ((CheckItem)Row)._Checks, value);
+			}
 		}
 
 		#endregion

@@ -139,6 +139,14 @@ namespace Tests.CommonUtils
                 Assert.True(list.Items[0][2]);
                 Assert.Equal(CheckState.Unchecked, list.Items[1][true, 2]);
                 Assert.Equal(3, changes);
+
+                // a column added after the rows: the new last box toggles and the others keep their checks
+                list.ColumnsCount = 4;
+                list.Refresh();
+                Ui.ClickAt(list, warnings.Width - 51 + 35 / 3 + 8, list.GetItemRectangle(0).Top + 8);
+                Assert.True(list.Items[0][3]);
+                Assert.True(list.Items[0][2]);
+                Assert.Equal(4, changes);
             });
         }
 
