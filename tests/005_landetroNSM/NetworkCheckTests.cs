@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using DNSLookupOP.DnsApiLib;
@@ -426,6 +428,28 @@ namespace Tests.LandetroNSM
                     Environment.SetEnvironmentVariable(DnsRequest.SERVER_VARIABLE, null);
                     server.Kill();
                 }
+            }
+        }
+
+        [Fact]
+        public void DnsServerArrayCountsOnlyTheAddressItsMarshalledSlotCarries()
+        {
+            var servers = new DnsServerCollection();
+            servers.Add("127.0.0.1");
+            servers.Add("127.0.0.2");
+            object array = typeof(DnsServerCollection).GetMethod("ToIP4_Array", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(servers, null);
+            IntPtr native = Marshal.AllocHGlobal(Marshal.SizeOf(array));
+            try
+            {
+                Marshal.StructureToPtr(array, native, false);
+                // the native struct: AddrCount, then that many addresses
+                int count = Marshal.ReadInt32(native);
+                Assert.Equal(Marshal.SizeOf(array), 4 + 4 * count);
+                Assert.Equal((int)IPAddress.Parse("127.0.0.1").Address, Marshal.ReadInt32(native, 4));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(native);
             }
         }
 

@@ -1,6 +1,6 @@
 /*
  * Collection and wrapper types for DNS lookups. DnsServerCollection holds server IPAddress values
- * resolved from host names and can turn them into an IP4_Array of integer addresses. DnsWrapper
+ * resolved from host names and can turn the first IPv4 one into an IP4_Array. DnsWrapper
  * pairs a record's data object with its record type. DnsWrapperCollection is a list of wrappers
  * that is read-only outside its assembly. Both collections enumerate through small index-based
  * enumerators.
@@ -18,11 +18,11 @@ namespace DNSLookupOP.DnsApiLib {
       foreach ( IPAddress ip in base.InnerList ) {
         if ( ip.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork ) continue;
         // IPAddress.Address holds an IPv4 address as a long, and the cast keeps its low 32 bits;
-        // AddrCount is set to the array's length.
+        // AddrArray is marshalled with one slot, so it carries the first address and AddrCount is 1 (0 for none).
         temp.Add((int)ip.Address);
       }
       int[] ipArr = (int[])temp.ToArray(typeof(int));
-      return (new IP4_Array{ AddrArray=ipArr, AddrCount=ipArr.Length});
+      return (new IP4_Array{ AddrArray=new int[] { ipArr.Length > 0 ? ipArr[0] : 0 }, AddrCount=Math.Min(ipArr.Length, 1)});
     }
 
     public DnsServerCollection() {
