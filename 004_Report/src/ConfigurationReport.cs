@@ -322,6 +322,7 @@ namespace Report
             folders.AddRange(GetFoldersForLogFormat(foldersIds, "windows"));
 
             // SNMP
+            foldersIds = new List<Guid>();
             if (computer.SNMPTrapsInheritSettings)
             {
                 if (!computerGroup.SNMPTrapsArchiveAll)
@@ -335,6 +336,7 @@ namespace Report
             folders.AddRange(GetFoldersForLogFormat(foldersIds, "snmp"));
 
             // Syslog
+            foldersIds = new List<Guid>();
             if (computer.SyslogInheritSettings)
             {
                 if (!computerGroup.SyslogArchiveAll)
@@ -349,6 +351,7 @@ namespace Report
             folders.AddRange(GetFoldersForLogFormat(foldersIds, "syslog"));
 
             // text logs
+            foldersIds = new List<Guid>();
             if (computer.W3CInheritSettings)
             {
                 if (!computerGroup.W3cArchiveAll)

@@ -118,6 +118,18 @@ namespace Tests.Report
             string csv = File.ReadAllText(Path.Combine(ReportRun.DayFolder(target), "Computer_" + computer + ".csv"));
             Assert.Contains(",Syslog rule " + computer + ",", csv);
             Assert.Contains(",Text rule " + computer + ",", csv);
+
+            // its own Windows and SNMP settings apply its folders; its syslog archives all: no syslog rules, whatever the kinds before
+            info.WindowsEventsInheritSettings = false;
+            info.SNMPTrapsInheritSettings = false;
+            info.SyslogArchiveAll = true;
+            computers.UpdateComputer(info);
+            ConfigMgr.FlushSettings();
+            target = ReportRun.NewTarget();
+            ReportRun.RunToReport("/type:configuration", "/source:" + computer, "/format:CSV", "/target:" + target);
+            csv = File.ReadAllText(Path.Combine(ReportRun.DayFolder(target), "Computer_" + computer + ".csv"));
+            Assert.DoesNotContain(",Syslog rule " + computer + ",", csv);
+            Assert.Contains(",Text rule " + computer + ",", csv);
         }
     }
 }
