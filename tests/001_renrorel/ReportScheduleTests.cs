@@ -21,6 +21,18 @@ namespace Tests.Renrorel
             return day;
         }
 
+        // the ordinal-th weekday (or weekend day) of the month, the last one counted back from the month's end
+        private static DateTime NamedDay(DateTime month, MonthlyDayType ordinal, DayOfWeekType weekDay)
+        {
+            bool last = ordinal == MonthlyDayType.Last;
+            DateTime day = new DateTime(month.Year, month.Month, last ? DateTime.DaysInMonth(month.Year, month.Month) : 1);
+            for (int found = 0; ; day = day.AddDays(last ? -1 : 1))
+            {
+                if ((day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday) == (weekDay == DayOfWeekType.WeekendDay) && ++found == (last ? 1 : (int)ordinal))
+                    return day;
+            }
+        }
+
         [Fact]
         public void NextGenerationFollowsTheDailyWeeklyAndMonthlyPatterns()
         {
@@ -44,6 +56,23 @@ namespace Tests.Renrorel
             DateTime lastFriday = LastFriday(today) >= DateTime.Now ? LastFriday(today) : LastFriday(today.AddMonths(1));
             RecurrancePatternMonthly named = new RecurrancePatternMonthly(1) { NamedDay = new DayMonthly { OrdinalDay = MonthlyDayType.Last, WeekDay = DayOfWeekType.Friday } };
             Assert.Equal(lastFriday, Next(firstOfMonth, RecurrancePatternType.Monthly, named));
+        }
+
+        [Theory]
+        [InlineData(MonthlyDayType.First, DayOfWeekType.WeekDay)]
+        [InlineData(MonthlyDayType.Second, DayOfWeekType.WeekDay)]
+        [InlineData(MonthlyDayType.Third, DayOfWeekType.WeekDay)]
+        [InlineData(MonthlyDayType.Fourth, DayOfWeekType.WeekDay)]
+        public void MonthlyNamedWeekdayIsThatDayOfTheMonth(MonthlyDayType ordinal, DayOfWeekType weekDay)
+        {
+            // every few months from the 28th of last month, to a later month that starts on a Saturday, or for the last
+            // named day, whose named day is not its last day
+            DateTime month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 28).AddMonths(1);
+            int everyX = 2;
+            for (; ordinal == MonthlyDayType.Last ? NamedDay(month, ordinal, weekDay).Day == DateTime.DaysInMonth(month.Year, month.Month) : month.AddDays(-27).DayOfWeek != DayOfWeek.Saturday; everyX++)
+                month = month.AddMonths(1);
+            RecurrancePatternMonthly named = new RecurrancePatternMonthly(everyX) { NamedDay = new DayMonthly { OrdinalDay = ordinal, WeekDay = weekDay } };
+            Assert.Equal(NamedDay(month, ordinal, weekDay), Next(month.AddMonths(-everyX), RecurrancePatternType.Monthly, named));
         }
     }
 }

@@ -164,8 +164,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
+                        nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.First);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.First);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
@@ -192,9 +196,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(1);
+                        nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Second);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Second);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
@@ -222,9 +229,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(2);
+                        nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Third);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Third);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
@@ -252,9 +262,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(3);
+                        nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Fourth);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Fourth);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {

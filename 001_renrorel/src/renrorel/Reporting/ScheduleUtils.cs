@@ -51,7 +51,11 @@ namespace renrorel.Reporting
                 currentDate.Minute,
                 currentDate.Second);
 
-            fday = fday.AddDays((int)xDay - 1);
+            for (int i = 1; i < (int)xDay; fday = fday.AddDays(1))
+            {
+                if (fday.DayOfWeek != DayOfWeek.Saturday && fday.DayOfWeek != DayOfWeek.Sunday)
+                    i++;
+            }
 
             while (fday.DayOfWeek == DayOfWeek.Saturday
                 || fday.DayOfWeek == DayOfWeek.Sunday)
