@@ -63,6 +63,7 @@ namespace Tests.Renrorel
         [InlineData(MonthlyDayType.Second, DayOfWeekType.WeekDay)]
         [InlineData(MonthlyDayType.Third, DayOfWeekType.WeekDay)]
         [InlineData(MonthlyDayType.Fourth, DayOfWeekType.WeekDay)]
+        [InlineData(MonthlyDayType.Last, DayOfWeekType.WeekDay)]
         public void MonthlyNamedWeekdayIsThatDayOfTheMonth(MonthlyDayType ordinal, DayOfWeekType weekDay)
         {
             // every few months from the 28th of last month, to a later month that starts on a Saturday, or for the last

@@ -298,8 +298,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(-1);
+                        nextDate = ScheduleUtils.GetLastWorkingDayOfMonth(nextDate);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetLastWorkingDayOfMonth(nextDate);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
