@@ -64,7 +64,12 @@ namespace Tests.Renrorel
         [InlineData(MonthlyDayType.Third, DayOfWeekType.WeekDay)]
         [InlineData(MonthlyDayType.Fourth, DayOfWeekType.WeekDay)]
         [InlineData(MonthlyDayType.Last, DayOfWeekType.WeekDay)]
-        public void MonthlyNamedWeekdayIsThatDayOfTheMonth(MonthlyDayType ordinal, DayOfWeekType weekDay)
+        [InlineData(MonthlyDayType.First, DayOfWeekType.WeekendDay)]
+        [InlineData(MonthlyDayType.Second, DayOfWeekType.WeekendDay)]
+        [InlineData(MonthlyDayType.Third, DayOfWeekType.WeekendDay)]
+        [InlineData(MonthlyDayType.Fourth, DayOfWeekType.WeekendDay)]
+        [InlineData(MonthlyDayType.Last, DayOfWeekType.WeekendDay)]
+        public void MonthlyNamedWeekdayOrWeekendDayIsThatDayOfTheMonth(MonthlyDayType ordinal, DayOfWeekType weekDay)
         {
             // every few months from the 28th of last month, to a later month that starts on a Saturday, or for the last
             // named day, whose named day is not its last day

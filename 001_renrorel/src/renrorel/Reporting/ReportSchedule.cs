@@ -173,8 +173,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
+                        nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.First);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.First);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
@@ -205,9 +209,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(1);
+                        nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Second);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Second);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
@@ -238,9 +245,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(7);
+                        nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Third);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Third);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
@@ -271,9 +281,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(8);
+                        nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Fourth);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Fourth);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
@@ -307,8 +320,12 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(-1);
+                        nextDate = ScheduleUtils.GetLastWeekendDayOfMonth(nextDate);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetLastWeekendDayOfMonth(nextDate);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
