@@ -72,6 +72,24 @@ namespace Tests.Renrorel
         }
 
         [Fact]
+        public void CommsWithoutItsFileFindNoOptionServiceOrTemplate()
+        {
+            string file = System.IO.Path.Combine(Config.DataFolder, "toolcfg_gficomms.xml");
+            System.IO.File.Move(file, file + ".away");
+            try
+            {
+                LandetroComms comms = new LandetroComms();
+                Assert.False(comms.Configuration.MoveFirstOption());
+                Assert.False(comms.Services.MoveFirstService());
+                Assert.False(comms.Templates.MoveFirstTemplate());
+            }
+            finally
+            {
+                System.IO.File.Move(file + ".away", file);
+            }
+        }
+
+        [Fact]
         public void DatabaseSettingIsReadBackFromTheFile()
         {
             string server = NewValue();

@@ -15,11 +15,11 @@ namespace renrorel
 				m_xmlFile = Config.DataFolder + m_xmlFile;
 				_xmlDoc = new XmlDocument();
 
-				_xmlDoc.Load(m_xmlFile);
-
 				_Configuration	= new LandetroCommsConfig(_xmlDoc);
 				_Services 		= new LandetroCommsServices(_xmlDoc);
 				_Templates 		= new LandetroCommsTemplates(_xmlDoc);
+
+				_xmlDoc.Load(m_xmlFile);
 			}
 			catch(Exception ex)
 			{
