@@ -14,9 +14,12 @@ namespace Tests.Renrorel
         private class ProgressForm : Form
         {
             public List<int> Percents = new List<int>();
+            public string FailOn;
 
             public bool ReportProgress(int percent, string message, bool disableCancel)
             {
+                if (FailOn != null && message.StartsWith(FailOn))
+                    throw new InvalidOperationException(message);
                 Percents.Add(percent);
                 return false;
             }
@@ -76,6 +79,19 @@ namespace Tests.Renrorel
             Directory.Delete(folder, true);
 
             Assert.Equal("43.6.1.4.1.64005." + n, SnmpInfoMgr.LoadSnmpInfo().LookupOidByName(level).Oid);
+        }
+
+        [Fact]
+        public void FailureWhileParsingTheFilesEndsWithAnError()
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibs");
+            using (ProgressForm form = new ProgressForm { FailOn = "Parsing MIB file" })
+            {
+                IntPtr handle = form.Handle;
+                KeyValuePair<bool, string> result = new MIBLoader().ImportFolder(folder, form.ReportProgress);
+
+                Assert.False(result.Key, result.Value);
+            }
         }
 
         [Fact]

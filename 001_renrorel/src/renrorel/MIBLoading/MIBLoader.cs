@@ -246,6 +246,7 @@ namespace renrorel.MIBLoading
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                status.AppendError(new MIBImportError(MIBImpErrCode.errUnknown));
             }
 
             return null;
