@@ -164,13 +164,21 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
+                        nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.First);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.First);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
+                        nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.First);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.First);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
@@ -192,15 +200,21 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(1);
+                        nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Second);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Second);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(1);
+                        nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Second);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Second);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
@@ -222,15 +236,21 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(2);
+                        nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Third);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Third);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(7);
+                        nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Third);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Third);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
@@ -252,15 +272,21 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(3);
+                        nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Fourth);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWorkingDayOfMonth(nextDate, MonthlyDayType.Fourth);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(1);
-                        nextDate = nextDate.AddDays(8);
+                        nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Fourth);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetFirstWeekendDayOfMonth(nextDate, MonthlyDayType.Fourth);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
@@ -285,13 +311,21 @@ namespace renrorel.Reporting
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek != DayOfWeek.Saturday) || (nextDate.DayOfWeek != DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(-1);
+                        nextDate = ScheduleUtils.GetLastWorkingDayOfMonth(nextDate);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetLastWorkingDayOfMonth(nextDate);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay == DayOfWeekType.WeekendDay)
                     {
-                        while ((currentDate > nextDate) && ((nextDate.DayOfWeek == DayOfWeek.Saturday) || (nextDate.DayOfWeek == DayOfWeek.Sunday)))
-                            nextDate = nextDate.AddDays(-1);
+                        nextDate = ScheduleUtils.GetLastWeekendDayOfMonth(nextDate);
+                        while (currentDate > nextDate)
+                        {
+                            nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
+                            nextDate = ScheduleUtils.GetLastWeekendDayOfMonth(nextDate);
+                        }
                     }
                     else if (this.MonthlyPattern.NamedDay.WeekDay != DayOfWeekType.Day)
                     {
