@@ -178,6 +178,22 @@ namespace Tests.LandetroNSM
             TestOutcome outcome = TestOutcome.Of(check);
             Assert.False(outcome.Succeeded);
             Assert.Equal("User(s) not found or not in group: nobody", outcome.Message);
+
+            // a member listed in the group file, whose primary group is another, is in the group
+            string user = Environment.GetEnvironmentVariable("NSM_SSH_USER");
+            Assert.DoesNotContain("users", Local("id", "-Gn " + user).Split());
+            Local("gpasswd", "-a " + user + " users");
+            try
+            {
+                check.Group = "users";
+                check.AllowedMembers = user;
+                TestOutcome member = TestOutcome.Of(check);
+                Assert.True(member.Succeeded, member.Message);
+            }
+            finally
+            {
+                Local("gpasswd", "-d " + user + " users");
+            }
         }
 
         [Fact]

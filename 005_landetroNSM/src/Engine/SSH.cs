@@ -756,6 +756,7 @@ fi
 			bool checkResult = true;
 
 			String groupId = String.Empty;
+			String[] groupMembers = new String[0];
 			foreach (var g in groupDb)
 			{
 				String[] gfields = g.Split(':');
@@ -766,6 +767,10 @@ fi
 				}
 
 				groupId = gfields[2].Trim();
+				if (gfields.Length > 3)
+				{
+					groupMembers = gfields[3].Trim().Split(',');
+				}
 				break;
 			}
 
@@ -791,7 +796,7 @@ fi
 				{
 					continue;
 				}
-				if (uid != groupId)
+				if (uid != groupId && !groupMembers.Contains(name))
 				{
 					continue;
 				}
