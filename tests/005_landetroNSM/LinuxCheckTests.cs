@@ -66,6 +66,21 @@ namespace Tests.LandetroNSM
             TestOutcome outcome = TestOutcome.Of(check);
             Assert.True(outcome.Succeeded, outcome.Message);
             Assert.EndsWith("File /etc/passwd contains [root:]", outcome.Message);
+
+            // text in any case, in a file whose path has a space
+            string file = Path.Combine(Path.GetTempPath(), "nsm check " + Guid.NewGuid() + ".txt");
+            File.WriteAllText(file, "Backup Finished\n");
+            try
+            {
+                check.FileName = file;
+                check.StringInFile = "Backup FINISHED";
+                TestOutcome mixed = TestOutcome.Of(check);
+                Assert.True(mixed.Succeeded, mixed.Message);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]

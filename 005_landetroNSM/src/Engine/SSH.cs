@@ -323,7 +323,7 @@ fi
 
 if [ $2 == ""contains"" ] ; then
     if [ -f ""$1"" ] ; then
-	FOUND=`cat $1 | awk 'index(tolower($0),""'""$3""'"")!=0 { print ""Y"" ; }'`
+	FOUND=`cat ""$1"" | awk 'index(tolower($0),tolower(""'""$3""'""))!=0 { print ""Y"" ; }'`
 	if [[ -n $FOUND ]] ; then
         echo ""File $1 contains [$3]""
         exit 0
