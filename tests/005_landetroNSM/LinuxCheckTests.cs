@@ -67,7 +67,7 @@ namespace Tests.LandetroNSM
             Assert.True(outcome.Succeeded, outcome.Message);
             Assert.EndsWith("File /etc/passwd contains [root:]", outcome.Message);
 
-            // text in any case, in a file whose path has a space
+            // text in any case, in a file whose path has a space; a file that is not there fails
             string file = Path.Combine(Path.GetTempPath(), "nsm check " + Guid.NewGuid() + ".txt");
             File.WriteAllText(file, "Backup Finished\n");
             try
@@ -81,6 +81,9 @@ namespace Tests.LandetroNSM
             {
                 File.Delete(file);
             }
+            TestOutcome absent = TestOutcome.Of(check);
+            Assert.False(absent.Succeeded, absent.Message);
+            Assert.EndsWith(file + " file does not exist", absent.Message);
         }
 
         [Fact]

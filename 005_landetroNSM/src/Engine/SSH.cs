@@ -333,7 +333,7 @@ if [ $2 == ""contains"" ] ; then
 	fi
     else
         echo ""$1 file does not exist""
-	    exit 0
+	    exit 1
     fi
 fi
 ", "FileExistence");
