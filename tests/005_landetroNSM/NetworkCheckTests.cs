@@ -24,7 +24,7 @@ namespace Tests.LandetroNSM
         [Fact]
         public void TcpIpCheckPassesOnAnOpenPortAndFailsOnAClosedOne()
         {
-            using (var peer = new LinePeer(null, line => null))
+            using (var peer = new LinePeer(null, line => "PONG"))
             {
                 var check = new TCPIP_AllProperties().CustomProperties;
                 check.TestHostName = "127.0.0.1";
@@ -32,6 +32,15 @@ namespace Tests.LandetroNSM
                 TestOutcome open = TestOutcome.Of(check);
                 Assert.True(open.Succeeded, open.Message);
                 Assert.Equal("connected", open.Message);
+
+                // a command sent without checking the response text
+                check.SendCommandWhenConnected = true;
+                check.CommadText = "PING";
+                check.TimeoutMs = 500;
+                TestOutcome sent = TestOutcome.Of(check);
+                Assert.True(sent.Succeeded, sent.Message);
+                Assert.Contains("PING", peer.Received);
+                check.SendCommandWhenConnected = false;
 
                 check.Port = TestOutcome.ClosedPort();
                 TestOutcome closed = TestOutcome.Of(check);

@@ -2039,7 +2039,7 @@ namespace landetro.NSM.Engine
 
                                     #endregion
 
-                                    if (!response.ToUpperInvariant().Contains(responseText.ToUpperInvariant()))
+                                    if (checkText && !response.ToUpperInvariant().Contains(responseText.ToUpperInvariant()))
                                     {
                                         connected = false;
                                         details = string.Format(txtNotContains, responseText) + Environment.NewLine + Ex.Translate("response text:") + response;
