@@ -273,6 +273,11 @@ namespace Tests.LandetroNSM
                     TestOutcome other = TestOutcome.Of(check);
                     Assert.False(other.Succeeded);
                     Assert.Contains("125", other.Message);
+
+                    // that answer's connection is closed: the server takes the next check
+                    opening = "150 Opening data connection";
+                    TestOutcome next = TestOutcome.Of(check);
+                    Assert.True(next.Succeeded, next.Message);
                 }
                 finally
                 {

@@ -1514,6 +1514,7 @@ namespace landetro.NSM.Engine
                 {
                     check = false;
                     description = response.StatusDescription;
+                    response.Close();
                     result.SetEndMessage(check, description);
                     return;
                 }
