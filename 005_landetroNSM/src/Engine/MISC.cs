@@ -2399,7 +2399,7 @@ namespace landetro.NSM.Engine
                         string[] args2 = cp.Parameters.Split(new char[] { ',' });
                         foreach (string arg in args2)
                         {
-                            PowerShellInstance.AddParameter(arg);
+                            PowerShellInstance.AddArgument(arg);
                         }
                     }
                     else
