@@ -33,6 +33,7 @@ namespace CollectorEngine
         private const int DROWS_PER_INSERT = 1000;
 
         private const int RECEIVE_BUFFER = 10 * 1024 * 1024; // 10 MB
+        private static readonly Encoding RECEIVED_BYTES = Encoding.GetEncoding(28591); // one char per received byte, decoded when parsed
         #endregion
 
         private string m_TCPThreadName = "syslog tcp thread";
@@ -231,16 +232,19 @@ namespace CollectorEngine
             {
                 try
                 {
-                    // OEM -> ACP
+                    // received bytes -> the computer's code page
                     Encoding ACP = Encoding.GetEncoding(ComputersManager.ComputerCodepage(msg.Machine));
-                    byte[] temp = ACP.GetBytes(msg.Message);
-                    temp = Encoding.Convert(ACP, Encoding.ASCII, temp);
-                    msg.Message = Encoding.ASCII.GetString(temp);
+                    byte[] temp = RECEIVED_BYTES.GetBytes(msg.Message);
+                    msg.Message = ACP.GetString(temp);
                 }
                 catch (Exception e)
                 {
                     LANDETROLog.LogException(e);
                 }
+            }
+            else
+            {
+                msg.Message = Encoding.ASCII.GetString(RECEIVED_BYTES.GetBytes(msg.Message));
             }
 
             PreParsedMessage ppMessage = PreParseMessage(msg.Message);
@@ -469,7 +473,7 @@ namespace CollectorEngine
                         Thread.Sleep(0);
                         continue;
                     }
-                    String receivedMessage = Encoding.ASCII.GetString(receivedData, 0, szReceived);
+                    String receivedMessage = RECEIVED_BYTES.GetString(receivedData, 0, szReceived);
                     if (szReceived <= 0)
                     {
                         LANDETROLog.LogInfo("Recieved invalid datagram.");
@@ -666,7 +670,7 @@ namespace CollectorEngine
                         if (sockRecDat[i] == CR || sockRecDat[i] == LF)
                         {
                             String ip1 = ip.Address.ToString();
-                            partialInput += Encoding.ASCII.GetString(receivedData, 0, len );
+                            partialInput += RECEIVED_BYTES.GetString(receivedData, 0, len );
                             QueueMessageForParsing(partialInput, ip1);
                             partialInput = String.Empty;
                             len = 0;
@@ -681,7 +685,7 @@ namespace CollectorEngine
                         {
                             LANDETROLog.LogWarning("Oversized message detected!");
                             String ip1 = ip.Address.ToString();
-                            partialInput += Encoding.ASCII.GetString(receivedData, 0, len);
+                            partialInput += RECEIVED_BYTES.GetString(receivedData, 0, len);
                             len = 0;
                             ignoreRest = true;
                             break;

@@ -105,6 +105,30 @@ namespace Tests.SyslogCollector
         }
 
         [Fact]
+        public void MessageFromAComputerThatDecodesItsCodePageKeepsItsCharacters()
+        {
+            string sender = NewSenderAddress();
+            ComputersManager computers = new ComputersManager();
+            ComputerGroupInfo group = new ComputerGroupInfo { Name = "syslog test " + Guid.NewGuid().ToString("N"), Enabled = true, SyslogProcessEvents = true, SyslogDecodeMBCS = true, SyslogCodePage = 932 };
+            computers.AddGroup(group);
+            computers.AddComputer(new ComputerInfo { Name = sender, GroupId = group.Id, Enabled = true, SyslogInheritSettings = true });
+            IPluginInterface plugin = StartServer();
+            try
+            {
+                Send(SocketType.Dgram, sender, "<13>Mar  1 10:00:05 web05 app[9]: ジョブ 1 失敗", Encoding.GetEncoding(932));
+                Send(SocketType.Stream, sender, "<13>Mar  1 10:00:06 web05 app[9]: ジョブ 2 失敗\n", Encoding.GetEncoding(932));
+
+                Assert.Equal(new[] { "Mar  1 10:00:05 web05 app[9]: ジョブ 1 失敗", "Mar  1 10:00:06 web05 app[9]: ジョブ 2 失敗" },
+                    WaitForRows(sender, 2).Select(r => (string)r.GetValue("message")).OrderBy(m => m));
+            }
+            finally
+            {
+                StopServer(plugin);
+                computers.DeleteGroup(group.Id);
+            }
+        }
+
+        [Fact]
         public void MessageFromAComputerOnTheBlackListIsDiscarded()
         {
             string refused = NewSenderAddress(), accepted = NewSenderAddress();
@@ -167,14 +191,14 @@ namespace Tests.SyslogCollector
             return string.Format("127.0.{0}.{1}", random.Next(1, 255), random.Next(2, 255));
         }
 
-        static void Send(SocketType type, string sender, string text)
+        static void Send(SocketType type, string sender, string text, Encoding encoding = null)
         {
             bool udp = type == SocketType.Dgram;
             using (Socket socket = new Socket(AddressFamily.InterNetwork, type, udp ? ProtocolType.Udp : ProtocolType.Tcp))
             {
                 socket.Bind(new IPEndPoint(IPAddress.Parse(sender), 0));
                 socket.Connect(IPAddress.Loopback, udp ? int.Parse(O_SyslogSettings.Port) : O_SyslogSettings.TCPPort);
-                socket.Send(Encoding.ASCII.GetBytes(text));
+                socket.Send((encoding ?? Encoding.ASCII).GetBytes(text));
                 if (!udp)
                     socket.Shutdown(SocketShutdown.Send);
             }
