@@ -654,10 +654,10 @@ namespace CollectorEngine
 
                     for (int i = 0; i < received; ++i)
                     {
-                        // next message, reset len;
-                        if (ignoreRest && (sockRecDat[i] == CR || sockRecDat[i] == LF))
+                        // the rest of an oversized message is skipped up to its line end, then next message
+                        if (ignoreRest)
                         {
-                            ignoreRest = false;
+                            ignoreRest = sockRecDat[i] != CR && sockRecDat[i] != LF;
                             continue;
                         }
 
@@ -686,9 +686,10 @@ namespace CollectorEngine
                             LANDETROLog.LogWarning("Oversized message detected!");
                             String ip1 = ip.Address.ToString();
                             partialInput += RECEIVED_BYTES.GetString(receivedData, 0, len);
+                            QueueMessageForParsing(partialInput, ip1);
+                            partialInput = String.Empty;
                             len = 0;
                             ignoreRest = true;
-                            break;
                         }
                     }
 

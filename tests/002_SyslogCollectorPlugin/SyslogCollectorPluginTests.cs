@@ -36,14 +36,18 @@ namespace Tests.SyslogCollector
             {
                 Send(SocketType.Dgram, sender, "<132>1 2026-03-01T10:00:00Z web01 sshd 4711 - - Accepted password for admin");
                 Send(SocketType.Dgram, sender, "<38>Mar  1 10:00:01 web01 su[812]: session opened for root");
-                // one TCP stream of lines longer than one 1024-byte read, and a line without <PRI>
+                // one TCP stream of lines longer than one 1024-byte read, a line without <PRI> and one over 1024 bytes
                 StringBuilder stream = new StringBuilder("no priority on this line\n");
                 for (int i = 0; i < 20; i++)
+                {
+                    if (i == 10)
+                        stream.Append("<11>Mar  1 10:00:02 db01 dump[1]: ").Append('x', 1500).Append('\n');
                     stream.AppendFormat("<11>Mar  1 10:00:02 db01 cron[{0}]: job {0} of the nightly batch has failed to complete\n", 100 + i);
+                }
                 Send(SocketType.Stream, sender, stream.ToString());
 
-                List<DRow> rows = WaitForRows(sender, 22);
-                Assert.Equal(22, rows.Count);
+                List<DRow> rows = WaitForRows(sender, 23);
+                Assert.Equal(23, rows.Count);
 
                 DRow udp = rows.Single(r => (string)r.GetValue("application") == "sshd");
                 Assert.Equal(16, Convert.ToInt32(udp.GetValue("facility")));
@@ -64,6 +68,8 @@ namespace Tests.SyslogCollector
                 Assert.Equal(Enumerable.Range(100, 20), tcp.Select(r => Convert.ToInt32(r.GetValue("process id"))).OrderBy(p => p));
                 Assert.All(tcp, r => Assert.Equal(3, Convert.ToInt32(r.GetValue("severity"))));
                 Assert.All(tcp, r => Assert.EndsWith("has failed to complete", (string)r.GetValue("message text")));
+                // the oversized line is cut at 1024 bytes, and the lines after it stay
+                Assert.Equal(1024 - "<11>".Length, ((string)rows.Single(r => (string)r.GetValue("application") == "dump").GetValue("message")).Length);
             }
             finally
             {
