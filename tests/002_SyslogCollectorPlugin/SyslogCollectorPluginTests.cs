@@ -36,14 +36,18 @@ namespace Tests.SyslogCollector
             {
                 Send(SocketType.Dgram, sender, "<132>1 2026-03-01T10:00:00Z web01 sshd 4711 - - Accepted password for admin");
                 Send(SocketType.Dgram, sender, "<38>Mar  1 10:00:01 web01 su[812]: session opened for root");
-                // one TCP stream of lines longer than one 1024-byte read, and a line without <PRI>
+                // one TCP stream of lines longer than one 1024-byte read, a line without <PRI> and one over 1024 bytes
                 StringBuilder stream = new StringBuilder("no priority on this line\n");
                 for (int i = 0; i < 20; i++)
+                {
+                    if (i == 10)
+                        stream.Append("<11>Mar  1 10:00:02 db01 dump[1]: ").Append('x', 1500).Append('\n');
                     stream.AppendFormat("<11>Mar  1 10:00:02 db01 cron[{0}]: job {0} of the nightly batch has failed to complete\n", 100 + i);
+                }
                 Send(SocketType.Stream, sender, stream.ToString());
 
-                List<DRow> rows = WaitForRows(sender, 22);
-                Assert.Equal(22, rows.Count);
+                List<DRow> rows = WaitForRows(sender, 23);
+                Assert.Equal(23, rows.Count);
 
                 DRow udp = rows.Single(r => (string)r.GetValue("application") == "sshd");
                 Assert.Equal(16, Convert.ToInt32(udp.GetValue("facility")));
@@ -64,6 +68,8 @@ namespace Tests.SyslogCollector
                 Assert.Equal(Enumerable.Range(100, 20), tcp.Select(r => Convert.ToInt32(r.GetValue("process id"))).OrderBy(p => p));
                 Assert.All(tcp, r => Assert.Equal(3, Convert.ToInt32(r.GetValue("severity"))));
                 Assert.All(tcp, r => Assert.EndsWith("has failed to complete", (string)r.GetValue("message text")));
+                // the oversized line is cut at 1024 bytes, and the lines after it stay
+                Assert.Equal(1024 - "<11>".Length, ((string)rows.Single(r => (string)r.GetValue("application") == "dump").GetValue("message")).Length);
             }
             finally
             {
@@ -101,6 +107,30 @@ namespace Tests.SyslogCollector
             finally
             {
                 StopServer(plugin);
+            }
+        }
+
+        [Fact]
+        public void MessageFromAComputerThatDecodesItsCodePageKeepsItsCharacters()
+        {
+            string sender = NewSenderAddress();
+            ComputersManager computers = new ComputersManager();
+            ComputerGroupInfo group = new ComputerGroupInfo { Name = "syslog test " + Guid.NewGuid().ToString("N"), Enabled = true, SyslogProcessEvents = true, SyslogDecodeMBCS = true, SyslogCodePage = 932 };
+            computers.AddGroup(group);
+            computers.AddComputer(new ComputerInfo { Name = sender, GroupId = group.Id, Enabled = true, SyslogInheritSettings = true });
+            IPluginInterface plugin = StartServer();
+            try
+            {
+                Send(SocketType.Dgram, sender, "<13>Mar  1 10:00:05 web05 app[9]: ジョブ 1 失敗", Encoding.GetEncoding(932));
+                Send(SocketType.Stream, sender, "<13>Mar  1 10:00:06 web05 app[9]: ジョブ 2 失敗\n", Encoding.GetEncoding(932));
+
+                Assert.Equal(new[] { "Mar  1 10:00:05 web05 app[9]: ジョブ 1 失敗", "Mar  1 10:00:06 web05 app[9]: ジョブ 2 失敗" },
+                    WaitForRows(sender, 2).Select(r => (string)r.GetValue("message")).OrderBy(m => m));
+            }
+            finally
+            {
+                StopServer(plugin);
+                computers.DeleteGroup(group.Id);
             }
         }
 
@@ -167,14 +197,14 @@ namespace Tests.SyslogCollector
             return string.Format("127.0.{0}.{1}", random.Next(1, 255), random.Next(2, 255));
         }
 
-        static void Send(SocketType type, string sender, string text)
+        static void Send(SocketType type, string sender, string text, Encoding encoding = null)
         {
             bool udp = type == SocketType.Dgram;
             using (Socket socket = new Socket(AddressFamily.InterNetwork, type, udp ? ProtocolType.Udp : ProtocolType.Tcp))
             {
                 socket.Bind(new IPEndPoint(IPAddress.Parse(sender), 0));
                 socket.Connect(IPAddress.Loopback, udp ? int.Parse(O_SyslogSettings.Port) : O_SyslogSettings.TCPPort);
-                socket.Send(Encoding.ASCII.GetBytes(text));
+                socket.Send((encoding ?? Encoding.ASCII).GetBytes(text));
                 if (!udp)
                     socket.Shutdown(SocketShutdown.Send);
             }
