@@ -219,11 +219,11 @@ namespace landetro.NSM.Engine
         }
         
         public const string PowerManagementCapabilities_COL = "PowerManagementCapabilities";
-        public ushort PowerManagementCapabilities
+        public ushort[] PowerManagementCapabilities
         {
         get
         {
-        return (ushort)values[PowerManagementCapabilities_COL];
+        return (ushort[])values[PowerManagementCapabilities_COL];
         }
         }
         
