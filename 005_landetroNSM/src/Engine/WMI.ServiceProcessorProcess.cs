@@ -651,11 +651,11 @@ namespace landetro.NSM.Engine
             /// Timed Power-On Supported
             /// Array entries are: square bracket5 = Power Saving Modes Entered Automatically 6 = Power State Settable 7 = Power Cycling Supported 8 = Timed Power On Supported square bracketEnumeration allows support for only indicating PowerManagementCapabilities that represent the CIM_LogicalDevices power system capabilities as defined by the CIM and does permit a description of power capabilities capabilities specific to a particular logical device and the Windows System environment. square bracket
             /// </summary>
-            public UInt16 PowerManagementCapabilities
+            public UInt16[] PowerManagementCapabilities
             {
                 get
                 {
-                    return (UInt16)values[PowerManagementCapabilities_COL];
+                    return (UInt16[])values[PowerManagementCapabilities_COL];
                 }
             }
             /// <summary>
