@@ -358,11 +358,11 @@ namespace landetro.NSM.Engine
             /// <summary>
             /// Windows Device Manager error code. 
             /// </summary>
-            public UInt32 ConfigManagerErrorCode
+            public UInt32? ConfigManagerErrorCode
             {
                 get
                 {
-                    return (UInt32)values[ConfigManagerErrorCode_COL];
+                    return (UInt32?)values[ConfigManagerErrorCode_COL];
                 }
             }
             /// <summary>
@@ -454,11 +454,11 @@ namespace landetro.NSM.Engine
             /// <summary>
             /// If TRUE, the error reported in the LastErrorCode property is now cleared.
             /// </summary>
-            public Boolean ErrorCleared
+            public Boolean? ErrorCleared
             {
                 get
                 {
-                    return (Boolean)values[ErrorCleared_COL];
+                    return (Boolean?)values[ErrorCleared_COL];
                 }
             }
             /// <summary>
@@ -544,11 +544,11 @@ namespace landetro.NSM.Engine
             /// <summary>
             /// Windows Device Manager error code.
             /// </summary>
-            public UInt32 LastErrorCode
+            public UInt32? LastErrorCode
             {
                 get
                 {
-                    return (UInt32)values[LastErrorCode_COL];
+                    return (UInt32?)values[LastErrorCode_COL];
                 }
             }
             /// <summary>
