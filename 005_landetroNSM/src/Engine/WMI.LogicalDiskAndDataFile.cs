@@ -57,11 +57,11 @@ namespace landetro.NSM.Engine
         }
         
         public const string ConfigManagerErrorCode_COL = "ConfigManagerErrorCode";
-        public uint ConfigManagerErrorCode
+        public uint? ConfigManagerErrorCode
         {
         get
         {
-        return (uint)values[ConfigManagerErrorCode_COL];
+        return (uint?)values[ConfigManagerErrorCode_COL];
         }
         }
         
@@ -111,11 +111,11 @@ namespace landetro.NSM.Engine
         }
         
         public const string ErrorCleared_COL = "ErrorCleared";
-        public bool ErrorCleared
+        public bool? ErrorCleared
         {
         get
         {
-        return (bool)values[ErrorCleared_COL];
+        return (bool?)values[ErrorCleared_COL];
         }
         }
         
@@ -165,11 +165,11 @@ namespace landetro.NSM.Engine
         }
         
         public const string LastErrorCode_COL = "LastErrorCode";
-        public uint LastErrorCode
+        public uint? LastErrorCode
         {
         get
         {
-        return (uint)values[LastErrorCode_COL];
+        return (uint?)values[LastErrorCode_COL];
         }
         }
         

@@ -641,11 +641,11 @@ namespace landetro.NSM.Engine
             }
 
             public const string ConfigManagerErrorCode_COL = nameof(ConfigManagerErrorCode);
-            public uint ConfigManagerErrorCode
+            public uint? ConfigManagerErrorCode
             {
                 get
                 {
-                    return (uint)values[ConfigManagerErrorCode_COL];
+                    return (uint?)values[ConfigManagerErrorCode_COL];
                 }
             }
 

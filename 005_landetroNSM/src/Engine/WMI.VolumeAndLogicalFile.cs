@@ -283,9 +283,9 @@ namespace landetro.NSM.Engine
             {
                 get { return (bool)values[WMI.Win32_Volume_MOW.Compressed_COL]; }
             }
-            public UInt32 ConfigManagerErrorCode
+            public UInt32? ConfigManagerErrorCode
             {
-                get { return (UInt32)values[WMI.Win32_Volume_MOW.ConfigManagerErrorCode_COL]; }
+                get { return (UInt32?)values[WMI.Win32_Volume_MOW.ConfigManagerErrorCode_COL]; }
             }
             public bool ConfigManagerUserConfig
             {
@@ -315,9 +315,9 @@ namespace landetro.NSM.Engine
             {
                 get { return (UInt32)values[WMI.Win32_Volume_MOW.DriveType_COL]; }
             }
-            public bool ErrorCleared
+            public bool? ErrorCleared
             {
-                get { return (bool)values[WMI.Win32_Volume_MOW.ErrorCleared_COL]; }
+                get { return (bool?)values[WMI.Win32_Volume_MOW.ErrorCleared_COL]; }
             }
             public string ErrorDescription
             {
@@ -347,9 +347,9 @@ namespace landetro.NSM.Engine
             {
                 get { return (string)values[WMI.Win32_Volume_MOW.Label_COL]; }
             }
-            public UInt32 LastErrorCode
+            public UInt32? LastErrorCode
             {
-                get { return (UInt32)values[WMI.Win32_Volume_MOW.LastErrorCode_COL]; }
+                get { return (UInt32?)values[WMI.Win32_Volume_MOW.LastErrorCode_COL]; }
             }
             public UInt32 MaximumFileNameLength
             {

@@ -293,20 +293,20 @@ namespace landetro.NSM.Engine
             public string CapabilityDescriptions { get { string[] descriptions = (string[]) values[CapabilityDescriptions_COL]; return descriptions == null ? null : String.Join(", ", descriptions); } }
             public string Caption { get { return (String) values[Caption_COL]; } }
             public string CompressionMethod { get { return (String) values[CompressionMethod_COL]; } }
-            public UInt32 ConfigManagerErrorCode { get { return (UInt32) values[ConfigManagerErrorCode_COL]; } }
+            public UInt32? ConfigManagerErrorCode { get { return (UInt32?) values[ConfigManagerErrorCode_COL]; } }
             public bool ConfigManagerUserConfig { get { return (Boolean) values[ConfigManagerUserConfig_COL]; } }
             public string CreationClassName { get { return (String) values[CreationClassName_COL]; } }
             public UInt64 DefaultBlockSize { get { return (UInt64) values[DefaultBlockSize_COL]; } }
             public string Description { get { return (String) values[Description_COL]; } }
             public string DeviceID { get { return (String) values[DeviceID_COL]; } }
-            public bool ErrorCleared { get { return (Boolean) values[ErrorCleared_COL]; } }
+            public bool? ErrorCleared { get { return (Boolean?) values[ErrorCleared_COL]; } }
             public string ErrorDescription { get { return (String) values[ErrorDescription_COL]; } }
             public string ErrorMethodology { get { return (String) values[ErrorMethodology_COL]; } }
             public string FirmwareRevision { get { return (String) values[FirmwareRevision_COL]; } }
             public UInt32 Index { get { return (UInt32) values[Index_COL]; } }
             public DateTime InstallDate { get { return DmtfToDateTime(values[InstallDate_COL]); } }
             public string InterfaceType { get { return (String) values[InterfaceType_COL]; } }
-            public UInt32 LastErrorCode { get { return (UInt32) values[LastErrorCode_COL]; } }
+            public UInt32? LastErrorCode { get { return (UInt32?) values[LastErrorCode_COL]; } }
             public string Manufacturer { get { return (String) values[Manufacturer_COL]; } }
             public UInt64 MaxBlockSize { get { return (UInt64) values[MaxBlockSize_COL]; } }
             public UInt64 MaxMediaSize { get { return (UInt64) values[MaxMediaSize_COL]; } }

@@ -94,9 +94,9 @@ public bool EnableDevQueryPrint {
         return (bool)values[EnableDevQueryPrint_COL];
     }
 }
-public bool ErrorCleared { 
+public bool? ErrorCleared { 
     get {
-        return (bool)values[ErrorCleared_COL];
+        return (bool?)values[ErrorCleared_COL];
     }
 }
 public string ErrorDescription { 
@@ -149,9 +149,9 @@ public ushort[] LanguagesSupported {
         return (ushort[])values[LanguagesSupported_COL];
     }
 }
-public uint LastErrorCode { 
+public uint? LastErrorCode { 
     get {
-        return (uint)values[LastErrorCode_COL];
+        return (uint?)values[LastErrorCode_COL];
     }
 }
 public bool Local { 
