@@ -371,8 +371,8 @@ namespace landetro.NSM.Engine
         }
         }
         
-        public static string FIELDS_ONE_DAY = "DeviceID, Name, Size, DriveType";
-        public static string FIELDS_ONE_MINUTE = "DeviceID, FreeSpace";
+        public static string FIELDS_ONE_DAY = "DeviceID, Name, Size, FreeSpace, DriveType";
+        public static string FIELDS_ONE_MINUTE = "DeviceID, Name, Size, FreeSpace";
         public static string FIELDS_ALL = "*";
         public static string NO_WHERE = null;
         public static string WMI_TABLE = "Win32_LogicalDisk";
