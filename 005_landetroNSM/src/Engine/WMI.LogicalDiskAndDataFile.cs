@@ -57,11 +57,11 @@ namespace landetro.NSM.Engine
         }
         
         public const string ConfigManagerErrorCode_COL = "ConfigManagerErrorCode";
-        public uint ConfigManagerErrorCode
+        public uint? ConfigManagerErrorCode
         {
         get
         {
-        return (uint)values[ConfigManagerErrorCode_COL];
+        return (uint?)values[ConfigManagerErrorCode_COL];
         }
         }
         
@@ -111,11 +111,11 @@ namespace landetro.NSM.Engine
         }
         
         public const string ErrorCleared_COL = "ErrorCleared";
-        public bool ErrorCleared
+        public bool? ErrorCleared
         {
         get
         {
-        return (bool)values[ErrorCleared_COL];
+        return (bool?)values[ErrorCleared_COL];
         }
         }
         
@@ -165,11 +165,11 @@ namespace landetro.NSM.Engine
         }
         
         public const string LastErrorCode_COL = "LastErrorCode";
-        public uint LastErrorCode
+        public uint? LastErrorCode
         {
         get
         {
-        return (uint)values[LastErrorCode_COL];
+        return (uint?)values[LastErrorCode_COL];
         }
         }
         
@@ -219,11 +219,11 @@ namespace landetro.NSM.Engine
         }
         
         public const string PowerManagementCapabilities_COL = "PowerManagementCapabilities";
-        public ushort PowerManagementCapabilities
+        public ushort[] PowerManagementCapabilities
         {
         get
         {
-        return (ushort)values[PowerManagementCapabilities_COL];
+        return (ushort[])values[PowerManagementCapabilities_COL];
         }
         }
         
@@ -371,8 +371,8 @@ namespace landetro.NSM.Engine
         }
         }
         
-        public static string FIELDS_ONE_DAY = "DeviceID, Name, Size, DriveType";
-        public static string FIELDS_ONE_MINUTE = "DeviceID, FreeSpace";
+        public static string FIELDS_ONE_DAY = "DeviceID, Name, Size, FreeSpace, DriveType";
+        public static string FIELDS_ONE_MINUTE = "DeviceID, Name, Size, FreeSpace";
         public static string FIELDS_ALL = "*";
         public static string NO_WHERE = null;
         public static string WMI_TABLE = "Win32_LogicalDisk";
