@@ -67,7 +67,7 @@ namespace Report
             TextWriter tw = new StreamWriter(fs);
             GenerateLogsMap();
 
-            tw.WriteLine("Group Name,Computer Name,Status,Rule Folder,Rule Sets,Rule Name,Rule Importance,Log File Monitored,Event IDS,Source,Category,User,Type,Advanced,Archive,Send email to,Threshold");
+            tw.WriteLine("Group Name,Computer Name,Status,Rule Folder,Rule Name,Rule Importance,Log File Monitored,Event IDS,Source,Category,User,Type,Advanced,Archive,Send email to,Threshold");
 
             foreach (ComputerInfo computer in computers)
             {

@@ -22,6 +22,8 @@ namespace Tests.Report
             string csv = File.ReadAllText(Path.Combine(day, "computers.csv"));
             foreach (string computer in names.ComputerNames)
                 Assert.True(File.Exists(Path.Combine(day, computer + "-Rules.html")), computer);
+            // the heading names the columns of the rows below it
+            Assert.StartsWith("Group Name,Computer Name,Status,Rule Folder,Rule Name,Rule Importance,Log File Monitored,Event IDS,", csv);
             // the second group applies no rule set, so its computer has no rule rows
             Assert.Contains(names.GroupNames[0] + "," + names.ComputerNames[0] + ",Yes," + names.FolderName + "\\" + names.RuleSetName + "," + names.RuleNames[0] + ",Unclassified,,4625,", csv);
             Assert.Contains(names.GroupNames[0] + "," + names.ComputerNames[1] + ",Yes," + names.FolderName + "\\" + names.RuleSetName + "," + names.RuleNames[1] + ",Unclassified,,7036,", csv);
