@@ -101,22 +101,22 @@ namespace Report
                           archive = "No,Nobody";
 
                         if (rule.ActionProfile != null)
-                            archive += GetEmailUsersAndGroupsList(rule.ActionProfile);
+                            archive += CsvText(GetEmailUsersAndGroupsList(rule.ActionProfile));
                         string threshold = rule.ThresholdEnabled ? "Enabled" : "Disabled";
 
-                        tw.WriteLine (computerGroupName + "," + 
-                            computer.Name + "," + 
+                        tw.WriteLine (CsvText(computerGroupName) + "," + 
+                            CsvText(computer.Name) + "," + 
                             status + "," + 
-                            RulesConfig.GetFullFolderName (folder.Id) + "," + 
-                            rule.Name + "," + 
-                            importance + "," + 
-                            logFile + "," + 
-                            GetEventIDS(rule.Filter) + "," + 
-                            GetSource(rule.Filter)+ "," + 
-                            GetCategory(rule.Filter) + "," + 
-                            GetUser(rule.Filter) + "," + 
-                            GetType(rule.Filter) + "," + 
-                            CreateFilterExpression(rule.Filter) + "," + 
+                            CsvText(RulesConfig.GetFullFolderName (folder.Id)) + "," + 
+                            CsvText(rule.Name) + "," + 
+                            CsvText(importance) + "," + 
+                            CsvText(logFile) + "," + 
+                            CsvText(GetEventIDS(rule.Filter)) + "," + 
+                            CsvText(GetSource(rule.Filter))+ "," + 
+                            CsvText(GetCategory(rule.Filter)) + "," + 
+                            CsvText(GetUser(rule.Filter)) + "," + 
+                            CsvText(GetType(rule.Filter)) + "," + 
+                            CsvText(CreateFilterExpression(rule.Filter)) + "," + 
                             archive + "," + 
                             threshold);
                     }
@@ -1008,6 +1008,13 @@ namespace Report
         private static string HtmlAttribute(string value)
         {
             return System.Web.HttpUtility.HtmlAttributeEncode(value);
+        }
+
+        private static string CsvText(string value)
+        {
+            if (value != null && value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            return value;
         }
         #endregion
     }

@@ -61,13 +61,14 @@ namespace Tests.Report
 
             // the change must come after the first report's time, which the second run compares it with
             System.Threading.Thread.Sleep(1100);
-            string added = "Added rule " + computer;
+            string added = "Added rule, " + computer;
             ReportRun.AddRule(names.RuleSetId, added, 2, RuleType.WindowsEvents, "4740");
             ConfigMgr.FlushSettings();
             ReportRun.RunToReport("/type:configuration", "/source:" + computer, "/target:" + target);
 
             Assert.Single(Directory.GetDirectories(target, "Reports *_old_*"));
-            Assert.Contains(added, File.ReadAllText(Path.Combine(day, "Computer_" + computer + ".csv")));
+            // a comma in the rule's name stays inside its quoted value
+            Assert.Contains(",\"" + added + "\",Unclassified,", File.ReadAllText(Path.Combine(day, "Computer_" + computer + ".csv")));
         }
 
         [Fact]
