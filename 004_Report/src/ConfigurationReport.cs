@@ -773,7 +773,7 @@ namespace Report
                 foreach (Guid id in actProfile.EmailNotificationUsers)
                 {
                     User usr = usrMgr.GetUserById(id);
-                    if (usr.Name != null)
+                    if (usr != null && usr.Name != null)
                         emailRecipients.Add(usr.Name);
                 }
                 string listOfEmailRecipients = "";

@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using renrorel;
 using renrorel.ComputersSettings;
+using renrorel.ESMSettings.Data;
 using renrorel.RulesSettings;
+using renrorel.UsersSettings;
+using NSESMSettings.NSProcessing.NSActionProfiles;
+using NSESMSettings.NSProcessing.NSRuleSets;
 using NSESMSettings.NSProcessing.NSRuleSets.NSSyslogRuleSets;
 using Xunit;
 
@@ -63,12 +68,29 @@ namespace Tests.Report
             System.Threading.Thread.Sleep(1100);
             string added = "Added rule, " + computer;
             ReportRun.AddRule(names.RuleSetId, added, 2, RuleType.WindowsEvents, "4740");
+            // it mails two groups and a user deleted since
+            UsersManager users = new UsersManager();
+            users.AddGroup(new Group { Name = "Ops " + computer });
+            users.AddGroup(new Group { Name = "Admins " + computer });
+            User gone = new User { Name = "gone." + computer, Password = "secret" };
+            users.AddUser(gone);
+            users.DeleteUser(gone);
+            DObj mail = O_ActionProfiles._DObj.LookupOrCreateTLObjectByName(Guid.NewGuid().ToString());
+            mail["Name"] = "Mail " + computer;
+            mail["SendEmailNotification"] = true;
+            mail["EmailNotificationGroups"] = new List<Guid> { users.GetGroupByName("Ops " + computer).Id, users.GetGroupByName("Admins " + computer).Id };
+            mail["EmailNotificationUsers"] = new List<Guid> { gone.Id };
+            DObj rule = O_RuleSets._DObj.LookupObjectById(names.RuleSetId).LookupOrCreateTLObjectByName(added);
+            rule["ActionType"] = (int)renrorel.RulesConfig.Rule.ActionTypes.UseAProfile;
+            rule["ActionProfileId"] = mail.Id;
             ConfigMgr.FlushSettings();
             ReportRun.RunToReport("/type:configuration", "/source:" + computer, "/target:" + target);
 
             Assert.Single(Directory.GetDirectories(target, "Reports *_old_*"));
-            // a comma in the rule's name stays inside its quoted value
-            Assert.Contains(",\"" + added + "\",Unclassified,", File.ReadAllText(Path.Combine(day, "Computer_" + computer + ".csv")));
+            // a comma in the rule's name or between the recipients stays inside its quoted value
+            string again = File.ReadAllText(Path.Combine(day, "Computer_" + computer + ".csv"));
+            Assert.Contains(",\"" + added + "\",Unclassified,", again);
+            Assert.Contains(",No,\"Ops " + computer + ",Admins " + computer + "\",Disabled", again);
         }
 
         [Fact]
