@@ -63,7 +63,7 @@ namespace Report
         #region Export configuration report to CSV
         public static void ExportConfigurationReportToCSV(List<ComputerInfo> computers, string fileName)
         {
-            FileStream fs = new FileStream(m_exportFolder + "\\" + fileName + ".csv", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(m_exportFolder + "\\" + fileName + ".csv", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             GenerateLogsMap();
 
@@ -140,7 +140,7 @@ namespace Report
 
         public static void GenerateComputersReport(List<ComputerInfo> computers, string fileName)
         {
-            FileStream fs = new FileStream (m_exportFolder + "\\" + fileName + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream (m_exportFolder + "\\" + fileName + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body><table>");
@@ -397,7 +397,7 @@ namespace Report
             ruleSets.Sort(delegate(RuleFolder f1, RuleFolder f2) { return f1.LogFormat.CompareTo(f2.LogFormat); });
             ruleSets.Reverse();
 
-            FileStream fs = new FileStream(folder + "\\" + computer.Name + "-Rules.html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + computer.Name + "-Rules.html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");
@@ -512,7 +512,7 @@ namespace Report
             }
 
             ruleFolder.Name = Utils.SanitizeString(ruleFolder.Name);
-            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");
@@ -538,7 +538,7 @@ namespace Report
             }
 
             ruleFolder.Name = Utils.SanitizeString(ruleFolder.Name);
-            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");
@@ -564,7 +564,7 @@ namespace Report
             }
 
             ruleFolder.Name = Utils.SanitizeString(ruleFolder.Name);
-            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");
@@ -590,7 +590,7 @@ namespace Report
             }
 
             ruleFolder.Name = Utils.SanitizeString(ruleFolder.Name);
-            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");

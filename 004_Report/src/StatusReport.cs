@@ -109,7 +109,7 @@ namespace Report
 
         public static void GenerateActivityStatsReport(List<MachineStats> machineStats, string fileName, bool hasOptions)
         {
-            FileStream f = new FileStream(m_exportFolder + "\\" + fileName + ".html", FileMode.OpenOrCreate);
+            FileStream f = new FileStream(m_exportFolder + "\\" + fileName + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(f);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body><table>");
@@ -344,7 +344,7 @@ namespace Report
 
         public static void GenerateMessageStatsReport(List<Message> messages, string fileName)
         {
-            FileStream f = new FileStream(m_exportFolder + "\\" + fileName + ".html", FileMode.OpenOrCreate);
+            FileStream f = new FileStream(m_exportFolder + "\\" + fileName + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(f);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body><table>");
@@ -424,7 +424,7 @@ namespace Report
 
         public static void GenerateCSVActivityStatsReport(List<MachineStats> machineStats, string fileName, bool hasOptions)
         {
-            FileStream f = new FileStream(m_exportFolder + "\\" + fileName + ".csv", FileMode.OpenOrCreate);
+            FileStream f = new FileStream(m_exportFolder + "\\" + fileName + ".csv", FileMode.Create);
             TextWriter writer = new StreamWriter(f);
 
             int windows = 0, oracle = 0, snmp = 0, sql = 0, syslog = 0, w3c = 0;
@@ -560,7 +560,7 @@ namespace Report
 
         public static void GenerateCSVMessageReport(List<Message> messages, string fileName)
         {
-            FileStream f = new FileStream(m_exportFolder + "\\" + fileName + ".csv", FileMode.OpenOrCreate);
+            FileStream f = new FileStream(m_exportFolder + "\\" + fileName + ".csv", FileMode.Create);
             TextWriter writer = new StreamWriter(f);
 
             int index = 1;

@@ -78,6 +78,23 @@ namespace Tests.Report
         }
 
         [Fact]
+        public void ReportWrittenOverALongerFileOfTheSameNameHoldsOnlyTheNewReport()
+        {
+            string folder = ReportRun.NewTarget();
+            foreach (string name in new[] { "MESSAGES.html", "MESSAGES.csv", "STATS.html", "STATS.csv" })
+                File.WriteAllText(Path.Combine(folder, name), new string('~', 100000));
+            global::Report.StatusReport.m_exportFolder = folder;
+
+            global::Report.StatusReport.GenerateMessageStatsReport(new List<MonitorData.Message>(), "MESSAGES");
+            global::Report.StatusReport.GenerateCSVMessageReport(new List<MonitorData.Message>(), "MESSAGES");
+            global::Report.StatusReport.GenerateActivityStatsReport(new List<MonitorData.MachineStats>(), "STATS", false);
+            global::Report.StatusReport.GenerateCSVActivityStatsReport(new List<MonitorData.MachineStats>(), "STATS", false);
+
+            foreach (string file in Directory.GetFiles(folder))
+                Assert.DoesNotContain("~", File.ReadAllText(file));
+        }
+
+        [Fact]
         public void ActivityOverviewSumsEachMachinesScansPerLogKind()
         {
             ReportNames names = ReportRun.Configure();
