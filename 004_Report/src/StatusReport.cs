@@ -441,7 +441,8 @@ namespace Report
                 allMachines.Add(ci.Name);
 
             foreach (SQLServerInfo sql_info in sqlMachines)
-                allMachines.Add(sql_info.Name);
+                if (!allMachines.Contains(sql_info.Name))
+                    allMachines.Add(sql_info.Name);
 
             writer.WriteLine("Source,Windows Events,W3C Events,Syslog Messages,SNMP Traps Messages,SQL Server Messages,Oracle Server Messages,Activity");
 

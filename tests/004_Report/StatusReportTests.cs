@@ -136,6 +136,8 @@ namespace Tests.Report
             string csv = File.ReadAllText(file + ".csv");
             Assert.Contains(a + ",15,0,3,0,0,0," + Day.AddHours(9).ToString(), csv);
             Assert.Contains(c + ",0,0,0,0,0,0,No Activity", csv);
+            // C, a computer and an audited SQL server, is one source with one row: only B's row (the second) is withheld
+            Assert.Single(Regex.Matches(csv, "Limited output"));
             // Windows, text logs, syslog, SNMP, SQL Server, Oracle: N/A where the machine does not collect that kind
             string html = File.ReadAllText(file + ".html");
             Assert.Equal(a + " 15 N/A 3 N/A N/A N/A", Row(html, a, 7));
