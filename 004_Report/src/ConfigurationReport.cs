@@ -63,11 +63,11 @@ namespace Report
         #region Export configuration report to CSV
         public static void ExportConfigurationReportToCSV(List<ComputerInfo> computers, string fileName)
         {
-            FileStream fs = new FileStream(m_exportFolder + "\\" + fileName + ".csv", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(m_exportFolder + "\\" + fileName + ".csv", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             GenerateLogsMap();
 
-            tw.WriteLine("Group Name,Computer Name,Status,Rule Folder,Rule Sets,Rule Name,Rule Importance,Log File Monitored,Event IDS,Source,Category,User,Type,Advanced,Archive,Send email to,Threshold");
+            tw.WriteLine("Group Name,Computer Name,Status,Rule Folder,Rule Name,Rule Importance,Log File Monitored,Event IDS,Source,Category,User,Type,Advanced,Archive,Send email to,Threshold");
 
             foreach (ComputerInfo computer in computers)
             {
@@ -101,22 +101,22 @@ namespace Report
                           archive = "No,Nobody";
 
                         if (rule.ActionProfile != null)
-                            archive += GetEmailUsersAndGroupsList(rule.ActionProfile);
+                            archive += CsvText(GetEmailUsersAndGroupsList(rule.ActionProfile));
                         string threshold = rule.ThresholdEnabled ? "Enabled" : "Disabled";
 
-                        tw.WriteLine (computerGroupName + "," + 
-                            computer.Name + "," + 
+                        tw.WriteLine (CsvText(computerGroupName) + "," + 
+                            CsvText(computer.Name) + "," + 
                             status + "," + 
-                            RulesConfig.GetFullFolderName (folder.Id) + "," + 
-                            rule.Name + "," + 
-                            importance + "," + 
-                            logFile + "," + 
-                            GetEventIDS(rule.Filter) + "," + 
-                            GetSource(rule.Filter)+ "," + 
-                            GetCategory(rule.Filter) + "," + 
-                            GetUser(rule.Filter) + "," + 
-                            GetType(rule.Filter) + "," + 
-                            CreateFilterExpression(rule.Filter) + "," + 
+                            CsvText(RulesConfig.GetFullFolderName (folder.Id)) + "," + 
+                            CsvText(rule.Name) + "," + 
+                            CsvText(importance) + "," + 
+                            CsvText(logFile) + "," + 
+                            CsvText(GetEventIDS(rule.Filter)) + "," + 
+                            CsvText(GetSource(rule.Filter))+ "," + 
+                            CsvText(GetCategory(rule.Filter)) + "," + 
+                            CsvText(GetUser(rule.Filter)) + "," + 
+                            CsvText(GetType(rule.Filter)) + "," + 
+                            CsvText(CreateFilterExpression(rule.Filter)) + "," + 
                             archive + "," + 
                             threshold);
                     }
@@ -140,7 +140,7 @@ namespace Report
 
         public static void GenerateComputersReport(List<ComputerInfo> computers, string fileName)
         {
-            FileStream fs = new FileStream (m_exportFolder + "\\" + fileName + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream (m_exportFolder + "\\" + fileName + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body><table>");
@@ -397,7 +397,7 @@ namespace Report
             ruleSets.Sort(delegate(RuleFolder f1, RuleFolder f2) { return f1.LogFormat.CompareTo(f2.LogFormat); });
             ruleSets.Reverse();
 
-            FileStream fs = new FileStream(folder + "\\" + computer.Name + "-Rules.html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + computer.Name + "-Rules.html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");
@@ -512,7 +512,7 @@ namespace Report
             }
 
             ruleFolder.Name = Utils.SanitizeString(ruleFolder.Name);
-            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");
@@ -538,7 +538,7 @@ namespace Report
             }
 
             ruleFolder.Name = Utils.SanitizeString(ruleFolder.Name);
-            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");
@@ -564,7 +564,7 @@ namespace Report
             }
 
             ruleFolder.Name = Utils.SanitizeString(ruleFolder.Name);
-            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");
@@ -590,7 +590,7 @@ namespace Report
             }
 
             ruleFolder.Name = Utils.SanitizeString(ruleFolder.Name);
-            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(folder + "\\" + ruleFolder.Name + ".html", FileMode.Create);
             TextWriter tw = new StreamWriter(fs);
             HtmlTextWriter writer = new HtmlTextWriter(tw);
             writer.WriteLine("<html><head>" + Utils.CreateStyle() + "</head><body>");
@@ -773,7 +773,7 @@ namespace Report
                 foreach (Guid id in actProfile.EmailNotificationUsers)
                 {
                     User usr = usrMgr.GetUserById(id);
-                    if (usr.Name != null)
+                    if (usr != null && usr.Name != null)
                         emailRecipients.Add(usr.Name);
                 }
                 string listOfEmailRecipients = "";
@@ -1008,6 +1008,13 @@ namespace Report
         private static string HtmlAttribute(string value)
         {
             return System.Web.HttpUtility.HtmlAttributeEncode(value);
+        }
+
+        private static string CsvText(string value)
+        {
+            if (value != null && value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            return value;
         }
         #endregion
     }

@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using renrorel;
 using renrorel.ComputersSettings;
+using renrorel.ESMSettings.Data;
 using renrorel.RulesSettings;
+using renrorel.UsersSettings;
+using NSESMSettings.NSProcessing.NSActionProfiles;
+using NSESMSettings.NSProcessing.NSRuleSets;
 using NSESMSettings.NSProcessing.NSRuleSets.NSSyslogRuleSets;
 using Xunit;
 
@@ -22,6 +27,8 @@ namespace Tests.Report
             string csv = File.ReadAllText(Path.Combine(day, "computers.csv"));
             foreach (string computer in names.ComputerNames)
                 Assert.True(File.Exists(Path.Combine(day, computer + "-Rules.html")), computer);
+            // the heading names the columns of the rows below it
+            Assert.StartsWith("Group Name,Computer Name,Status,Rule Folder,Rule Name,Rule Importance,Log File Monitored,Event IDS,", csv);
             // the second group applies no rule set, so its computer has no rule rows
             Assert.Contains(names.GroupNames[0] + "," + names.ComputerNames[0] + ",Yes," + names.FolderName + "\\" + names.RuleSetName + "," + names.RuleNames[0] + ",Unclassified,,4625,", csv);
             Assert.Contains(names.GroupNames[0] + "," + names.ComputerNames[1] + ",Yes," + names.FolderName + "\\" + names.RuleSetName + "," + names.RuleNames[1] + ",Unclassified,,7036,", csv);
@@ -59,13 +66,31 @@ namespace Tests.Report
 
             // the change must come after the first report's time, which the second run compares it with
             System.Threading.Thread.Sleep(1100);
-            string added = "Added rule " + computer;
+            string added = "Added rule, " + computer;
             ReportRun.AddRule(names.RuleSetId, added, 2, RuleType.WindowsEvents, "4740");
+            // it mails two groups and a user deleted since
+            UsersManager users = new UsersManager();
+            users.AddGroup(new Group { Name = "Ops " + computer });
+            users.AddGroup(new Group { Name = "Admins " + computer });
+            User gone = new User { Name = "gone." + computer, Password = "secret" };
+            users.AddUser(gone);
+            users.DeleteUser(gone);
+            DObj mail = O_ActionProfiles._DObj.LookupOrCreateTLObjectByName(Guid.NewGuid().ToString());
+            mail["Name"] = "Mail " + computer;
+            mail["SendEmailNotification"] = true;
+            mail["EmailNotificationGroups"] = new List<Guid> { users.GetGroupByName("Ops " + computer).Id, users.GetGroupByName("Admins " + computer).Id };
+            mail["EmailNotificationUsers"] = new List<Guid> { gone.Id };
+            DObj rule = O_RuleSets._DObj.LookupObjectById(names.RuleSetId).LookupOrCreateTLObjectByName(added);
+            rule["ActionType"] = (int)renrorel.RulesConfig.Rule.ActionTypes.UseAProfile;
+            rule["ActionProfileId"] = mail.Id;
             ConfigMgr.FlushSettings();
             ReportRun.RunToReport("/type:configuration", "/source:" + computer, "/target:" + target);
 
             Assert.Single(Directory.GetDirectories(target, "Reports *_old_*"));
-            Assert.Contains(added, File.ReadAllText(Path.Combine(day, "Computer_" + computer + ".csv")));
+            // a comma in the rule's name or between the recipients stays inside its quoted value
+            string again = File.ReadAllText(Path.Combine(day, "Computer_" + computer + ".csv"));
+            Assert.Contains(",\"" + added + "\",Unclassified,", again);
+            Assert.Contains(",No,\"Ops " + computer + ",Admins " + computer + "\",Disabled", again);
         }
 
         [Fact]
