@@ -82,6 +82,32 @@ namespace Tests.Renrorel
         }
 
         [Fact]
+        public void MibsThatImportEachOtherAreImported()
+        {
+            int n = new Random().Next(1, int.MaxValue);
+            string folder = Path.Combine(Path.GetTempPath(), "zetaEta" + n);
+            Directory.CreateDirectory(folder);
+            foreach (string[] mib in new[] { new[] { "ZETA", "ETA", "64006" }, new[] { "ETA", "ZETA", "64007" } })
+                File.WriteAllText(Path.Combine(folder, "TEST-" + mib[0] + "-MIB.mib"), string.Join("\n",
+                    "TEST-" + mib[0] + "-MIB DEFINITIONS ::= BEGIN",
+                    "IMPORTS",
+                    "    enterprises FROM SNMPv2-SMI",
+                    "    " + mib[1].ToLowerInvariant() + n + " FROM TEST-" + mib[1] + "-MIB;",
+                    mib[0].ToLowerInvariant() + n + " OBJECT IDENTIFIER ::= { enterprises " + mib[2] + " }",
+                    "END", ""));
+            using (ProgressForm form = new ProgressForm())
+            {
+                IntPtr handle = form.Handle;
+                KeyValuePair<bool, string> result = new MIBLoader().ImportFolder(folder, form.ReportProgress);
+                Assert.True(result.Key, result.Value);
+            }
+            Directory.Delete(folder, true);
+
+            Assert.Equal("43.6.1.4.1.64006", SnmpInfoMgr.LoadSnmpInfo().LookupOidByName("zeta" + n).Oid);
+            Assert.Equal("43.6.1.4.1.64007", SnmpInfoMgr.LoadSnmpInfo().LookupOidByName("eta" + n).Oid);
+        }
+
+        [Fact]
         public void FailureWhileParsingTheFilesEndsWithAnError()
         {
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibs");

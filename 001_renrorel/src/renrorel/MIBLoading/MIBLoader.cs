@@ -15,10 +15,12 @@ namespace renrorel.MIBLoading
 
         private Dictionary<string, MIBFile> m_files;
         private List<MIBFile> m_parseList;
+        private List<MIBFile> m_importChain;
 
         public MIBLoader()
         {
             m_files = new Dictionary<string, MIBFile>();
+            m_importChain = new List<MIBFile>();
         }
 
         public KeyValuePair<bool, string> ImportFolder(string folder, ReportProgressDelegate reportProgress)
@@ -168,6 +170,7 @@ namespace renrorel.MIBLoading
 
         private void IncreaseImportances(MIBFile file, MIBImportStatus status)
         {
+            m_importChain.Add(file);
             try
             {
                 MIBFile f;
@@ -177,7 +180,9 @@ namespace renrorel.MIBLoading
                     {
                         f = m_files[impdefname];
                         f.Importance++;
-                        IncreaseImportances(f, status);
+                        // a file that imports back one already on this chain of imports does not go round again
+                        if (!m_importChain.Contains(f))
+                            IncreaseImportances(f, status);
                     }
                     else
                     {
@@ -190,6 +195,7 @@ namespace renrorel.MIBLoading
             {
                 LANDETROLog.LogException(e);
             }
+            m_importChain.Remove(file);
         }
 
         private void CreateParseList()
