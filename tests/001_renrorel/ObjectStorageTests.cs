@@ -38,5 +38,22 @@ namespace Tests.Renrorel
             read.Unlock();
             Assert.Single(new ObjectStorage<Note>(folder).LoadAllObjects());
         }
+
+        [Fact]
+        public void ObjectThatCannotBeWrittenFailsAndLeavesTheStoredOneAsItWas()
+        {
+            string folder = Config.DataFolder + "\\ObjectStorage_" + Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(folder);
+            ObjectStorage<Note> storage = new ObjectStorage<Note>(folder);
+            storage.Lock();
+            int id = storage.Index.GenerateId("Note");
+            storage.SaveObject(new Note { Text = "first" }, id);
+            // a text cut in the middle of an emoji: half a surrogate pair, which XML can't hold
+            Note cut = new Note { Text = "smile " + "\U0001F600".Substring(0, 1) };
+            Assert.ThrowsAny<Exception>(() => storage.SaveObject(cut, id));
+            Assert.ThrowsAny<Exception>(() => storage.UpdateObject(cut, id));
+            Assert.Equal("first", storage.LoadObject(id).Text);
+            storage.Unlock();
+        }
     }
 }

@@ -87,19 +87,23 @@ namespace renrorel.ObjectsStorage
             try
             {
                 string fileName = m_folder + "\\" + typeof(T).Name + "_" + id.ToString() + ".xml";
+                using (StreamWriter sw = new StreamWriter(fileName + ".tmp"))
+                {
+                    XmlSerializer srz = new XmlSerializer(typeof(T));
+                    srz.Serialize(sw, obj);
+                    sw.Close();
+                }
                 if (File.Exists(fileName))
                 {
                     LANDETROLog.LogWarning("Object file {0} exists, erasing ...", fileName);
                     File.Delete(fileName);
                 }
-                StreamWriter sw = new StreamWriter(fileName);
-                XmlSerializer srz = new XmlSerializer(typeof(T));
-                srz.Serialize(sw, obj);
-                sw.Close();
+                File.Move(fileName + ".tmp", fileName);
             }
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                throw;
             }
         }
         public void UpdateObject(T obj, int id)
@@ -107,15 +111,19 @@ namespace renrorel.ObjectsStorage
             try
             {
                 string fileName = m_folder + "\\" + typeof(T).Name + "_" + id.ToString() + ".xml";
+                using (StreamWriter sw = new StreamWriter(fileName + ".tmp"))
+                {
+                    XmlSerializer srz = new XmlSerializer(typeof(T));
+                    srz.Serialize(sw, obj);
+                    sw.Close();
+                }
                 DeleteObject(id);
-                StreamWriter sw = new StreamWriter(fileName);
-                XmlSerializer srz = new XmlSerializer(typeof(T));
-                srz.Serialize(sw, obj);
-                sw.Close();
+                File.Move(fileName + ".tmp", fileName);
             }
             catch (Exception ex)
             {
                 LANDETROLog.LogError("Unexpected exception: {0}", ex.Message);
+                throw;
             }
         }
         public void DeleteObject(int id)
