@@ -57,6 +57,27 @@ namespace Tests.Renrorel
         }
 
         [Fact]
+        public void SaveThatFailsOnAGroupThrowsAndLeavesTheGroupsStoredBefore()
+        {
+            SQLServerAuditSettings settings = SQLServerAuditSettingsMgr.LoadSettings();
+            SQLGroupInfo stored = new SQLGroupInfo { Name = "SQL audit " + Guid.NewGuid().ToString("N"), ScanIntervalInMinutes = 20 };
+            settings.Groups.Add(stored);
+            SQLServerAuditSettingsMgr.SaveSettings(settings);
+            // a group, first in the list, with a server whose list of databases was left unset
+            SQLGroupInfo failing = new SQLGroupInfo { Name = "SQL audit " + Guid.NewGuid().ToString("N"), ScanIntervalInMinutes = 30 };
+            failing.Servers.Add(new SQLServerInfo { Name = "db" + Guid.NewGuid().ToString("N"), Databases = null });
+            settings.Groups.Insert(0, failing);
+            Assert.ThrowsAny<Exception>(() => SQLServerAuditSettingsMgr.SaveSettings(settings));
+            SQLServerAuditSettings loaded = SQLServerAuditSettingsMgr.LoadSettings();
+            Assert.Null(loaded.LookupGroupByName(failing.Name));
+            Assert.Equal(20, loaded.LookupGroupByName(stored.Name).ScanIntervalInMinutes);
+
+            settings.Groups.Remove(failing);
+            settings.Groups.Remove(stored);
+            SQLServerAuditSettingsMgr.SaveSettings(settings);
+        }
+
+        [Fact]
         public void EventsInfoIsSavedAndLoaded()
         {
             List<SQLEventsInfo> categories = new List<SQLEventsInfo> { new SQLEventsInfo { SqlEventsCategory = "Security Audit" }, new SQLEventsInfo { SqlEventsCategory = "Errors and Warnings" } };

@@ -42,6 +42,7 @@ namespace renrorel.SQLServerAudit
 
         public static void SaveSettings(SQLServerAuditSettings settings)
         {
+            Dictionary<string, renrorel.ESMSettings.Data.DObj> storedGroups = new Dictionary<string, renrorel.ESMSettings.Data.DObj>(O_SQLServerGroups._DObj.Objs);
             try
             {
                 NSESMSettings.NSEventSources.NSSQLServerGroups.O_SQLServerGroups._DObj.Objs.Clear();
@@ -54,6 +55,11 @@ namespace renrorel.SQLServerAudit
             catch ( Exception e )
             {
                 LANDETROLog.LogException(e);
+                // a save that fails leaves the groups stored before it
+                O_SQLServerGroups._DObj.Objs.Clear();
+                foreach (KeyValuePair<string, renrorel.ESMSettings.Data.DObj> group in storedGroups)
+                    O_SQLServerGroups._DObj.Objs[group.Key] = group.Value;
+                throw;
             }
         }
 
@@ -127,6 +133,7 @@ namespace renrorel.SQLServerAudit
             catch ( Exception e )
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
         }
 
@@ -202,6 +209,7 @@ namespace renrorel.SQLServerAudit
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
         }
 
@@ -234,6 +242,7 @@ namespace renrorel.SQLServerAudit
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
         }
 
