@@ -78,6 +78,24 @@ namespace Tests.Renrorel
         }
 
         [Fact]
+        public void GroupAndDatabaseNamesWithADotAreLoadedBack()
+        {
+            SQLServerAuditSettings settings = SQLServerAuditSettingsMgr.LoadSettings();
+            SQLGroupInfo group = new SQLGroupInfo { Name = "SQL audit 2.0 " + Guid.NewGuid().ToString("N"), ScanIntervalInMinutes = 25 };
+            SQLServerInfo server = new SQLServerInfo { Name = "db" + Guid.NewGuid().ToString("N") };
+            server.Databases.Add(new SQLDatabaseInfo { Name = "sales.2024" });
+            group.Servers.Add(server);
+            settings.Groups.Add(group);
+            SQLServerAuditSettingsMgr.SaveSettings(settings);
+            SQLGroupInfo back = SQLServerAuditSettingsMgr.LoadSettings().LookupGroupByName(group.Name);
+            settings.Groups.Remove(group);
+            SQLServerAuditSettingsMgr.SaveSettings(settings);
+
+            Assert.Equal(25, back.ScanIntervalInMinutes);
+            Assert.Equal("sales.2024", Assert.Single(Assert.Single(back.Servers).Databases).Name);
+        }
+
+        [Fact]
         public void EventsInfoIsSavedAndLoaded()
         {
             List<SQLEventsInfo> categories = new List<SQLEventsInfo> { new SQLEventsInfo { SqlEventsCategory = "Security Audit" }, new SQLEventsInfo { SqlEventsCategory = "Errors and Warnings" } };

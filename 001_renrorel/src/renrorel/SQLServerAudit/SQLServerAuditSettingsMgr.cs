@@ -48,7 +48,7 @@ namespace renrorel.SQLServerAudit
                 NSESMSettings.NSEventSources.NSSQLServerGroups.O_SQLServerGroups._DObj.Objs.Clear();
                 foreach (SQLGroupInfo groupInfo in settings.Groups)
                 {
-                    C_SQLServerGroupInfo groupClass = new C_SQLServerGroupInfo(groupInfo.Name);
+                    C_SQLServerGroupInfo groupClass = new C_SQLServerGroupInfo(Utils.SanitizeString(groupInfo.Name));
                     ClassFromGroupInfo(groupClass, groupInfo);
                 }
             }
@@ -186,7 +186,7 @@ namespace renrorel.SQLServerAudit
                 serverClass.ArchiveAll = serverInfo.ArchiveAll;
                 foreach (SQLDatabaseInfo databaseInfo in serverInfo.Databases)
                 {
-                    C_SQLDatabaseInfo databaseClass = new C_SQLDatabaseInfo(serverClass._DObj.GetFullName(), databaseInfo.Name);
+                    C_SQLDatabaseInfo databaseClass = new C_SQLDatabaseInfo(serverClass._DObj.GetFullName(), Utils.SanitizeString(databaseInfo.Name));
                     ClassFromDatabaseInfo(databaseClass, databaseInfo);
                 }
 
