@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using renrorel;
 using renrorel.MIBLoading;
@@ -84,27 +86,28 @@ namespace Tests.Renrorel
         [Fact]
         public void MibsThatImportEachOtherAreImported()
         {
+            // TEST-ZETA-MIB imports from TEST-ETA-MIB and TEST-THETA-MIB, which both import from it
             int n = new Random().Next(1, int.MaxValue);
-            string folder = Path.Combine(Path.GetTempPath(), "zetaEta" + n);
+            string folder = Path.Combine(Path.GetTempPath(), "zetaEtaTheta" + n);
             Directory.CreateDirectory(folder);
-            foreach (string[] mib in new[] { new[] { "ZETA", "ETA", "64006" }, new[] { "ETA", "ZETA", "64007" } })
-                File.WriteAllText(Path.Combine(folder, "TEST-" + mib[0] + "-MIB.mib"), string.Join("\n",
-                    "TEST-" + mib[0] + "-MIB DEFINITIONS ::= BEGIN",
+            foreach (string[] mib in new[] { new[] { "zeta", "64006", "eta", "theta" }, new[] { "eta", "64007", "zeta" }, new[] { "theta", "64008", "zeta" } })
+                File.WriteAllText(Path.Combine(folder, "TEST-" + mib[0].ToUpperInvariant() + "-MIB.mib"), string.Join("\n",
+                    "TEST-" + mib[0].ToUpperInvariant() + "-MIB DEFINITIONS ::= BEGIN",
                     "IMPORTS",
                     "    enterprises FROM SNMPv2-SMI",
-                    "    " + mib[1].ToLowerInvariant() + n + " FROM TEST-" + mib[1] + "-MIB;",
-                    mib[0].ToLowerInvariant() + n + " OBJECT IDENTIFIER ::= { enterprises " + mib[2] + " }",
+                    string.Join("\n", mib.Skip(2).Select(m => "    " + m + "Objects FROM TEST-" + m.ToUpperInvariant() + "-MIB")) + ";",
+                    mib[0] + "Objects OBJECT IDENTIFIER ::= { enterprises " + mib[1] + " }",
+                    mib[0] + n + " OBJECT IDENTIFIER ::= { " + mib[0] + "Objects " + n + " }",
                     "END", ""));
-            using (ProgressForm form = new ProgressForm())
-            {
-                IntPtr handle = form.Handle;
-                KeyValuePair<bool, string> result = new MIBLoader().ImportFolder(folder, form.ReportProgress);
-                Assert.True(result.Key, result.Value);
-            }
+            KeyValuePair<bool, string> result = new KeyValuePair<bool, string>();
+            Thread import = new Thread(() => result = new MIBLoader().ImportFolder(folder, null)) { IsBackground = true };
+            import.Start();
+            Assert.True(import.Join(60000), "the import did not end");
             Directory.Delete(folder, true);
 
-            Assert.Equal("43.6.1.4.1.64006", SnmpInfoMgr.LoadSnmpInfo().LookupOidByName("zeta" + n).Oid);
-            Assert.Equal("43.6.1.4.1.64007", SnmpInfoMgr.LoadSnmpInfo().LookupOidByName("eta" + n).Oid);
+            Assert.True(result.Key, result.Value);
+            Assert.Equal("43.6.1.4.1.64006." + n, SnmpInfoMgr.LoadSnmpInfo().LookupOidByName("zeta" + n).Oid);
+            Assert.Equal("43.6.1.4.1.64008." + n, SnmpInfoMgr.LoadSnmpInfo().LookupOidByName("theta" + n).Oid);
         }
 
         [Fact]
