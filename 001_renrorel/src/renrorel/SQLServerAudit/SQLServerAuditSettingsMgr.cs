@@ -42,18 +42,24 @@ namespace renrorel.SQLServerAudit
 
         public static void SaveSettings(SQLServerAuditSettings settings)
         {
+            Dictionary<string, renrorel.ESMSettings.Data.DObj> storedGroups = new Dictionary<string, renrorel.ESMSettings.Data.DObj>(O_SQLServerGroups._DObj.Objs);
             try
             {
                 NSESMSettings.NSEventSources.NSSQLServerGroups.O_SQLServerGroups._DObj.Objs.Clear();
                 foreach (SQLGroupInfo groupInfo in settings.Groups)
                 {
-                    C_SQLServerGroupInfo groupClass = new C_SQLServerGroupInfo(groupInfo.Name);
+                    C_SQLServerGroupInfo groupClass = new C_SQLServerGroupInfo(Utils.SanitizeString(groupInfo.Name));
                     ClassFromGroupInfo(groupClass, groupInfo);
                 }
             }
             catch ( Exception e )
             {
                 LANDETROLog.LogException(e);
+                // a save that fails leaves the groups stored before it
+                O_SQLServerGroups._DObj.Objs.Clear();
+                foreach (KeyValuePair<string, renrorel.ESMSettings.Data.DObj> group in storedGroups)
+                    O_SQLServerGroups._DObj.Objs[group.Key] = group.Value;
+                throw;
             }
         }
 
@@ -127,6 +133,7 @@ namespace renrorel.SQLServerAudit
             catch ( Exception e )
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
         }
 
@@ -179,7 +186,7 @@ namespace renrorel.SQLServerAudit
                 serverClass.ArchiveAll = serverInfo.ArchiveAll;
                 foreach (SQLDatabaseInfo databaseInfo in serverInfo.Databases)
                 {
-                    C_SQLDatabaseInfo databaseClass = new C_SQLDatabaseInfo(serverClass._DObj.GetFullName(), databaseInfo.Name);
+                    C_SQLDatabaseInfo databaseClass = new C_SQLDatabaseInfo(serverClass._DObj.GetFullName(), Utils.SanitizeString(databaseInfo.Name));
                     ClassFromDatabaseInfo(databaseClass, databaseInfo);
                 }
 
@@ -202,6 +209,7 @@ namespace renrorel.SQLServerAudit
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
         }
 
@@ -234,6 +242,7 @@ namespace renrorel.SQLServerAudit
             catch (Exception e)
             {
                 LANDETROLog.LogException(e);
+                throw;
             }
         }
 
