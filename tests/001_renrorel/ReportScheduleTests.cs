@@ -49,9 +49,18 @@ namespace Tests.Renrorel
             RecurrancePatternWeekly weekly = new RecurrancePatternWeekly { EveryX = 1, SelectedWeekDays = new List<DayOfWeek> { DayOfWeek.Monday } };
             Assert.Equal(monday, Next(new DateTime(2020, 1, 6, 7, 0, 0), RecurrancePatternType.Weekly, weekly));
             Assert.Equal(DayOfWeek.Monday, Next(today.AddDays(-30), RecurrancePatternType.Weekly, weekly).DayOfWeek);
+            DateTime everyOtherMonday = new DateTime(2020, 1, 6, 7, 0, 0);
+            while (everyOtherMonday < DateTime.Now)
+                everyOtherMonday = everyOtherMonday.AddDays(14);
+            Assert.Equal(everyOtherMonday, Next(new DateTime(2020, 1, 6, 7, 0, 0), RecurrancePatternType.Weekly, new RecurrancePatternWeekly { EveryX = 2, SelectedWeekDays = new List<DayOfWeek> { DayOfWeek.Monday } }));
 
             DateTime firstOfMonth = new DateTime(today.Year, today.Month, 1);
             Assert.Equal(firstOfMonth.AddMonths(1), Next(firstOfMonth.AddMonths(-13), RecurrancePatternType.Monthly, new RecurrancePatternMonthly(1) { IsNumericDay = true, NumericDay = 1 }));
+            // day 31 every twelve months from April falls on April's last day
+            DateTime aprilEnd = new DateTime(today.Year, 4, 30, 7, 0, 0);
+            if (aprilEnd < DateTime.Now)
+                aprilEnd = aprilEnd.AddYears(1);
+            Assert.Equal(aprilEnd, Next(new DateTime(2020, 4, 1, 7, 0, 0), RecurrancePatternType.Monthly, new RecurrancePatternMonthly(12) { IsNumericDay = true, NumericDay = 31 }));
 
             DateTime lastFriday = LastFriday(today) >= DateTime.Now ? LastFriday(today) : LastFriday(today.AddMonths(1));
             RecurrancePatternMonthly named = new RecurrancePatternMonthly(1) { NamedDay = new DayMonthly { OrdinalDay = MonthlyDayType.Last, WeekDay = DayOfWeekType.Friday } };

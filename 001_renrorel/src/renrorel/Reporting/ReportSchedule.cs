@@ -108,6 +108,8 @@ namespace renrorel.Reporting
             DateTime weekStart = currentDate;
             while (weekStart.DayOfWeek != DayOfWeek.Sunday)
                 weekStart = weekStart.AddDays(-1);
+            int weeksFromFirst = (weekStart.Date - nextDate.Date.AddDays(-(int)nextDate.DayOfWeek)).Days / 7;
+            weekStart = weekStart.AddDays(7 * ((this.WeeklyPattern.EveryX - weeksFromFirst % this.WeeklyPattern.EveryX) % this.WeeklyPattern.EveryX));
 
             BitArray ba = new BitArray(7);
             foreach (DayOfWeek dow in this.WeeklyPattern.SelectedWeekDays)
@@ -130,7 +132,7 @@ namespace renrorel.Reporting
             {
                 if (ba[i])
                 {
-                    DateTime theDate = weekStart.AddDays(i + 7);
+                    DateTime theDate = weekStart.AddDays(i + 7 * this.WeeklyPattern.EveryX);
                     nextDate = new DateTime(theDate.Year, theDate.Month, theDate.Day, nextDate.Hour, nextDate.Minute, nextDate.Second);
                     return;
                 }
@@ -143,9 +145,9 @@ namespace renrorel.Reporting
                 nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
             if (this.MonthlyPattern.IsNumericDay == true)
             {
-                while (this.MonthlyPattern.NumericDay > DateTime.DaysInMonth(nextDate.Year, nextDate.Month))
+                while (this.MonthlyPattern.EveryX % 12 != 0 && this.MonthlyPattern.NumericDay > DateTime.DaysInMonth(nextDate.Year, nextDate.Month))
                     nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
-                nextDate = new DateTime(nextDate.Year, nextDate.Month, this.MonthlyPattern.NumericDay, nextDate.Hour, nextDate.Minute, nextDate.Second);
+                nextDate = new DateTime(nextDate.Year, nextDate.Month, Math.Min(this.MonthlyPattern.NumericDay, DateTime.DaysInMonth(nextDate.Year, nextDate.Month)), nextDate.Hour, nextDate.Minute, nextDate.Second);
                 if (currentDate > nextDate)
                 {
                     nextDate = nextDate.AddMonths(this.MonthlyPattern.EveryX);
