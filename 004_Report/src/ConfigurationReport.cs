@@ -1010,7 +1010,7 @@ namespace Report
             return System.Web.HttpUtility.HtmlAttributeEncode(value);
         }
 
-        private static string CsvText(string value)
+        internal static string CsvText(string value)
         {
             if (value != null && value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
                 return "\"" + value.Replace("\"", "\"\"") + "\"";

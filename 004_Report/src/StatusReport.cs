@@ -548,7 +548,7 @@ namespace Report
                             break;
                     }
                     
-                    writer.WriteLine((limitActivityData ? "Limited output" : message.TimeStamp.ToString() + "," + message.Machine + "," + message.Source.ToString() + "," + message.JobId.ToString() + "," + message.LogName.ToString() + "," + message.MessageText.ToString()));
+                    writer.WriteLine((limitActivityData ? "Limited output" : message.TimeStamp.ToString() + "," + ConfigurationReport.CsvText(message.Machine) + "," + message.Source.ToString() + "," + message.JobId.ToString() + "," + ConfigurationReport.CsvText(message.LogName.ToString()) + "," + ConfigurationReport.CsvText(message.MessageText.ToString())));
                     index++;
                 }
 
@@ -583,7 +583,7 @@ namespace Report
                         break;
                 }
 
-                writer.WriteLine((limitData ? "Limited output" : message.TimeStamp.ToString() + "," + message.Machine + "," + message.Source.ToString() + "," + message.JobId.ToString() + "," + message.LogName.ToString() + "," + message.MessageText.ToString()));
+                writer.WriteLine((limitData ? "Limited output" : message.TimeStamp.ToString() + "," + ConfigurationReport.CsvText(message.Machine) + "," + message.Source.ToString() + "," + message.JobId.ToString() + "," + ConfigurationReport.CsvText(message.LogName.ToString()) + "," + ConfigurationReport.CsvText(message.MessageText.ToString())));
                 index++;
             }
 

@@ -38,7 +38,7 @@ namespace Tests.Report
             message.Source = MonitorData.MessageSource.Collectors;
             message.JobId = "job";
             message.LogName = "Security";
-            message.MessageText = "Scan of " + machine + " at " + time.ToString("HH:mm");
+            message.MessageText = "Scan of " + machine + ", at " + time.ToString("HH:mm");
             MonitorDataManager.AddNotificationObject(message);
             return message.MessageText;
         }
@@ -73,7 +73,7 @@ namespace Tests.Report
             Assert.DoesNotContain(second, html);
             Assert.Contains("Limited output", html);
             string csv = File.ReadAllText(file + ".csv");
-            Assert.Contains(",A,Collectors,job,Security," + first, csv);
+            Assert.Contains(",A,Collectors,job,Security,\"" + first + "\"", csv);
             Assert.DoesNotContain(nextDay, csv);
         }
 
@@ -151,6 +151,7 @@ namespace Tests.Report
             html = File.ReadAllText(Path.Combine(ReportRun.DayFolder(withErrors), "STATS-" + Day.ToString("yyyy-MM-dd") + ".html"));
             Assert.Contains("Operational History for period", html);
             Assert.Contains(error, html);
+            Assert.Contains(",Security,\"" + error + "\"", File.ReadAllText(Path.Combine(ReportRun.DayFolder(withErrors), "STATS-" + Day.ToString("yyyy-MM-dd") + ".csv")));
         }
     }
 }
