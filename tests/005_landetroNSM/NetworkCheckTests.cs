@@ -192,6 +192,15 @@ namespace Tests.LandetroNSM
                 Assert.True(outcome.Succeeded, outcome.Message);
                 Assert.Equal("111 20240101120000", outcome.Message);
             }
+            // a server that does not allow posting greets with 201
+            using (var peer = new LinePeer("201 news ready, no posting", line => "205 bye"))
+            {
+                var check = new NNTPNewsServer_AllProperties().CustomProperties;
+                check.TestHostName = "127.0.0.1";
+                check.Port = peer.Port;
+                TestOutcome outcome = TestOutcome.Of(check);
+                Assert.True(outcome.Succeeded, outcome.Message);
+            }
         }
 
         [Fact]

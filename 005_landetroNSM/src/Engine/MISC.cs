@@ -185,6 +185,10 @@ namespace landetro.NSM.Engine
                 {
                     IntPtr buffer;
                     int retval = NetUserGetInfo(machine, user.Username, 2, out buffer);
+                    if (retval != 0)
+                    {
+                        throw new System.ComponentModel.Win32Exception(retval);
+                    }
                     USER_INFO_2 userInf = (USER_INFO_2)Marshal.PtrToStructure(buffer, typeof(USER_INFO_2));
                     if ((userInf.usri2_flags & (int)__LocalUserFlags.UF_ACCOUNTDISABLE) == (int)__LocalUserFlags.UF_ACCOUNTDISABLE)
                     {
@@ -867,9 +871,12 @@ namespace landetro.NSM.Engine
                     {
                         DirectoryEntry machine = resEnt.GetDirectoryEntry();
                         string name = machine.Properties["Name"].Value.ToString();
-                        long lastLogon = long.MinValue;
+                        long lastLogon = 0;
                         IADsLargeInteger lgInt = (IADsLargeInteger)machine.Properties["LastLogOn"].Value;
-                        lastLogon = ((long)lgInt.HighPart << 32) + lgInt.LowPart;
+                        if (lgInt != null)
+                        {
+                            lastLogon = ((long)lgInt.HighPart << 32) + lgInt.LowPart;
+                        }
                         DateTime lstLogon = DateTime.FromFileTime(lastLogon);
                         string msg = Ex.Translate("{0} last logon: {1}", name, lstLogon.ToString());
                         if (lstLogon.AddDays(cp.DaysElapsed) < toCheck)
@@ -953,6 +960,8 @@ namespace landetro.NSM.Engine
 
                 PerformanceCounter counter = new PerformanceCounter(cp.PerformanceCategory, cp.PerformanceCounter, cp.PerformanceCounterInstance, host);
                 double val = counter.NextValue();
+                System.Threading.Thread.Sleep(1000);
+                val = counter.NextValue();
                 details = "Current value: " + val.ToString();
                 switch (cp.Operator)
                 {
@@ -2136,7 +2145,7 @@ namespace landetro.NSM.Engine
                             {
                                 str = string.Empty;
                             }
-                            if (!str.StartsWith("200"))
+                            if (!str.StartsWith("200") && !str.StartsWith("201"))
                             {
                                 result.SetEndMessage(false, Ex.Translate("Unable to connect: ") + "\n" + str);
                                 return;
